@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+
+using welsalor_data;
+
+namespace welsalor
+{
+    class MageSpecial1Clone : Projectile
+    {
+        int randomNess;
+        int timeDuration;
+        int radian = 0;
+        int unitCircleLength = 100;
+        float seekX = 1.7f;
+        float seekY = 1.2f;
+
+        float ElapsedTime = 0;
+
+
+        List<Player> oppList = new List<Player>();
+        Vector2 closesPlayerPos = new Vector2(2000, 1200);
+
+        public MageSpecial1Clone(Player pRef, int seed)
+        {
+            oppList = pRef.Opponents;
+
+
+
+            this.randomNess = randomEffect.Next(0, 8);
+            this.timeDuration = randomEffect.Next(1500, 4500);
+
+            this.PlayerRef = pRef;
+            this.Duration = timeDuration;
+            IsActive = true;
+
+            this.StunFactor = pRef.PlayerData.Special1StunFactor;
+            this.originationPoint = new Vector2[8];
+            this.Damage = pRef.PlayerData.Special1Damage;
+
+            DisplayRect = new Rectangle(0, 0, 40, 20);
+
+            CurrentPosition = new Vector2(pRef.PlayerAnimation.PlayerPosition.X, pRef.PlayerAnimation.PlayerPosition.Y);
+            CurrentDirection = (Direction)randomNess;
+            CollisionArea = new Rectangle(0, 0, 40, 20);
+            ProjectileTexture = pRef.PlayerAnimation.Projectile1;
+
+            KnockBackFactor = pRef.PlayerData.Special1KnockBackFactor;
+
+            originationPoint[0] = new Vector2(90, 165);
+
+
+            CurrentPosition.X = pRef.PlayerAnimation.PlayerPosition.X + (int)((unitCircleLength * Math.Cos(radian)) + 70);
+            CurrentPosition.Y = pRef.PlayerAnimation.PlayerPosition.Y + (int)((unitCircleLength * Math.Sin(radian)) + 133);
+
+
+            DisplayRect.Y = (int)pRef.Team * 20;
+
+
+        }
+        public override void UpdateFrame(GameTime gameTime)
+        {
+
+            ElapsedTime += gameTime.ElapsedGameTime.Milliseconds;
+
+
+            float playerMinDistance = 2000;
+
+            if (GameProperties.gameType != GameType.Slayer)
+            {
+                foreach (Player p in oppList)
+                {
+                    if (p.ActiveState == ActiveState.Alive)
+                    {
+                        if (Math.Abs(p.PlayerAnimation.PlayerPosition.Y - this.CurrentPosition.Y) < playerMinDistance)
+                        {
+                            playerMinDistance = Math.Abs(p.PlayerAnimation.PlayerPosition.Y - this.CurrentPosition.Y);
+                            this.closesPlayerPos = p.PlayerAnimation.PlayerPosition + new Vector2(p.CollisionManager.HitAreaOffset.X + (int)(p.CollisionManager.HitArea.Width / 2), p.CollisionManager.HitAreaOffset.Y + (int)(p.CollisionManager.HitArea.Height / 2));
+                        }
+                    }
+                }
+
+                if (closesPlayerPos.X > this.CurrentPosition.X)
+                {
+                    this.CurrentPosition.X += seekX;
+                }
+                else
+                {
+                    this.CurrentPosition.X -= seekX;
+                }
+
+                if (closesPlayerPos.Y > this.CurrentPosition.Y)
+                {
+                    this.CurrentPosition.Y += seekY;
+                }
+                else
+                {
+                    this.CurrentPosition.Y -= seekY;
+                }
+            }
+            
+
+            if (ElapsedTime > Duration)
+                this.IsActive = false;
+
+
+            randomNess = randomEffect.Next(0, 8);
+
+            this.CurrentDirection = (Direction)randomNess;
+
+
+            this.CollisionArea.X = (int)this.ScreenPosition.X;
+            this.CollisionArea.Y = (int)this.ScreenPosition.Y;
+
+
+            base.UpdateFrame(gameTime);
+        }
+
+    }
+}

@@ -1,0 +1,12 @@
+using Microsoft.Xna.Framework.Input;
+namespace welsalor
+{
+    class ControlSelectScreen : MenuScreen
+    {
+        public ControlSelectScreen()
+            : base()
+        {
+
+        }
+    }
+}

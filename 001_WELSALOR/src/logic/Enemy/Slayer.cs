@@ -1,0 +1,6 @@
+namespace welsalor
+{
+    class Slayer
+    {
+    }
+}

@@ -7,6 +7,8 @@ using Microsoft.Xna.Framework.Content;
 using welsalor_data;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace welsalor.Tests
 {
     /// <summary>

@@ -3,8 +3,6 @@ namespace welsalor {
     using Microsoft.Xna.Framework;
 
     #if WINDOWS || LINUX
-    using Windows_Utility;
-    using Windows_Entity;
     #elif PSM
     using PSM_Utility;
     using PSM_Entity;

@@ -26,5 +26,6 @@ namespace welsalor
             }
         }
         public static Rectangle ScreenSize = new Rectangle(0, 0, 1280, 720);
+        public const int TileSize = BattleMap.TileSize;
     }
 }

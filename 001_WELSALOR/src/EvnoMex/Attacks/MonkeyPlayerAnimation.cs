@@ -91,20 +91,20 @@ namespace welsalor
             StunnedOffset = new Vector2(105, 70);
 
             DefenseEffect = c.Load<Effect>("Effects\\MonkeyDefenseEffect");
-			DefenseEffect.Parameters["Intensity"].SetValue(0);
+			DefenseEffect.Parameters["Intensity"].SetValue(0f);
 
 			// Special Effect for monkey
 			timePerCustomFrame = 120;
 			totalCustomFrames = 4;
 			customRect = new Rectangle(0, 0, 60, 60);
 			customPosition[(int)Direction.Left] = new Vector2(143, 207);
-			customPosition[(int)Direction.BotLeft] = new Vector2(232, 187);
-			customPosition[(int)Direction.Bottom] = new Vector2(231, 115);
-			customPosition[(int)Direction.BotRight] = new Vector2(199, 61);
+			customPosition[(int)Direction.DownLeft] = new Vector2(232, 187);
+			customPosition[(int)Direction.Down] = new Vector2(231, 115);
+			customPosition[(int)Direction.DownRight] = new Vector2(199, 61);
 			customPosition[(int)Direction.Right] = new Vector2(197, 55);
-			customPosition[(int)Direction.TopRight] = new Vector2(18, 102);
-			customPosition[(int)Direction.Top] = new Vector2(5, 145);
-			customPosition[(int)Direction.TopLeft] = new Vector2(54, 192);
+			customPosition[(int)Direction.UpRight] = new Vector2(18, 102);
+			customPosition[(int)Direction.Up] = new Vector2(5, 145);
+			customPosition[(int)Direction.UpLeft] = new Vector2(54, 192);
 
             // Default kick to active and punch to inactive
             PlayerRef.CollisionManager.KickActive = true;

@@ -10,6 +10,8 @@ namespace welsalor
 {
     class DruidSpecial1 : Projectile
     {
+        Random randomEffect;
+        Vector2 FinalPoint;
         int randomNess;
         int timeDuration;
         int radian = 0;
@@ -27,6 +29,7 @@ namespace welsalor
         public DruidSpecial1(Player pRef,int seed)
         {
             oppList = pRef.Opponents;
+            this.randomEffect = new Random(seed);
 
             
 

@@ -10,6 +10,7 @@ namespace welsalor
 {
     class MageSpecial1Clone : Projectile
     {
+        Random randomEffect;
         int randomNess;
         int timeDuration;
         int radian = 0;
@@ -26,6 +27,7 @@ namespace welsalor
         public MageSpecial1Clone(Player pRef, int seed)
         {
             oppList = pRef.Opponents;
+            this.randomEffect = new Random(seed);
 
 
 

@@ -120,7 +120,7 @@ namespace welsalor
             StunnedOffset = new Vector2(72, 8);
 
             DefenseEffect = c.Load<Effect>("Effects\\BrightBlur");
-            DefenseEffect.Parameters["Intensity"].SetValue(1);
+            DefenseEffect.Parameters["Intensity"].SetValue(1f);
 
 
             // Load AlienLaser Animation

@@ -1,0 +1,352 @@
+using System;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace welsalor
+{
+    /// <summary>
+    /// Animation of the Ninja character: stars (B), soul (Y) and fireworks (RB).
+    /// </summary>
+    class NinjaPlayerAnimation : PlayerAnimation
+    {
+        Random random = new Random();
+        int frameCount = 0, frames = 0;
+
+        public NinjaPlayerAnimation(Direction m)
+        {
+            lastDirection = m;
+            PlayerState = new PlayerState();
+            PlayerState.MoveState = MoveState.Resting;
+        }
+
+        #region Content
+        public override void LoadContent(ContentManager c)
+        {
+            WalkFrames = 4;
+            RestFrames = 3;
+            DefenseFrames = 2;
+
+            RestFrameSpace = 22;
+            WalkFrameSpace = 8;
+            DefenseFrameSpace = 10;
+            KickFrameSpace = 28;
+            PunchFrameSpace = 24;
+            KnockDownSpace = 16;
+            Special1FrameSpace = 24;
+            Special2FrameSpace = 22;
+            Special3FrameSpace = 26;
+            CurrentFrameCount = 2;
+
+            CenterPositionOffsetY = 75;
+            FootPosition = new Vector2(125, 215);
+            DisplayRect = new Rectangle(0, 0, 250, 250);
+            WalkDisplayRect = new Rectangle(0, 0, 250, 250);
+            RestDisplayRect = new Rectangle(0, 0, 250, 250);
+            DefenseRect = new Rectangle(0, 0, 250, 250);
+            KickRect = new Rectangle(0, 0, 250, 250);
+            PunchRect = new Rectangle(0, 0, 250, 250);
+            KnockDownRect = new Rectangle(0, 0, 250, 250);
+            Special1Rect = new Rectangle(0, 0, 250, 250);
+            Special2Rect = new Rectangle(0, 0, 250, 250);
+            Special3Rect = new Rectangle(0, 0, 250, 250);
+
+            FrameSpace = 6;
+
+            Walk = c.Load<Texture2D>("Character\\Ninja\\NinjaWalk" + TeamColor);
+            Rest = c.Load<Texture2D>("Character\\Ninja\\NinjaRest" + TeamColor);
+            SpecialDefense = Walk;
+            Kick = c.Load<Texture2D>("Character\\Ninja\\NinjaKick" + TeamColor);
+            Punch = c.Load<Texture2D>("Character\\Ninja\\NinjaPunch" + TeamColor);
+            KnockDown = c.Load<Texture2D>("Character\\Ninja\\NinjaDown" + TeamColor);
+            Special1 = c.Load<Texture2D>("Character\\Ninja\\NinjaThrow" + TeamColor);
+            Special2 = c.Load<Texture2D>("Character\\Ninja\\NinjaCast" + TeamColor);
+            Special3 = Special2;
+            DefenseTexture = c.Load<Texture2D>("Character\\Ninja\\NinjaSmoke");
+            Projectile1 = c.Load<Texture2D>("Projectile\\NinjaStar");
+            Projectile2 = c.Load<Texture2D>("Projectile\\NinjaSoul");
+            Projectile3 = c.Load<Texture2D>("Projectile\\NinjaFireworks");
+            StunnedTexture = c.Load<Texture2D>("Extras\\StunnedAnimation");
+            StunnedOffset = new Vector2(120, 69);
+
+            init();
+
+            base.LoadContent(c);
+        }
+
+        public override void SetCurrentWalkFrame(Direction move)
+        {
+            currentDirection = move;
+            lastDirection = move;
+        }
+        #endregion
+
+        #region Update
+        public override void UpdateFrame(GameTime gameTime)
+        {
+            PlayerRef.CollisionManager.PunchActive = false;
+            PlayerRef.CollisionManager.KickActive = false;
+
+            DrawCustom = false;
+
+            if (!PlayerState.MoveLock.Locked)
+                PlayerRef.PlayerControl.IsStunned = false;
+
+            switch (PlayerState.MoveState)
+            {
+                case MoveState.Resting:
+                    if (PlayerState.LastState != MoveState.Resting)
+                        frameCount = RestFrameSpace + 1;
+
+                    if (frameCount > RestFrameSpace)
+                    {
+                        frameCount = 0;
+                        frames++;
+                        DisplayRect = RestDisplayRect;
+                        if (frames > RestFrames - 1)
+                            frames = 0;
+                    }
+
+                    DisplayRectX = DisplayRect.Width * frames;
+                    DisplayRectY = (int)currentDirection * DisplayRect.Height;
+                    CurrentFrame = Rest;
+                    PlayerState.LastState = MoveState.Resting;
+                    break;
+                case MoveState.Walking:
+                    if (PlayerRef.PlayerControl.IsStunned)
+                        PlayerState.MoveState = MoveState.Resting;
+
+                    if (frameCount > WalkFrameSpace)
+                    {
+                        frameCount = 0;
+                        frames++;
+                        DisplayRect = WalkDisplayRect;
+                        if (frames > WalkFrames - 1)
+                            frames = 0;
+                    }
+
+                    DisplayRectX = DisplayRect.Width * frames;
+                    DisplayRectY = (int)currentDirection * DisplayRect.Height;
+                    CurrentFrame = Walk;
+                    PlayerState.LastState = MoveState.Walking;
+                    break;
+                case MoveState.KnockDown:
+                    DisplayRect = KnockDownRect;
+
+                    if (frameCount < DefenseSpace / 3)
+                        frames = 0;
+                    else if (frameCount < DefenseSpace / 5)
+                        frames = 1;
+                    else
+                        frames = 2;
+
+                    DisplayRectX = DisplayRect.Width * frames;
+                    DisplayRectY = (int)currentDirection * DisplayRect.Height;
+                    CurrentFrame = KnockDown;
+                    break;
+                case MoveState.SpecialDefense:
+                    PlayerState.LastState = MoveState.SpecialDefense;
+                    break;
+                case MoveState.Special1:
+                    if (PlayerState.LastState != MoveState.Special1)
+                        frameCount = 0;
+
+                    if (frameCount > Special1FrameSpace)
+                        frameCount = 0;
+
+                    DisplayRect = Special1Rect;
+
+                    if (frameCount < 10)
+                        frames = 0;
+                    else
+                    {
+                        frames = 1;
+
+                        if (frameCount == 12)
+                        {
+                            for (int i = 0; i < 3; i++)
+                                PlayerRef.ProjectileManager.ProjectileList.Add(new NinjaStar(PlayerRef, random.Next()));
+                            AudioManager.PlayCue("NinjaStar");
+                            PlayerRef.PlayerData.Mana -= PlayerRef.PlayerData.Special1ManaBurn;
+                            PlayerRef.PlayerStatData.ManaUsed += PlayerRef.PlayerData.Special1ManaBurn;
+                            PlayerRef.PlayerStatData.ShotsFired += 3;
+                        }
+
+                        if (PlayerRef.PlayerControl.IsStunned)
+                            PlayerState.MoveState = MoveState.Resting;
+                    }
+
+                    DisplayRectX = DisplayRect.Width * frames;
+                    DisplayRectY = (int)currentDirection * DisplayRect.Height;
+                    CurrentFrame = Special1;
+                    PlayerState.LastState = MoveState.Special1;
+                    break;
+                case MoveState.Special2:
+                    if (PlayerState.LastState != MoveState.Special2)
+                        frameCount = 0;
+
+                    if (frameCount > Special2FrameSpace)
+                        frameCount = 0;
+
+                    DisplayRect = Special2Rect;
+
+                    if (frameCount < Special2FrameSpace / 3)
+                    {
+                        frames = 0;
+                        if (frameCount == 4)
+                        {
+                            PlayerRef.ProjectileManager.ProjectileList.Add(new NinjaSoul(PlayerRef));
+                            AudioManager.PlayCue("NinjaSoul");
+                            PlayerRef.PlayerData.Mana -= PlayerRef.PlayerData.Special2ManaBurn;
+                            PlayerRef.PlayerStatData.ManaUsed += PlayerRef.PlayerData.Special2ManaBurn;
+                            PlayerRef.PlayerStatData.ShotsFired++;
+                        }
+                    }
+                    else
+                    {
+                        frames = 1;
+
+                        if (PlayerRef.PlayerControl.IsStunned)
+                            PlayerState.MoveState = MoveState.Resting;
+                    }
+
+                    DisplayRectX = DisplayRect.Width * frames;
+                    DisplayRectY = (int)currentDirection * DisplayRect.Height;
+                    CurrentFrame = Special2;
+                    PlayerState.LastState = MoveState.Special2;
+                    break;
+                case MoveState.Special3:
+                    if (PlayerState.LastState != MoveState.Special3)
+                        frameCount = 0;
+
+                    if (frameCount > Special3FrameSpace)
+                        frameCount = 0;
+
+                    DisplayRect = Special3Rect;
+
+                    if (frameCount < 12)
+                        frames = 0;
+                    else
+                    {
+                        frames = 1;
+                        if (frameCount == 18)
+                        {
+                            for (int i = 0; i < 12; i++)
+                                PlayerRef.ProjectileManager.ProjectileList.Add(new NinjaFireworks(PlayerRef, random.Next()));
+                            AudioManager.PlayCue("NinjaFireworks");
+                            PlayerRef.PlayerData.Mana -= PlayerRef.PlayerData.Special3ManaBurn;
+                            PlayerRef.PlayerStatData.ManaUsed += PlayerRef.PlayerData.Special3ManaBurn;
+                            PlayerRef.PlayerStatData.ShotsFired += 12;
+                        }
+
+                        if (PlayerRef.PlayerControl.IsStunned)
+                            PlayerState.MoveState = MoveState.Resting;
+                    }
+
+                    DisplayRectX = DisplayRect.Width * frames;
+                    DisplayRectY = (int)currentDirection * DisplayRect.Height;
+                    CurrentFrame = Special3;
+                    PlayerState.LastState = MoveState.Special3;
+                    break;
+                case MoveState.Kick:
+                    MeleeAtackFrame = 2;
+                    CurrentFrameIndex = frames;
+
+                    if (PlayerState.LastState != MoveState.Kick)
+                        frameCount = 0;
+
+                    if (frameCount == 20)
+                    {
+                        PlayerRef.CollisionManager.KickCanHit = true;
+                        PlayerRef.CollisionManager.KickActive = true;
+                    }
+                    else
+                    {
+                        PlayerRef.CollisionManager.KickCanHit = false;
+                        PlayerRef.CollisionManager.KickActive = false;
+                    }
+
+                    if (frameCount > KickFrameSpace)
+                        frameCount = 0;
+
+                    DisplayRect = KickRect;
+
+                    if (frameCount < 9)
+                        frames = 0;
+                    else if (frameCount < 18)
+                        frames = 1;
+                    else
+                    {
+                        frames = 2;
+                        UpdatePosition(3);
+                    }
+
+                    DisplayRectX = DisplayRect.Width * frames;
+                    DisplayRectY = (int)currentDirection * DisplayRect.Height;
+                    CurrentFrame = Kick;
+
+                    if (PlayerRef.PlayerControl.IsStunned)
+                        PlayerState.MoveState = MoveState.Resting;
+
+                    PlayerState.LastState = MoveState.Kick;
+                    break;
+                case MoveState.Punch:
+                    MeleeAtackFrame = 2;
+                    CurrentFrameIndex = frames;
+
+                    if (PlayerState.LastState != MoveState.Punch)
+                        frameCount = 0;
+
+                    if (frameCount == 18)
+                    {
+                        PlayerRef.CollisionManager.PunchCanHit = true;
+                        PlayerRef.CollisionManager.PunchActive = true;
+                    }
+                    else
+                    {
+                        PlayerRef.CollisionManager.PunchCanHit = false;
+                        PlayerRef.CollisionManager.PunchActive = false;
+                    }
+
+                    if (frameCount > PunchFrameSpace)
+                        frameCount = 0;
+
+                    DisplayRect = PunchRect;
+
+                    if (frameCount < 8)
+                        frames = 0;
+                    else if (frameCount < 16)
+                        frames = 1;
+                    else
+                    {
+                        frames = 2;
+                        UpdatePosition(2);
+                    }
+
+                    DisplayRectX = DisplayRect.Width * frames;
+                    DisplayRectY = (int)currentDirection * DisplayRect.Height;
+                    CurrentFrame = Punch;
+
+                    if (PlayerRef.PlayerControl.IsStunned)
+                        PlayerState.MoveState = MoveState.Resting;
+
+                    PlayerState.LastState = MoveState.Punch;
+                    break;
+            }
+
+            PlayerState.MoveLock.UpdateLock(PlayerRef);
+
+            frameCount++;
+
+            base.UpdateFrame(gameTime);
+        }
+        #endregion
+
+        #region Visual FX
+        public override void PlayHitByMeleeFX()
+        {
+            AudioManager.PlayCue("NinjaHit");
+        }
+        #endregion
+    }
+}

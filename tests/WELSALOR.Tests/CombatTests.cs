@@ -13,7 +13,6 @@ namespace welsalor.Tests
     /// </summary>
     public class CombatTests
     {
-        static Game game;
         BattleMap map = new BattleMap(Arena.AlienArena);
         PlayerManager players = new PlayerManager();
         GameTime frame = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16));
@@ -25,12 +24,7 @@ namespace welsalor.Tests
 
         void Load()
         {
-            if (game == null)
-            {
-                game = new Game();
-                new GraphicsDeviceManager(game);
-                game.RunOneFrame();
-            }
+            Game game = GameThread.Game;
             GraphicsData.Initialize(game.GraphicsDevice);
             GameProperties.Initialize(game.GraphicsDevice);
             GameProperties.gameType = GameType.SinglePlayer;
@@ -165,15 +159,24 @@ namespace welsalor.Tests
 
     /// <summary>
     /// MonoGame takes the first thread that uses it for its only graphics thread, and xunit runs
-    /// tests on any thread: tests that load or draw run their code on this one thread.
+    /// tests on any thread: tests that load or draw run their code on this one thread, with its one Game.
     /// </summary>
     static class GameThread
     {
         static BlockingCollection<Action> work = new BlockingCollection<Action>();
 
+        public static Game Game;
+
         static GameThread()
         {
-            new Thread(() => { foreach (Action a in work.GetConsumingEnumerable()) a(); }) { IsBackground = true }.Start();
+            new Thread(() =>
+            {
+                Game = new Game();
+                new GraphicsDeviceManager(Game);
+                Game.RunOneFrame();
+                foreach (Action a in work.GetConsumingEnumerable())
+                    a();
+            }) { IsBackground = true }.Start();
         }
 
         public static void Run(Action body)

@@ -113,6 +113,13 @@ namespace welsalor {
 		Slayer
 	}
 
+	public enum SlayerSpawnPointLocation
+	{
+		Left,
+		Top,
+		Right
+	}
+
 	public enum PowerUpType
 	{
 		ManaUp,

@@ -148,7 +148,7 @@ namespace welsalor
         {
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
 
-            spriteBatch.Begin();
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 
             // Draw the buttons
             for (int i = 0; i < MenuEntries.Count; i++)

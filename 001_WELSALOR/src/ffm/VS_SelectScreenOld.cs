@@ -153,7 +153,7 @@ namespace welsalor
             ScreenManager.GraphicsDevice.Clear(Color.Black);//Clear the necessary transparency
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch; 
 
-            spriteBatch.Begin();
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
             spriteBatch.Draw(BattleMapPreviews[mapSelect.SelectedOpponent], Vector2.Zero, Color.White);
             spriteBatch.DrawString(Fonts.Griffon48, "Player Select", playerSelectTextPos, Color.WhiteSmoke);
             spriteBatch.DrawString(Fonts.Griffon18, "Team Select", teamSelectTextPos, Color.WhiteSmoke);

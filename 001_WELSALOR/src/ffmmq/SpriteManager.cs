@@ -320,7 +320,7 @@ namespace welsalor
                 // Scroll and draw the background map data first
                 SpriteBatch spriteBatch = screenManager.SpriteBatch;
 
-                spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
+                spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 
                 // Draw background map
                 spriteBatch.Draw(battleMap.BackgroundMapTexture, battleMap.Offset, null, Color.White, 0.0f,
@@ -336,13 +336,10 @@ namespace welsalor
                 {
                     for (int i = 0; i < slayerManager.PowerUps.Count; i++)
                     {
-                        spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
-                        slayerManager.PowerUps[i].PowerUpEffect.Begin();
-                        slayerManager.PowerUps[i].PowerUpEffect.CurrentTechnique.Passes[0].Begin();
+                        spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied);
+                        slayerManager.PowerUps[i].PowerUpEffect.CurrentTechnique.Passes[0].Apply();
                         spriteBatch.Draw(slayerManager.PowerUps[i].Texture, slayerManager.PowerUps[i].ScreenPosition, null, Color.White, 0.0f,
                         Vector2.Zero, 1.0f, SpriteEffects.None, 1.0f);
-                        slayerManager.PowerUps[i].PowerUpEffect.CurrentTechnique.Passes[0].End();
-                        slayerManager.PowerUps[i].PowerUpEffect.End();
 
                         spriteBatch.End();
                     }
@@ -360,12 +357,11 @@ namespace welsalor
                         
                         Player p = (Player)DrawObjectList[i].ObjectRef;
 
-                        spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
+                        spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied);
 
                         if (DrawObjectList[i].Effect != null && ((Player)DrawObjectList[i].ObjectRef).CollisionManager.IsHit)
                         {
-                            DrawObjectList[i].Effect.Begin();
-                            DrawObjectList[i].Effect.CurrentTechnique.Passes[0].Begin();
+                            DrawObjectList[i].Effect.CurrentTechnique.Passes[0].Apply();
                         }
 
                         spriteBatch.Draw(DrawObjectList[i].Texture,
@@ -377,12 +373,6 @@ namespace welsalor
                                          DrawObjectList[i].Scale,
                                          SpriteEffects.None,
                                          DrawObjectList[i].Z_Index);
-
-                        if (DrawObjectList[i].Effect != null && ((Player)DrawObjectList[i].ObjectRef).CollisionManager.IsHit)
-                        {
-                            DrawObjectList[i].Effect.CurrentTechnique.Passes[0].End();
-                            DrawObjectList[i].Effect.End();
-                        }
 
                         if (p.PlayerAnimation.DrawCustom) p.PlayerAnimation.DrawCustomSprites(spriteBatch, battleMap);
 
@@ -391,11 +381,10 @@ namespace welsalor
                     }
                     else if (DrawObjectList[i].DrawType == DrawType.Defense)
                     {
-                        spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
+                        spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied);
                         if (DrawObjectList[i].Effect != null)
                         {
-                            DrawObjectList[i].Effect.Begin();
-                            DrawObjectList[i].Effect.CurrentTechnique.Passes[0].Begin();
+                            DrawObjectList[i].Effect.CurrentTechnique.Passes[0].Apply();
                         }
 
                         spriteBatch.Draw(DrawObjectList[i].Texture,
@@ -408,16 +397,11 @@ namespace welsalor
                                          SpriteEffects.None,
                                          DrawObjectList[i].Z_Index);
 
-                        if (DrawObjectList[i].Effect != null)
-                        {
-                            DrawObjectList[i].Effect.CurrentTechnique.Passes[0].End();
-                            DrawObjectList[i].Effect.End();
-                        }
                         spriteBatch.End();
                     }
                     else
                     {
-                        spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
+                        spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
                         spriteBatch.Draw(DrawObjectList[i].Texture,
                                          DrawObjectList[i].Position,
                                          DrawObjectList[i].DisplayRect,
@@ -435,7 +419,7 @@ namespace welsalor
 
                 // Finally draw the foreground overlay on top
 
-                spriteBatch.Begin();
+                spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 
                 for (int i = 0; i < playerManager.Players.Count; i++)
                 {

@@ -55,7 +55,7 @@ namespace welsalor
             NinjaMenuEntry.Position = new Vector2(titleSafeLeft, 0);
             oppMenuEntries.Add(NinjaMenuEntry);
 
-            NjDevilMenuEntry = new OpponentMenuEntry((int)WELSALORCharacterType.DevilNinja, "");
+            NjDevilMenuEntry = new OpponentMenuEntry((int)WELSALORCharacterType.NJDevil, "");
             NjDevilMenuEntry.Font = Fonts.MenuFont;
             NjDevilMenuEntry.Position = new Vector2(titleSafeLeft, 0);
             oppMenuEntries.Add(NjDevilMenuEntry);

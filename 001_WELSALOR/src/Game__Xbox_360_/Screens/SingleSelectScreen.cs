@@ -239,7 +239,7 @@ namespace welsalor
 			ScreenManager.GraphicsDevice.Clear(Color.Black);	
 
 			SpriteBatch batch = ScreenManager.SpriteBatch;
-			batch.Begin();
+			batch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 			
 			batch.Draw(BattleMapPreviews[oppSelect.SelectedOpponent], Vector2.Zero, Color.White);
 			

@@ -227,7 +227,7 @@ namespace welsalor
         {
             ScreenManager.GraphicsDevice.Clear(Color.Black);
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
-            spriteBatch.Begin();
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
             spriteBatch.Draw(menuBGTexture, Vector2.Zero, Color.White);
             for (int i = 0; i < fireflys.Length; i++)
             {

@@ -69,7 +69,7 @@ namespace welsalor
         public SlayerManager(WELSALORTeam opponentTeam)
         {
             WELSALORTeam t = opponentTeam + 1;
-            if (opponentTeam < WELSALORTeam.RED)
+            if (opponentTeam < WELSALORTeam.RedTeamTwo)
                 slayerTeamColor = welsalor.GameHelper.getColorString(t);
         }
 

@@ -216,14 +216,14 @@ namespace welsalor
             if (LOGOCOUNT < LOGOTIME)
             {
                 ScreenManager.GraphicsDevice.Clear(Color.Black);
-                spriteBatch.Begin();
-                spriteBatch.Draw(DWlogoTexture, DWlogoPosition, new Color(255, 255, 255, (byte)LOGOFADE));
+                spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
+                spriteBatch.Draw(DWlogoTexture, DWlogoPosition, new Color(255, 255, 255, LOGOFADE));
 
             }
             else
             {
                 ScreenManager.GraphicsDevice.Clear(Color.Black);
-                spriteBatch.Begin();
+                spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 
                 if (startCycle)
                 {

@@ -258,7 +258,7 @@ namespace welsalor
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
 
             // Where the map is being drawn.
-            spriteBatch.Begin();
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
                 // Background Map
                 spriteBatch.Draw(BattleMapPreviews[oppSelect.SelectedOpponent], Vector2.Zero, Color.White);
 

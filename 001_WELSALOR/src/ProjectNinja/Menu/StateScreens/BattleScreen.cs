@@ -251,7 +251,7 @@ namespace welsalor
         public override void Draw(GameTime gameTime)
         {
             SpriteBatch sb = this.ScreenManager.SpriteBatch;
-            sb.Begin(SpriteBlendMode.AlphaBlend);
+            sb.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 
             if (PlayFightAnimationOnce)
             {

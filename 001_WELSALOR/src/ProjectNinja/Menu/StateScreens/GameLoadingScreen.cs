@@ -10,7 +10,7 @@ namespace welsalor
     /// with its SpriteManager) and hands over to it. After the last opponent
     /// of the ladder it shows the end story until Ok, then the main menu.
     /// </summary>
-    class GameLoadingScreen : GameScreen
+    public class GameLoadingScreen : GameScreen
     {
         #region Fields
 
@@ -136,7 +136,7 @@ namespace welsalor
             ScreenManager.GraphicsDevice.Clear(Color.Black);
 
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
-            spriteBatch.Begin();
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
             if (state == LoadingScreenState.EndOfGame)
                 spriteBatch.DrawString(Fonts.Griffon26, GameProperties.EndStory, GameProperties.EndStoryPosition, Color.Wheat);
             else if (loadingIsSlow || isLoading)

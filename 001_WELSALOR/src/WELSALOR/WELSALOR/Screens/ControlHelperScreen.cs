@@ -168,7 +168,7 @@ namespace welsalor
             int offSet = 65;
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
 
-            spriteBatch.Begin();
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
             spriteBatch.Draw(backgroundTexture, backgroundDisplayRect, Color.White);
             spriteBatch.Draw(characterStrip, charStripPosition, charDisplayRect, charDrawColor, 0, Vector2.Zero, 3, SpriteEffects.None, 0);
 

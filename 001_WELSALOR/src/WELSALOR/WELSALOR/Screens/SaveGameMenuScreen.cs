@@ -167,7 +167,7 @@ namespace welsalor
         {
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
 
-            spriteBatch.Begin();
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 
             if (!saveGameExists) spriteBatch.DrawString(Fonts.ButtonNamesFont, "Load game or play without saving progress.",
                 Vector2.Zero,

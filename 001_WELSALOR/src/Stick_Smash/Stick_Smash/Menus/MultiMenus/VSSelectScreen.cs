@@ -264,7 +264,7 @@ namespace welsalor
             // spriteBatcher
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
 
-            spriteBatch.Begin();
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
             spriteBatch.Draw(BattleMapPreviews[oppSelect.SelectedOpponent], Vector2.Zero, Color.White);
             spriteBatch.Draw(pauseDark, oppSelectBGRect, Color.White);
             spriteBatch.Draw(CharSelectBGTexture, MapOverPosition, OpacityColor);

@@ -158,7 +158,7 @@ namespace welsalor
         {
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
 
-            spriteBatch.Begin();
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
             spriteBatch.Draw(backgroundTexture, backgroundPosition, Color.White);
 
             string yesText = "Yes";

@@ -1,7 +1,4 @@
 using System;
-using System.Collections.Concurrent;
-using System.Runtime.ExceptionServices;
-using System.Threading;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Xunit;
@@ -154,41 +151,6 @@ namespace welsalor.Tests
                 KnockBackManager.KnockBackMelee(Direction.Left, Defender, 200, map);
                 Assert.Equal(2, (int)Defender.PlayerAnimation.CurrentTile.X);
             });
-        }
-    }
-
-    /// <summary>
-    /// MonoGame takes the first thread that uses it for its only graphics thread, and xunit runs
-    /// tests on any thread: tests that load or draw run their code on this one thread, with its one Game.
-    /// </summary>
-    static class GameThread
-    {
-        static BlockingCollection<Action> work = new BlockingCollection<Action>();
-
-        public static Game Game;
-
-        static GameThread()
-        {
-            new Thread(() =>
-            {
-                Game = new Game();
-                new GraphicsDeviceManager(Game);
-                Game.RunOneFrame();
-                foreach (Action a in work.GetConsumingEnumerable())
-                    a();
-            }) { IsBackground = true }.Start();
-        }
-
-        public static void Run(Action body)
-        {
-            ExceptionDispatchInfo error = null;
-            using (ManualResetEventSlim done = new ManualResetEventSlim())
-            {
-                work.Add(() => { try { body(); } catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); } done.Set(); });
-                done.Wait();
-            }
-            if (error != null)
-                error.Throw();
         }
     }
 }

@@ -91,6 +91,7 @@ namespace welsalor
 
         public override void UnloadContent()
         {
+            ScreenManager.Game.Components.Remove(spriteManager);
             spriteManager.Dispose();
         }
 

@@ -17,8 +17,8 @@ namespace welsalor
 
         public int bestOfNumber = 0;
         public int bestOfWinsRequired = 0;
-        public int timeLimitMinutes = 0;
-        public int bestOfCounter = 0;
+        public int timeLimitMinutes = (int)GameProperties.timeLimit;
+        public int bestOfCounter = (int)GameProperties.bestOf;
         public int powerUpCounter = 0;
         public Texture2D darkTexture;
         public Rectangle darkRect = new Rectangle(0, 0, 1280, 720);

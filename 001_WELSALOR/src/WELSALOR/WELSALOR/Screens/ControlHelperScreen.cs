@@ -225,12 +225,12 @@ namespace welsalor
 
                 spriteBatch.Draw(YButton, new Vector2(controlsStartPos.X + 330, controlsStartPos.Y), null, Color.White, 0, Vector2.Zero, buttonScale, SpriteEffects.None, 0);
                 spriteBatch.DrawString(Fonts.Griffon14, " " + playerData.Special2Description,
-                    new Vector2(controlsStartPos.X + 385, controlsStartPos.Y + 72), Color.White);
+                    new Vector2(controlsStartPos.X + 385, controlsStartPos.Y + 7), Color.White);
                 
                 
                 spriteBatch.Draw(BButton, new Vector2(controlsStartPos.X + 330, controlsStartPos.Y + rowHeight), null, Color.White, 0, Vector2.Zero, buttonScale, SpriteEffects.None, 0);
                 spriteBatch.DrawString(Fonts.Griffon14, " " + playerData.Special1Description,
-                    new Vector2(controlsStartPos.X + 385, controlsStartPos.Y + 7), Color.White);
+                    new Vector2(controlsStartPos.X + 385, controlsStartPos.Y + 72), Color.White);
 
                 spriteBatch.End();
                 #endregion

@@ -920,7 +920,7 @@ namespace welsalor
 
                                 battleScreenReference.GameOverMessage = GameHelper.getColorString(victoryTeam) + " Team Wins!";
 
-                                battleScreenReference.ContinueMessage = "Continue";
+                                if (GameProperties.setState == ActiveSetState.SetActive) battleScreenReference.ContinueMessage = "Continue";
                                 battleScreenReference.BackToMenuMessage = "Menu";
 
                                 GameProperties.gameState = ActiveGameState.GameOver;

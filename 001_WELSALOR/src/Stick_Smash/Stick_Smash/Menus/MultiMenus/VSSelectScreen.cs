@@ -403,29 +403,29 @@ namespace welsalor
             {
                 int controller = (byte)i;
                 controllerConnected[controller] = InputManagerMulti.IsGamePadConnected(controller);
-                if (InputManagerMulti.IsGamePadDPadLeftTriggered(controller) || Keyboard.GetState().IsKeyDown(Keys.Left))
+                if (InputManagerMulti.IsGamePadDPadLeftTriggered(controller))
                 {
                     playerTeam[controller] = WELSALORTeam.BlueTeamOne;
                     PlayerTeamColorBG[controller] = TeamBG[0];
                 }
-                else if (InputManagerMulti.IsGamePadDPadRightTriggered(controller) || Keyboard.GetState().IsKeyDown(Keys.Right))
+                else if (InputManagerMulti.IsGamePadDPadRightTriggered(controller))
                 {
                     playerTeam[controller] = WELSALORTeam.RedTeamTwo;
                     PlayerTeamColorBG[controller] = TeamBG[1];
                 }
-                else if (InputManagerMulti.IsGamePadDPadUpTriggered(controller) || Keyboard.GetState().IsKeyDown(Keys.Up))
+                else if (InputManagerMulti.IsGamePadDPadUpTriggered(controller))
                 {
                     playerTeam[controller] = WELSALORTeam.GreenTeamThree;
                     PlayerTeamColorBG[controller] = TeamBG[2];
                 }
-                else if (InputManagerMulti.IsGamePadDPadDownTriggered(controller) || Keyboard.GetState().IsKeyDown(Keys.Down))
+                else if (InputManagerMulti.IsGamePadDPadDownTriggered(controller))
                 {
                     playerTeam[controller] = WELSALORTeam.YellowTeamFour;
                     PlayerTeamColorBG[controller] = TeamBG[3];
                 }
 
                 // Right or Left trigger
-                if (InputManagerMulti.IsGamePadLeftTriggerTriggered(controller) || InputManager.IsKeyTriggered(Keys.L))
+                if (InputManagerMulti.IsGamePadLeftTriggerTriggered(controller) || (controller == 0 && InputManager.IsKeyTriggered(Keys.L)))
                 {
                     AudioManager.PlayCue("menu-move");
                     if(!opponentSelected)
@@ -433,7 +433,7 @@ namespace welsalor
                     if (oppSelect.SelectedOpponent < 0)
                         oppSelect.SelectedOpponent = oppSelect.OpponentMenuEntries.Count - 1;
                 }
-                else if (InputManagerMulti.IsGamePadRightTriggerTriggered(controller) || InputManager.IsKeyTriggered(Keys.R))
+                else if (InputManagerMulti.IsGamePadRightTriggerTriggered(controller) || (controller == 0 && InputManager.IsKeyTriggered(Keys.R)))
                 {
                     AudioManager.PlayCue("menu-move");
                     if (!opponentSelected)
@@ -443,7 +443,7 @@ namespace welsalor
                 }
 
                 // Up or Down left stick
-                if (InputManagerMulti.IsGamePadLeftStickUpTriggered(controller) || Keyboard.GetState().IsKeyDown(Keys.NumPad8))
+                if (InputManagerMulti.IsGamePadLeftStickUpTriggered(controller))
                 {
                     if (!playersSelected[controller] && playerJoined[controller])
                     {
@@ -453,7 +453,7 @@ namespace welsalor
                     if (charSelectedIndex[controller] < 0)
                         charSelectedIndex[controller] = charSelect[controller].CharMenuEntries.Count - 1;
                 }
-                if (InputManagerMulti.IsGamePadLeftStickDownTriggered(controller) || Keyboard.GetState().IsKeyDown(Keys.NumPad2))
+                if (InputManagerMulti.IsGamePadLeftStickDownTriggered(controller))
                 {
                     if (!playersSelected[controller] && playerJoined[controller])
                     {

@@ -51,9 +51,10 @@ namespace welsalor.Tests
         [Fact]
         public void ScreensAreCoveredUncoveredAndRemovedAsGameScreenExpects()
         {
-            using (Game game = new Game())
+            // the game of GameThread: disposing a second Game quits SDL under it
+            GameThread.Run(() =>
             {
-                ScreenManager manager = new ScreenManager(game);
+                ScreenManager manager = new ScreenManager(GameThread.Game);
                 TestScreen bottom = new TestScreen(false, 0);
                 TestScreen popup = new TestScreen(true, 0);
                 TestScreen top = new TestScreen(false, 0.5);
@@ -77,7 +78,7 @@ namespace welsalor.Tests
                 Assert.Equal(ScreenState.Active, popup.ScreenState);
                 Assert.Equal(ScreenState.Active, bottom.ScreenState);
                 Assert.Equal(new[] { 0, 2, 1 }, new[] { bottom.Inputs, popup.Inputs, top.Inputs });
-            }
+            });
         }
 
         [Fact]

@@ -39,8 +39,9 @@ namespace welsalor.Tests
                 PlayerManager players = new PlayerManager();
                 players.createAddPlayer(WELSALORCharacterType.Alien, PlayerIndex.One, WELSALORPlayerNumber.Player1, WELSALORTeam.BlueTeamOne, false);
                 players.createAddPlayer(WELSALORCharacterType.Cyborg, PlayerIndex.Two, WELSALORPlayerNumber.Player2, WELSALORTeam.RedTeamTwo, false);
-                GameProperties.gameType = GameType.Multiplayer;
                 GameLoadingScreen.LoadVSGame(GameThread.Screens, players, Arena.AlienArena);
+                // as the select screen sets it, once the battle on screen has unloaded as its own kind
+                GameProperties.gameType = GameType.Multiplayer;
                 GameThread.Frames(3);
                 BattleScreen screen = (BattleScreen)GameThread.Screens.GetScreens().Single();
 

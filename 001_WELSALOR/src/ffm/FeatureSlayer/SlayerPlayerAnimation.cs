@@ -105,7 +105,6 @@ namespace welsalor
                     }
                     break;
             }
-            PlayerState.LastState = PlayerState.MoveState;
 
             DisplayRectX = DisplayRect.Width * frames;
             DisplayRectY = (int)currentDirection * DisplayRect.Height;
@@ -113,6 +112,8 @@ namespace welsalor
             PlayerState.MoveLock.UpdateLock(PlayerRef);
             if (PlayerState.MoveState == MoveState.Kick && !PlayerState.MoveLock.Locked)
                 PlayerState.MoveState = MoveState.Resting;
+            // after the kick's end, so that the next kick counts its frames from 0
+            PlayerState.LastState = PlayerState.MoveState;
         }
 
         #endregion

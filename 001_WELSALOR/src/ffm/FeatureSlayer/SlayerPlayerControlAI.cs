@@ -52,8 +52,8 @@ namespace welsalor
                 return;
             }
 
-            Vector2 way = (target.PlayerAnimation.PlayerPosition + target.PlayerAnimation.FootPosition) -
-                          (Player.PlayerAnimation.PlayerPosition + Player.PlayerAnimation.FootPosition);
+            // from the middle of its body to the middle of the target's, on the map
+            Vector2 way = bodyCenter(target) - bodyCenter(Player);
 
             // the 8 directions in the order of Direction: Down, DownRight, Right, ...
             int sector = (int)Math.Round(Math.Atan2(way.X, way.Y) / (Math.PI / 4));
@@ -70,6 +70,12 @@ namespace welsalor
 
             Player.PlayerAnimation.AtRest = false;
             Player.PlayerAnimation.PlayerState.MoveState = MoveState.Walking;
+        }
+
+        private static Vector2 bodyCenter(Player p)
+        {
+            Point center = p.CollisionManager.BodyTargetRegion[(int)p.PlayerAnimation.CurrentDirection].Center;
+            return p.PlayerAnimation.PlayerPosition + new Vector2(center.X, center.Y);
         }
 
         private float distanceTo(Player p)

@@ -425,7 +425,7 @@ namespace welsalor
                     for (int i = 0; i < 4; i++)
                         PlayerTeamColorBG[i] = TeamBG[3];
                 }
-                if (InputManagerMulti.IsGamePadLeftTriggerTriggered(index) || InputManager.IsKeyTriggered(Keys.L))
+                if (InputManagerMulti.IsGamePadLeftTriggerTriggered(index) || (index == 0 && InputManager.IsKeyTriggered(Keys.L)))
                 {
                     AudioManager.PlayCue("menu-move");
                     if(opponentSelected == false ){
@@ -434,7 +434,7 @@ namespace welsalor
                     if (oppSelect.SelectedOpponent < 0)
                         oppSelect.SelectedOpponent = oppSelect.OpponentMenuEntries.Count - 1;
                 }
-                else if (InputManagerMulti.IsGamePadRightTriggerTriggered(index)|| InputManager.IsKeyTriggered(Keys.R))
+                else if (InputManagerMulti.IsGamePadRightTriggerTriggered(index)|| (index == 0 && InputManager.IsKeyTriggered(Keys.R)))
                 {
                     AudioManager.PlayCue("menu-move");
                     if(opponentSelected == false ){
@@ -443,7 +443,7 @@ namespace welsalor
                     if (!(oppSelect.SelectedOpponent < oppSelect.OpponentMenuEntries.Count))
                         oppSelect.SelectedOpponent = 0;
                 }
-                if (InputManagerMulti.IsGamePadLeftStickUpTriggered(index)||Keyboard.GetState().IsKeyDown(Keys.NumPad8))
+                if (InputManagerMulti.IsGamePadLeftStickUpTriggered(index))
                 {
                     if (!playersSelected[index] && playerJoined[index])
                     {
@@ -453,7 +453,7 @@ namespace welsalor
                     if (charSelectedIndex[index] < 0)
                         charSelectedIndex[index] = charSelect[index].CharMenuEntries.Count - 1;
                 }
-                if (InputManagerMulti.IsGamePadLeftStickDownTriggered(index) || Keyboard.GetState().IsKeyDown(Keys.NumPad2))
+                if (InputManagerMulti.IsGamePadLeftStickDownTriggered(index))
                 {
                     if (!playersSelected[index] && playerJoined[index])
                     {

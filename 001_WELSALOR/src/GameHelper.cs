@@ -192,7 +192,8 @@ namespace welsalor
         /// <summary>
         /// Everything SpriteManager draws in a battle, in drawing order: shadows
         /// first, then players (with their defenses and stun stars) and projectiles,
-        /// those further down the map later
+        /// those further down the map later. Places each on the screen from its map
+        /// position and the camera (the map's offset).
         /// </summary>
         public static List<DrawableObject> setDrawOrder(PlayerManager playerManager, BattleMap battleMap)
         {
@@ -201,6 +202,8 @@ namespace welsalor
             foreach (Player p in playerManager.Players)
             {
                 PlayerAnimation animation = p.PlayerAnimation;
+                animation.ScreenPosition = animation.PlayerPosition + battleMap.Offset;
+                p.Defense.ScreenPosition = p.Defense.Position + battleMap.Offset;
                 float depth = getDrawDepth(animation.ScreenPosition.Y + animation.FootPosition.Y, battleMap.MapHeight);
 
                 if (animation.hasCustomShadow && animation.ShadowTexture != null)
@@ -229,6 +232,7 @@ namespace welsalor
 
                 foreach (Projectile projectile in p.ProjectileManager.ProjectileList)
                 {
+                    projectile.ScreenPosition = projectile.CurrentPosition + battleMap.Offset;
                     if (!projectile.IsActive)
                         continue;
                     DrawableObject shot = newDrawableObject(DrawType.Projectile, projectile, projectile.ProjectileTexture,

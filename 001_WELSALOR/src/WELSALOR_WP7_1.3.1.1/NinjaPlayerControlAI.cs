@@ -128,6 +128,7 @@ namespace welsalor
 
                 if (!this.Player.PlayerAnimation.PlayerState.MoveLock.Locked)
                 {
+                    AtRest();
                     if (!aiManager.AIMoves[(int)currentNinjaMove].DetectionRect.Intersects(this.Player.Opponents[0].CollisionManager.CurrentBodyTargetRegion) && aiManager.AIMoves[(int)currentNinjaMove].MovementRequired != AIMovements.None)
                     {
                         switch (aiManager.AIMoves[(int)currentNinjaMove].MovementRequired)

@@ -448,7 +448,7 @@ namespace welsalor
 			#region Check for Up/Down Inputs (Select Character)
 			// Move up
 			if (InputManager.IsGamePadLeftStickUpTriggered()
-				|| Keyboard.GetState().IsKeyDown(Keys.NumPad8))
+				|| InputManager.IsKeyTriggered(Keys.NumPad8))
 			{
 				if (menuState == SinglePlayerMenuState.ChosePlayer)
 				{
@@ -460,7 +460,7 @@ namespace welsalor
 			}
 			// Move down
 			if (InputManager.IsGamePadLeftStickDownTriggered()
-				|| Keyboard.GetState().IsKeyDown(Keys.NumPad2))
+				|| InputManager.IsKeyTriggered(Keys.NumPad2))
 			{
 				if (menuState == SinglePlayerMenuState.ChosePlayer)
 				{

@@ -104,6 +104,7 @@ namespace welsalor
             {
                 if (!Player.PlayerAnimation.PlayerState.MoveLock.Locked)
                 {
+                    AtRest();
                     if (!aiManager.AIMoves[(int)currentMageMove].DetectionRect.Intersects(Player.Opponents[0].CollisionManager.CurrentBodyTargetRegion) 
                                 && aiManager.AIMoves[(int)currentMageMove].MovementRequired != AIMovements.None)
                     {

@@ -152,6 +152,7 @@ namespace welsalor
             {
                 if (!this.Player.PlayerAnimation.PlayerState.MoveLock.Locked)
                 {
+                    AtRest();
                     //Is time to walk toward or away. And the opponent is not in critcal Range
                     if (!aiManager.AIMoves[(int)currentElfMove].DetectionRect.Intersects(this.Player.Opponents[0].CollisionManager.CurrentBodyTargetRegion)
                         && aiManager.AIMoves[(int)currentElfMove].MovementRequired != AIMovements.None)

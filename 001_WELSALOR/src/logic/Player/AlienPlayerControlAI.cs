@@ -122,6 +122,7 @@ namespace welsalor
             {
                 if (!Player.PlayerAnimation.PlayerState.MoveLock.Locked)
                 {
+                    AtRest();
                     //random moving
                     if (!aiManager.AIMoves[(int)currentAlienMove].DetectionRect.Intersects(Player.Opponents[0].CollisionManager.CurrentBodyTargetRegion) &&
                         aiManager.AIMoves[(int)currentAlienMove].MovementRequired != AIMovements.None)

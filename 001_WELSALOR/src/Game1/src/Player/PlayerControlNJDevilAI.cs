@@ -126,6 +126,7 @@ namespace welsalor
             {
                 if (!this.Player.PlayerAnimation.PlayerState.MoveLock.Locked)
                 {
+                    AtRest();
                     if (!aiManager.AIMoves[(int)currentDevilMove].DetectionRect.Intersects(this.Player.Opponents[0].CollisionManager.CurrentBodyTargetRegion)
                         && aiManager.AIMoves[(int)currentDevilMove].MovementRequired != AIMovements.None)
                     {

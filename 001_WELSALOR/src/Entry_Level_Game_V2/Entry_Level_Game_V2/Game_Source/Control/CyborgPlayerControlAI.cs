@@ -149,6 +149,7 @@ namespace welsalor
 
                     if (!Player.PlayerAnimation.PlayerState.MoveLock.Locked)
                     {
+                        AtRest();
 
                         if (!aiManager.AIMoves[(int)currentNinjaMove].DetectionRect.Intersects(Player.Opponents[0].CollisionManager.CurrentBodyTargetRegion) 
                             && aiManager.AIMoves[(int)currentNinjaMove].MovementRequired != AIMovements.None)

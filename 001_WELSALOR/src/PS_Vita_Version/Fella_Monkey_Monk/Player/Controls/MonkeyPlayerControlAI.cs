@@ -118,6 +118,7 @@ namespace welsalor {
             if (!Player.PlayerAnimation.PlayerState.MoveLock.Locked && Player.ActiveState == ActiveState.Alive) {
 
                 if(!Player.PlayerAnimation.PlayerState.MoveLock.Locked) {
+                    AtRest();
                     if(!aiManager.AIMoves[(int)currentMonkeyMove].DetectionRect.Intersects(Player.Opponents[0].CollisionManager.CurrentBodyTargetRegion) && aiManager.AIMoves[(int)currentMonkeyMove].MovementRequired != AIMovements.None) {
                         switch (aiManager.AIMoves[(int)currentMonkeyMove].MovementRequired) {
                             case AIMovements.RunToward:

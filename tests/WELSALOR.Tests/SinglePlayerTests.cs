@@ -1,0 +1,267 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Storage;
+using Xunit;
+
+namespace welsalor.Tests
+{
+    /// <summary>
+    /// Single player (J5-J9, J14): the select screen, battles with the AI, the ladder, the trial and the end story.
+    /// </summary>
+    public class SinglePlayerTests
+    {
+        /// <summary>
+        /// Holds the keys down for a frame of the game, then lets them go for a frame.
+        /// </summary>
+        static void Press(params Keys[] keys)
+        {
+            MethodInfo setKeys = typeof(Keyboard).GetMethod("SetKeys", BindingFlags.NonPublic | BindingFlags.Static);
+            setKeys.Invoke(null, new object[] { new List<Keys>(keys) });
+            GameThread.Frames(1);
+            setKeys.Invoke(null, new object[] { new List<Keys>() });
+            GameThread.Frames(1);
+        }
+
+        /// <summary>
+        /// Runs the game until the condition holds, or fails after 20 seconds of play.
+        /// </summary>
+        static void Until(Func<bool> condition, Action eachFrame = null)
+        {
+            for (int i = 0; !condition(); i++)
+            {
+                Assert.True(i < 1200, "timed out");
+                if (eachFrame != null)
+                    eachFrame();
+                GameThread.Frames(1);
+            }
+        }
+
+        static bool Shows<T>()
+        {
+            return GameThread.Screens.GetScreens().OfType<T>().Any();
+        }
+
+        /// <summary>
+        /// A text the screen draws.
+        /// </summary>
+        static string Text(GameScreen screen, string field)
+        {
+            return (string)screen.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
+        }
+
+        /// <summary>
+        /// Wins the set: the AI falls each round, and Start begins the next one.
+        /// </summary>
+        static void WinSet(SpriteManager battle)
+        {
+            Player ai = battle.playerManager.Players[1];
+            while (GameProperties.setState != ActiveSetState.SetOver)
+            {
+                Until(() => GameProperties.gameState == ActiveGameState.GameOver, () => ai.PlayerData.Health = 0);
+                if (GameProperties.setState != ActiveSetState.SetOver)
+                {
+                    Press(Keys.Enter);
+                    GameThread.Frames(40);
+                }
+            }
+        }
+
+        static string savedSaveDir;
+
+        /// <summary>
+        /// Turns saving on to a new folder, as Y on the main menu does.
+        /// </summary>
+        static string SaveToNewFolder()
+        {
+            savedSaveDir = Environment.GetEnvironmentVariable("WELSALOR_SAVE_DIR");
+            string folder = Path.Combine(Path.GetTempPath(), "welsalor-test-" + Guid.NewGuid());
+            Environment.SetEnvironmentVariable("WELSALOR_SAVE_DIR", folder);
+            GameProperties.SaveGameSlot = SaveGameManager.LoadOrCreateNewSaveGame(new StorageDevice()).saveGameSlot;
+            GameProperties.IsSavingGame = true;
+            return folder;
+        }
+
+        /// <summary>
+        /// Puts back the trial, saving off and the save folder, and removes the new one.
+        /// </summary>
+        static void Restore(string folder)
+        {
+            Guide.IsTrialMode = true;
+            GameProperties.IsSavingGame = false;
+            GameProperties.SaveGameSlot = null;
+            if (folder == null)
+                return;
+            Environment.SetEnvironmentVariable("WELSALOR_SAVE_DIR", savedSaveDir);
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void AIBeatsAnIdleHumanRoundByRoundUntilTheBestOfIsLost()
+        {
+            GameThread.Run(() =>
+            {
+                GameLoadingScreen.LoadMenuScreen(GameThread.Screens, new SingleSelectScreen(true));
+                Until(() => GameThread.Screens.GetScreens().OfType<SingleSelectScreen>().Any(s => s.IsActive));
+                Press(Keys.A);
+                Press(Keys.A);
+                Until(() => Shows<BattleScreen>());
+                SpriteManager battle = GameThread.Battle;
+                BattleScreen screen = GameThread.Screens.GetScreens().OfType<BattleScreen>().Single();
+                Player human = battle.playerManager.Players[0];
+                Assert.Equal(new[] { WELSALORCharacterType.Alien, WELSALORCharacterType.Alien }, battle.playerManager.Players.Select(p => p.Type));
+                Assert.Equal(Arena.AlienArena, battle.battleMap.arena);
+
+                human.PlayerData.Health = 100;
+                Until(() => GameProperties.gameState == ActiveGameState.GameOver);
+                Assert.Equal(ActiveSetState.SetActive, GameProperties.setState);
+                Assert.Equal("You have been defeated", Text(screen, "gameOverMessage"));
+                Assert.Equal("Continue", Text(screen, "continueMessage"));
+
+                Press(Keys.Enter);
+                Assert.Equal(ActiveGameState.Playing, GameProperties.gameState);
+                Assert.Equal(human.MaxHealth, human.PlayerData.Health);
+                human.PlayerData.Health = 100;
+                Until(() => GameProperties.gameState == ActiveGameState.GameOver);
+                Assert.Equal(ActiveSetState.SetOver, GameProperties.setState);
+                Assert.Equal("Retry", Text(screen, "continueMessage"));
+                Assert.Equal(new[] { 2, 0 }, battle.playerManager.Players.Select(p => p.LossCount));
+
+                Press(Keys.Escape);
+                Until(() => Shows<SingleSelectScreen>());
+            });
+        }
+
+        [Fact]
+        public void AIThatCannotPayForItsSpecialStopsFiringIt()
+        {
+            GameThread.Run(() =>
+            {
+                Player ai = BattleTests.LoadSinglePlayerGame(WELSALORCharacterType.Ninja, WELSALORCharacterType.Alien, Arena.AlienArena).playerManager.Players[1];
+                Until(() => ai.PlayerAnimation.PlayerState.MoveState == MoveState.Special1);
+                ai.PlayerData.Mana = 0;
+                int shots = ai.PlayerStatData.ShotsFired;
+                GameThread.Frames(60);
+
+                Assert.InRange(ai.PlayerStatData.ShotsFired - shots, 0, 2);
+            });
+        }
+
+        [Fact]
+        public void WonSetInTrialModeUnlocksAndSavesNothingAndStartReplaysTheOpponent()
+        {
+            string folder = null;
+            GameThread.Run(() =>
+            {
+                try
+                {
+                    folder = SaveToNewFolder();
+                    SpriteManager battle = BattleTests.LoadSinglePlayerGame(WELSALORCharacterType.Cyborg, WELSALORCharacterType.Alien, Arena.AlienArena);
+                    WinSet(battle);
+
+                    Assert.False(battle.AIEnemyDefeated || GameProperties.SaveGameSlot.alien_defeated);
+                    Assert.False(Directory.Exists(Path.Combine(folder, "WELSALOR")) && Directory.EnumerateFiles(Path.Combine(folder, "WELSALOR")).Any());
+                    MessageBoxScreen box = GameThread.Screens.GetScreens().OfType<MessageBoxScreen>().Single();
+                    Assert.Equal("Characters and arenas will not be unlocked in demo mode", Text(box, "message").Replace("\n", " "));
+                    Press(Keys.Y);
+                    Assert.Equal("Cannot proceed to marketplace!", Text(box, "message"));
+
+                    Press(Keys.A);
+                    GameThread.Frames(20);
+                    Press(Keys.Enter);
+                    Assert.Equal(ActiveSetState.SetActive, GameProperties.setState);
+                    Assert.Same(battle, GameThread.Battle);
+                    Assert.Equal(new[] { 0, 0 }, battle.playerManager.Players.Select(p => p.WinCount));
+                }
+                finally
+                {
+                    Restore(folder);
+                }
+            });
+        }
+
+        [Fact]
+        public void WonSetWithTrialOffUnlocksAndSavesTheNextOpponentAndStartLoadsIt()
+        {
+            string folder = null;
+            GameThread.Run(() =>
+            {
+                try
+                {
+                    Guide.IsTrialMode = false;
+                    folder = SaveToNewFolder();
+                    SpriteManager battle = BattleTests.LoadSinglePlayerGame(WELSALORCharacterType.Elf, WELSALORCharacterType.Alien, Arena.AlienArena);
+                    WinSet(battle);
+                    Assert.True(battle.AIEnemyDefeated);
+                    Assert.True(SaveGameManager.LoadOrCreateNewSaveGame(new StorageDevice()).saveGameSlot.alien_defeated);
+
+                    Press(Keys.Enter);
+                    Until(() => GameThread.Screens.GetScreens().OfType<BattleScreen>().Any(s => s.IsActive));
+                    Assert.Equal(WELSALORCharacterType.Cyborg, GameThread.Battle.playerManager.Players[1].Type);
+                    Assert.Equal(Arena.CyborgArena, GameThread.Battle.battleMap.arena);
+                }
+                finally
+                {
+                    Restore(folder);
+                }
+            });
+        }
+
+        [Fact]
+        public void BeatingTheMonkeyShowsTheEndStoryThenTheMainMenu()
+        {
+            GameThread.Run(() =>
+            {
+                try
+                {
+                    Guide.IsTrialMode = false;
+                    WinSet(BattleTests.LoadSinglePlayerGame(WELSALORCharacterType.Ninja, WELSALORCharacterType.Monkey, Arena.MonkeyArena));
+                    Press(Keys.Enter);
+                    GameThread.Frames(60);
+                    Assert.IsType<GameLoadingScreen>(GameThread.Screens.GetScreens().Single());
+
+                    Press(Keys.A);
+                    Until(() => Shows<MainMenuScreen>());
+                }
+                finally
+                {
+                    Restore(null);
+                }
+            });
+        }
+
+        [Fact]
+        public void EachCharactersSpecialsFireTheirProjectiles()
+        {
+            GameThread.Run(() =>
+            {
+                List<string> fired = new List<string>();
+                for (WELSALORCharacterType type = WELSALORCharacterType.Alien; type <= WELSALORCharacterType.NJDevil; type++)
+                {
+                    SpriteManager battle = BattleTests.LoadSinglePlayerGame(type, WELSALORCharacterType.Alien, Arena.AlienArena);
+                    Player human = battle.playerManager.Players[0];
+                    Action holdAI = () => battle.playerManager.Players[1].PlayerAnimation.PlayerState.MoveLock.SetLock(2);
+                    foreach (Keys key in new[] { Keys.B, Keys.Y, Keys.R })
+                    {
+                        human.PlayerData.Mana = human.MaxMana;
+                        human.ProjectileManager.ProjectileList.Clear();
+                        Press(key);
+                        Until(() => human.ProjectileManager.ProjectileList.Any(), holdAI);
+                        fired.Add(human.ProjectileManager.ProjectileList[0].GetType().Name);
+                        Until(() => !human.PlayerAnimation.PlayerState.MoveLock.Locked, holdAI);
+                    }
+                }
+
+                Assert.Equal(new[] { "AlienLaser", "AlienSaturnDisk", "AlienSaucer", "CyborgFlameThrower", "CyborgRocket", "CyborgEarthShaker",
+                    "ElfMagicArrow", "ElfLeaves", "ElfFirefly", "MageSpecial1Clone", "MageFireBall", "MageBats",
+                    "MonkeyScream", "MonkeyTyphoon", "MonkeyWrath", "NinjaStar", "NinjaSoul", "NinjaFireworks",
+                    "NJDevilBreath", "NJDevilStare", "NJDevilNails" }, fired);
+            });
+        }
+    }
+}

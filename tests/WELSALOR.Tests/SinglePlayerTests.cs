@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Storage;
@@ -149,6 +150,24 @@ namespace welsalor.Tests
                 GameThread.Frames(60);
 
                 Assert.InRange(ai.PlayerStatData.ShotsFired - shots, 0, 2);
+            });
+        }
+
+        [Fact]
+        public void ProjectileOnTheFarSideOfAScrolledMapFliesOn()
+        {
+            GameThread.Run(() =>
+            {
+                SpriteManager battle = BattleTests.LoadSinglePlayerGame(WELSALORCharacterType.Ninja, WELSALORCharacterType.Alien, Arena.AlienArena);
+                Player human = battle.playerManager.Players[0];
+                while (battle.battleMap.Offset.X > 1280 - battle.battleMap.MapWidth)
+                    battle.battleMap.ScrollRight();
+                NinjaStar star = new NinjaStar(human, 0);
+                star.CurrentPosition = new Vector2(1600, 600);
+                human.ProjectileManager.ProjectileList.Add(star);
+                GameThread.Frames(2);
+
+                Assert.Contains(star, human.ProjectileManager.ProjectileList);
             });
         }
 

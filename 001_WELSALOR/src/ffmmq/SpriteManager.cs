@@ -731,10 +731,10 @@ namespace welsalor
                         Vector2 temp = new Vector2(p.CurrentPosition.X / 20, p.CurrentPosition.Y / 20);
 
                         // Destroy on map boundary, otherwise update frame
-                        if (p.CurrentPosition.X < battleMap.Offset.X - 150 ||
-                            p.CurrentPosition.X > battleMap.Offset.X + battleMap.MapWidth + 150 ||
-                            p.CurrentPosition.Y < battleMap.Offset.Y - 150 ||
-                            p.CurrentPosition.Y > battleMap.Offset.Y + battleMap.MapHeight + 150 ||
+                        if (p.ScreenPosition.X < battleMap.Offset.X - 150 ||
+                            p.ScreenPosition.X > battleMap.Offset.X + battleMap.MapWidth + 150 ||
+                            p.ScreenPosition.Y < battleMap.Offset.Y - 150 ||
+                            p.ScreenPosition.Y > battleMap.Offset.Y + battleMap.MapHeight + 150 ||
                             !p.IsActive)
                         {
                             toProjectileRemove.Add(p);

@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 
 namespace welsalor.Tests
 {
@@ -49,6 +52,21 @@ namespace welsalor.Tests
         {
             for (int i = 0; i < count; i++)
                 Game.RunOneFrame();
+        }
+
+        /// <summary>
+        /// Presses and releases each key in turn, a frame each, as SDL would report them.
+        /// </summary>
+        public static void Press(params Keys[] keys)
+        {
+            MethodInfo setKeys = typeof(Keyboard).GetMethod("SetKeys", BindingFlags.NonPublic | BindingFlags.Static);
+            foreach (Keys key in keys)
+            {
+                setKeys.Invoke(null, new object[] { new List<Keys> { key } });
+                Frames(1);
+                setKeys.Invoke(null, new object[] { new List<Keys>() });
+                Frames(1);
+            }
         }
 
         public static void Run(Action body)

@@ -17,21 +17,6 @@ namespace welsalor.Tests
     public class MenuTests
     {
         /// <summary>
-        /// Presses and releases each key in turn, a frame each, as SDL would report them.
-        /// </summary>
-        internal static void Press(params Keys[] keys)
-        {
-            MethodInfo setKeys = typeof(Keyboard).GetMethod("SetKeys", BindingFlags.NonPublic | BindingFlags.Static);
-            foreach (Keys key in keys)
-            {
-                setKeys.Invoke(null, new object[] { new List<Keys> { key } });
-                GameThread.Frames(1);
-                setKeys.Invoke(null, new object[] { new List<Keys>() });
-                GameThread.Frames(1);
-            }
-        }
-
-        /// <summary>
         /// Shows a main menu loaded as the title screen's first one is, once the screens before it are gone.
         /// </summary>
         static MainMenuScreen MainMenu()
@@ -54,19 +39,19 @@ namespace welsalor.Tests
                 for (int i = 0; i < opened.Length; i++)
                 {
                     MainMenu();
-                    Press(Enumerable.Repeat(Keys.Down, i).Append(Keys.A).ToArray());
+                    GameThread.Press(Enumerable.Repeat(Keys.Down, i).Append(Keys.A).ToArray());
                     GameThread.Frames(2);
                     Assert.IsType(opened[i], GameThread.Screens.GetScreens().Single());
                 }
 
                 MainMenuScreen menu = MainMenu();
-                Press(Keys.Up, Keys.Up, Keys.A);
+                GameThread.Press(Keys.Up, Keys.Up, Keys.A);
                 Assert.Equal(MainMenuState.Options, menu.state);
 
                 bool exiting = false;
                 EventHandler<ExitingEventArgs> cancel = (sender, e) => { exiting = true; e.Cancel = true; };
                 GameThread.Game.Exiting += cancel;
-                Press(Keys.B, Keys.Down, Keys.A);
+                GameThread.Press(Keys.B, Keys.Down, Keys.A);
                 GameThread.Game.Exiting -= cancel;
                 Assert.True(exiting);
             });
@@ -78,43 +63,43 @@ namespace welsalor.Tests
             GameThread.Run(() =>
             {
                 MainMenuScreen menu = MainMenu();
-                Press(Keys.Up, Keys.Up, Keys.A);
+                GameThread.Press(Keys.Up, Keys.Up, Keys.A);
                 Assert.Equal(MainMenuState.Options, menu.state);
                 int timeLimit = (int)GameProperties.timeLimit;
                 for (int i = 1; i <= 12; i++)
                 {
-                    Press(Keys.A);
+                    GameThread.Press(Keys.A);
                     Assert.Equal((TimeLimit)((timeLimit + i) % 12), GameProperties.timeLimit);
                     Assert.Equal(GameProperties.timeLimit != TimeLimit.None, GameProperties.timedGame);
                 }
 
-                Press(Keys.Down);
+                GameThread.Press(Keys.Down);
                 int bestOf = (int)GameProperties.bestOf;
                 for (int i = 1; i <= 11; i++)
                 {
-                    Press(Keys.A);
+                    GameThread.Press(Keys.A);
                     Assert.Equal((BestOf)((bestOf + i) % 11), GameProperties.bestOf);
                 }
 
                 bool soundFX = GameProperties.soundFX;
-                Press(Keys.Down, Keys.A);
+                GameThread.Press(Keys.Down, Keys.A);
                 Assert.Equal(!soundFX, GameProperties.soundFX);
-                Press(Keys.A);
+                GameThread.Press(Keys.A);
                 Assert.Equal(soundFX, GameProperties.soundFX);
 
                 FieldInfo music = typeof(AudioManager).GetField("music", BindingFlags.NonPublic | BindingFlags.Static);
-                Press(Keys.Down, Keys.A);
+                GameThread.Press(Keys.Down, Keys.A);
                 Assert.False(GameProperties.music);
                 Assert.Equal(SoundState.Paused, ((SoundEffectInstance)music.GetValue(null)).State);
-                Press(Keys.A);
+                GameThread.Press(Keys.A);
                 Assert.True(GameProperties.music);
                 Assert.Equal(SoundState.Playing, ((SoundEffectInstance)music.GetValue(null)).State);
 
-                Press(Keys.Down, Keys.A);
+                GameThread.Press(Keys.Down, Keys.A);
                 Assert.Equal(MainMenuState.ScoresCredits, menu.state);
-                Press(Keys.B);
+                GameThread.Press(Keys.B);
                 Assert.Equal(MainMenuState.Options, menu.state);
-                Press(Keys.B);
+                GameThread.Press(Keys.B);
                 Assert.Equal(MainMenuState.Main, menu.state);
             });
         }
@@ -133,13 +118,13 @@ namespace welsalor.Tests
                     SaveGameManager.SaveGame(slot, null);
 
                     MainMenu();
-                    Press(Keys.Y);
+                    GameThread.Press(Keys.Y);
                     Assert.True(GameProperties.IsSavingGame);
                     Assert.Equal(140, Assert.Single(GameProperties.SaveGameSlot.scores).score);
 
                     GameProperties.IsSavingGame = false;
                     InputManager.setControllingPlayer(PlayerIndex.Two);
-                    Press(Keys.F2, Keys.Y, Keys.F1);
+                    GameThread.Press(Keys.F2, Keys.Y, Keys.F1);
                     InputManager.setControllingPlayer(PlayerIndex.One);
                     ((bool[])typeof(GamePad).GetField("keyboardHeld", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))[1] = false;
 

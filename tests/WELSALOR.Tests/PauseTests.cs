@@ -38,19 +38,19 @@ namespace welsalor.Tests
             {
                 Player human = BattleTests.LoadSinglePlayerGame(WELSALORCharacterType.Ninja, WELSALORCharacterType.Mage, Arena.MageArena).playerManager.Players[0];
 
-                MenuTests.Press(Keys.Enter);
+                GameThread.Press(Keys.Enter);
                 Assert.IsType<PauseMenuScreen>(TopScreen);
                 Assert.Equal(0, Walk(human));
 
-                MenuTests.Press(Keys.Down, Keys.A);
+                GameThread.Press(Keys.Down, Keys.A);
                 ControlHelperScreen controls = Assert.IsType<ControlHelperScreen>(TopScreen);
                 Assert.Equal(WELSALORCharacterType.Ninja, typeof(ControlHelperScreen).GetField("playerType", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(controls));
-                MenuTests.Press(Keys.A);
+                GameThread.Press(Keys.A);
                 GameThread.Frames(15);
                 Assert.IsType<PauseMenuScreen>(TopScreen);
 
                 // B is special 1 too: the player throws it as the battle goes on, and walks once it is thrown
-                MenuTests.Press(Keys.B);
+                GameThread.Press(Keys.B);
                 Assert.IsType<BattleScreen>(TopScreen);
                 GameThread.Frames(30);
                 Assert.True(Walk(human) > 0);
@@ -71,13 +71,13 @@ namespace welsalor.Tests
                 GameLoadingScreen.LoadVSGame(GameThread.Screens, players, Arena.CyborgArena);
                 GameThread.Frames(3);
 
-                MenuTests.Press(Keys.Enter, Keys.Up, Keys.A);
+                GameThread.Press(Keys.Enter, Keys.Up, Keys.A);
                 Assert.IsType<MessageBoxScreen>(TopScreen);
-                MenuTests.Press(Keys.B);
+                GameThread.Press(Keys.B);
                 GameThread.Frames(15);
                 Assert.IsType<PauseMenuScreen>(TopScreen);
 
-                MenuTests.Press(Keys.A, Keys.A);
+                GameThread.Press(Keys.A, Keys.A);
                 GameThread.Frames(15);
                 Assert.IsType<MainMenuScreen>(GameThread.Screens.GetScreens().Single());
                 Assert.Empty(GameThread.Game.Components.OfType<SpriteManager>());

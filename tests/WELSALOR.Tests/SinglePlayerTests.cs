@@ -17,18 +17,6 @@ namespace welsalor.Tests
     public class SinglePlayerTests
     {
         /// <summary>
-        /// Holds the keys down for a frame of the game, then lets them go for a frame.
-        /// </summary>
-        static void Press(params Keys[] keys)
-        {
-            MethodInfo setKeys = typeof(Keyboard).GetMethod("SetKeys", BindingFlags.NonPublic | BindingFlags.Static);
-            setKeys.Invoke(null, new object[] { new List<Keys>(keys) });
-            GameThread.Frames(1);
-            setKeys.Invoke(null, new object[] { new List<Keys>() });
-            GameThread.Frames(1);
-        }
-
-        /// <summary>
         /// Runs the game until the condition holds, or fails after 20 seconds of play.
         /// </summary>
         static void Until(Func<bool> condition, Action eachFrame = null)
@@ -66,7 +54,7 @@ namespace welsalor.Tests
                 Until(() => GameProperties.gameState == ActiveGameState.GameOver, () => ai.PlayerData.Health = 0);
                 if (GameProperties.setState != ActiveSetState.SetOver)
                 {
-                    Press(Keys.Enter);
+                    GameThread.Press(Keys.Enter);
                     GameThread.Frames(40);
                 }
             }
@@ -109,8 +97,8 @@ namespace welsalor.Tests
             {
                 GameLoadingScreen.LoadMenuScreen(GameThread.Screens, new SingleSelectScreen(true));
                 Until(() => GameThread.Screens.GetScreens().OfType<SingleSelectScreen>().Any(s => s.IsActive));
-                Press(Keys.A);
-                Press(Keys.A);
+                GameThread.Press(Keys.A);
+                GameThread.Press(Keys.A);
                 Until(() => Shows<BattleScreen>());
                 SpriteManager battle = GameThread.Battle;
                 BattleScreen screen = GameThread.Screens.GetScreens().OfType<BattleScreen>().Single();
@@ -124,7 +112,7 @@ namespace welsalor.Tests
                 Assert.Equal("You have been defeated", Text(screen, "gameOverMessage"));
                 Assert.Equal("Continue", Text(screen, "continueMessage"));
 
-                Press(Keys.Enter);
+                GameThread.Press(Keys.Enter);
                 Assert.Equal(ActiveGameState.Playing, GameProperties.gameState);
                 Assert.Equal(human.MaxHealth, human.PlayerData.Health);
                 human.PlayerData.Health = 100;
@@ -133,7 +121,7 @@ namespace welsalor.Tests
                 Assert.Equal("Retry", Text(screen, "continueMessage"));
                 Assert.Equal(new[] { 2, 0 }, battle.playerManager.Players.Select(p => p.LossCount));
 
-                Press(Keys.Escape);
+                GameThread.Press(Keys.Escape);
                 Until(() => Shows<SingleSelectScreen>());
             });
         }
@@ -187,12 +175,12 @@ namespace welsalor.Tests
                     Assert.False(Directory.Exists(Path.Combine(folder, "WELSALOR")) && Directory.EnumerateFiles(Path.Combine(folder, "WELSALOR")).Any());
                     MessageBoxScreen box = GameThread.Screens.GetScreens().OfType<MessageBoxScreen>().Single();
                     Assert.Equal("Characters and arenas will not be unlocked in demo mode", Text(box, "message").Replace("\n", " "));
-                    Press(Keys.Y);
+                    GameThread.Press(Keys.Y);
                     Assert.Equal("Cannot proceed to marketplace!", Text(box, "message"));
 
-                    Press(Keys.A);
+                    GameThread.Press(Keys.A);
                     GameThread.Frames(20);
-                    Press(Keys.Enter);
+                    GameThread.Press(Keys.Enter);
                     Assert.Equal(ActiveSetState.SetActive, GameProperties.setState);
                     Assert.Same(battle, GameThread.Battle);
                     Assert.Equal(new[] { 0, 0 }, battle.playerManager.Players.Select(p => p.WinCount));
@@ -219,7 +207,7 @@ namespace welsalor.Tests
                     Assert.True(battle.AIEnemyDefeated);
                     Assert.True(SaveGameManager.LoadOrCreateNewSaveGame(new StorageDevice()).saveGameSlot.alien_defeated);
 
-                    Press(Keys.Enter);
+                    GameThread.Press(Keys.Enter);
                     Until(() => GameThread.Screens.GetScreens().OfType<BattleScreen>().Any(s => s.IsActive));
                     Assert.Equal(WELSALORCharacterType.Cyborg, GameThread.Battle.playerManager.Players[1].Type);
                     Assert.Equal(Arena.CyborgArena, GameThread.Battle.battleMap.arena);
@@ -240,11 +228,11 @@ namespace welsalor.Tests
                 {
                     Guide.IsTrialMode = false;
                     WinSet(BattleTests.LoadSinglePlayerGame(WELSALORCharacterType.Ninja, WELSALORCharacterType.Monkey, Arena.MonkeyArena));
-                    Press(Keys.Enter);
+                    GameThread.Press(Keys.Enter);
                     GameThread.Frames(60);
                     Assert.IsType<GameLoadingScreen>(GameThread.Screens.GetScreens().Single());
 
-                    Press(Keys.A);
+                    GameThread.Press(Keys.A);
                     Until(() => Shows<MainMenuScreen>());
                 }
                 finally
@@ -269,7 +257,7 @@ namespace welsalor.Tests
                     {
                         human.PlayerData.Mana = human.MaxMana;
                         human.ProjectileManager.ProjectileList.Clear();
-                        Press(key);
+                        GameThread.Press(key);
                         Until(() => human.ProjectileManager.ProjectileList.Any(), holdAI);
                         fired.Add(human.ProjectileManager.ProjectileList[0].GetType().Name);
                         Until(() => !human.PlayerAnimation.PlayerState.MoveLock.Locked, holdAI);

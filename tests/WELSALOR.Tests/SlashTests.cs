@@ -80,7 +80,7 @@ namespace welsalor.Tests
                 StandAt(slayer, human, human.CollisionManager.KickRegion[(int)human.PlayerAnimation.CurrentDirection].Center);
 
                 for (int i = 0; i < 15; i++)
-                    VersusTests.Press(Keys.A);
+                    GameThread.Press(Keys.A);
 
                 Assert.Equal(ActiveState.Dead, slayer.ActiveState);
                 Assert.Equal(20, human.PlayerStatData.SlashScore);

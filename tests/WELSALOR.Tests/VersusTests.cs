@@ -12,18 +12,6 @@ namespace welsalor.Tests
     /// </summary>
     public class VersusTests
     {
-        /// <summary>
-        /// Holds the keys for one frame of the game, then lets go for one.
-        /// </summary>
-        internal static void Press(params Keys[] keys)
-        {
-            MethodInfo setKeys = typeof(Keyboard).GetMethod("SetKeys", BindingFlags.NonPublic | BindingFlags.Static);
-            setKeys.Invoke(null, new object[] { new List<Keys>(keys) });
-            GameThread.Frames(1);
-            setKeys.Invoke(null, new object[] { new List<Keys>() });
-            GameThread.Frames(1);
-        }
-
         internal static string Message(BattleScreen screen, string name)
         {
             return (string)typeof(BattleScreen).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
@@ -50,7 +38,7 @@ namespace welsalor.Tests
                 Assert.Equal("Red Team Wins!", Message(screen, "gameOverMessage"));
                 Assert.Equal(ActiveSetState.SetActive, GameProperties.setState);
 
-                Press(Keys.Enter);
+                GameThread.Press(Keys.Enter);
                 players.Players[0].PlayerData.Health = 0;
                 GameThread.Frames(2);
                 GameProperties.bestOf = bestOf;
@@ -70,25 +58,25 @@ namespace welsalor.Tests
                 GameThread.Frames(3);
                 try
                 {
-                    Press(Keys.A);
-                    Press(Keys.A);
-                    Press(Keys.Enter);
+                    GameThread.Press(Keys.A);
+                    GameThread.Press(Keys.A);
+                    GameThread.Press(Keys.Enter);
                     Assert.IsType<VSSelectScreen>(GameThread.Screens.GetScreens().Single());
 
-                    Press(Keys.F2);
-                    Press(Keys.A);
-                    Press(Keys.A);
-                    Press(Keys.Left);
-                    Press(Keys.Enter);
+                    GameThread.Press(Keys.F2);
+                    GameThread.Press(Keys.A);
+                    GameThread.Press(Keys.A);
+                    GameThread.Press(Keys.Left);
+                    GameThread.Press(Keys.Enter);
                     Assert.IsType<VSSelectScreen>(GameThread.Screens.GetScreens().Single());
 
-                    Press(Keys.Right);
-                    Press(Keys.Enter);
+                    GameThread.Press(Keys.Right);
+                    GameThread.Press(Keys.Enter);
                     GameThread.Frames(3);
                 }
                 finally
                 {
-                    Press(Keys.F1);
+                    GameThread.Press(Keys.F1);
                 }
                 Assert.Equal(new[] { WELSALORTeam.BlueTeamOne, WELSALORTeam.RedTeamTwo }, GameThread.Battle.playerManager.Players.Select(p => p.Team));
             });

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Xunit;
@@ -150,6 +152,52 @@ namespace welsalor.Tests
                 Place(Defender, 40, 400);
                 KnockBackManager.KnockBackMelee(Direction.Left, Defender, 200, map);
                 Assert.Equal(2, (int)Defender.PlayerAnimation.CurrentTile.X);
+            });
+        }
+
+        [Fact]
+        public void MovesGoTheDistanceAsked()
+        {
+            GameThread.Run(() =>
+            {
+                CollisionManager c = Attacker.CollisionManager;
+                c.ChangeCharacterPositionX(-5);
+                c.ChangeCharacterPositionY(-3);
+                Assert.Equal(new Vector2(395, 397), Attacker.PlayerAnimation.PlayerPosition);
+
+                // a float move goes in steps of 0.4
+                c.ChangeCharacterPositionX(-2.4f);
+                c.ChangeCharacterPositionY(2.4f);
+                Assert.Equal(392.6f, Attacker.PlayerAnimation.PlayerPosition.X, 3);
+                Assert.Equal(399.4f, Attacker.PlayerAnimation.PlayerPosition.Y, 3);
+            });
+        }
+
+        [Fact]
+        public void KnockedDownPlayerShowsEachFrameOfItsFall()
+        {
+            GameThread.Run(() =>
+            {
+                List<int> frames = new List<int>();
+                Defender.PlayerAnimation.PlayerState.MoveState = MoveState.KnockDown;
+                for (int i = 0; i < 20; i++)
+                {
+                    Step();
+                    frames.Add(Defender.PlayerAnimation.DisplayRect.X / Defender.PlayerAnimation.DisplayRect.Width);
+                }
+                Assert.Equal(new[] { 0, 1, 2 }, frames.Distinct());
+            });
+        }
+
+        [Fact]
+        public void ProjectileAtAWallIsDestroyedUnlessItFliesAwayFromIt()
+        {
+            GameThread.Run(() =>
+            {
+                // the map's border is two tiles of wall
+                Assert.False(Attacker.CollisionManager.destroyProjectile(new Vector2(10, 2), Direction.Down));
+                Assert.True(Attacker.CollisionManager.destroyProjectile(new Vector2(2, 2), Direction.DownLeft));
+                Assert.True(Attacker.CollisionManager.destroyProjectile(new Vector2(10, 2), Direction.Up));
             });
         }
     }

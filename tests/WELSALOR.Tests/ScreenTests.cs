@@ -100,5 +100,23 @@ namespace welsalor.Tests
 
             Assert.Equal(new object[] { menu.Entries[2], menu.Entries[0] }, selected);
         }
+
+        [Fact]
+        public void TitleElfCastsThenRunsOffThroughItsFourFrames()
+        {
+            ElfLoadingSprite elf = new ElfLoadingSprite();
+            elf.changeToCast();
+            while (!elf.isLastFrameCast())
+                elf.UpdateElfFrame(151);
+            elf.runOffscreen();
+
+            HashSet<int> frames = new HashSet<int>();
+            for (int i = 0; i < 8; i++)
+            {
+                elf.UpdateElfFrame(151);
+                frames.Add(elf.getElfDisplayRect().X);
+            }
+            Assert.Equal(4, frames.Count);
+        }
     }
 }

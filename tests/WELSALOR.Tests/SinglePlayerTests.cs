@@ -142,6 +142,90 @@ namespace welsalor.Tests
         }
 
         [Fact]
+        public void NJDevilAIThrowsNailsAtAnOpponentAtCloseRange()
+        {
+            GameThread.Run(() =>
+            {
+                SpriteManager battle = BattleTests.LoadSinglePlayerGame(WELSALORCharacterType.Ninja, WELSALORCharacterType.NJDevil, Arena.AlienArena);
+                Player human = battle.playerManager.Players[0];
+                Player ai = battle.playerManager.Players[1];
+                Action close = () =>
+                {
+                    human.PlayerAnimation.PlayerPosition = ai.PlayerAnimation.PlayerPosition + new Vector2(60, 0);
+                    human.PlayerData.Health = human.MaxHealth;
+                    ai.PlayerData.Mana = ai.MaxMana;
+                };
+                HashSet<string> fired = new HashSet<string>();
+                for (int i = 0; i < 360; i++)
+                {
+                    close();
+                    GameThread.Frames(1);
+                    // the moves chosen from the third second on, once the first one is over
+                    if (i == 120)
+                        ai.ProjectileManager.ProjectileList.Clear();
+                    if (i > 120)
+                        fired.UnionWith(ai.ProjectileManager.ProjectileList.Select(p => p.GetType().Name));
+                }
+
+                Assert.Equal(new[] { "NJDevilNails" }, fired);
+            });
+        }
+
+        [Fact]
+        public void AIDefendsOnlyWhileManyProjectilesSurroundIt()
+        {
+            GameThread.Run(() =>
+            {
+                foreach (WELSALORCharacterType type in new[] { WELSALORCharacterType.Cyborg, WELSALORCharacterType.Mage, WELSALORCharacterType.Monkey })
+                {
+                    SpriteManager battle = BattleTests.LoadSinglePlayerGame(WELSALORCharacterType.Ninja, type, Arena.AlienArena);
+                    Player human = battle.playerManager.Players[0];
+                    Player ai = battle.playerManager.Players[1];
+                    Action hold = () =>
+                    {
+                        ai.PlayerData.Health = ai.MaxHealth;
+                        ai.PlayerData.Mana = ai.MaxMana;
+                    };
+                    for (int i = 0; i < 9; i++)
+                    {
+                        NinjaStar star = new NinjaStar(human, i);
+                        star.ScreenPosition = ai.PlayerAnimation.ScreenPosition;
+                        human.ProjectileManager.ProjectileList.Add(star);
+                    }
+                    hold();
+                    GameThread.Frames(1);
+                    Assert.True(ai.Defense.Active, type + " defends");
+
+                    human.ProjectileManager.ProjectileList.Clear();
+                    ai.PlayerControl.LeftTriggerPressed();
+                    for (int i = 0; i < 60; i++)
+                    {
+                        hold();
+                        GameThread.Frames(1);
+                        Assert.False(ai.Defense.Active, type + " defends on");
+                    }
+                }
+            });
+        }
+
+        [Fact]
+        public void EveryMoveOfTheAIsLooksForTheOpponentAroundTheAI()
+        {
+            GameThread.Run(() =>
+            {
+                for (WELSALORCharacterType type = WELSALORCharacterType.Alien; type <= WELSALORCharacterType.NJDevil; type++)
+                {
+                    Player ai = BattleTests.LoadSinglePlayerGame(WELSALORCharacterType.Ninja, type, Arena.AlienArena).playerManager.Players[1];
+                    GameThread.Frames(2);
+                    AIManager aiManager = (AIManager)ai.PlayerControl.GetType().GetField("aiManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ai.PlayerControl);
+
+                    // each detection rectangle is centred on the same point of the AI's sprite, but the one of running away
+                    Assert.Single(aiManager.AIMoves.Where(m => m.MovementRequired != AIMovements.RunAwaySafe).Select(m => m.DetectionRect.Center).Distinct());
+                }
+            });
+        }
+
+        [Fact]
         public void ProjectileOnTheFarSideOfAScrolledMapFliesOn()
         {
             GameThread.Run(() =>
@@ -227,6 +311,8 @@ namespace welsalor.Tests
                 try
                 {
                     Guide.IsTrialMode = false;
+                    // as a battle reached from the first main menu
+                    GameProperties.MainMenuLoaded = false;
                     WinSet(BattleTests.LoadSinglePlayerGame(WELSALORCharacterType.Ninja, WELSALORCharacterType.Monkey, Arena.MonkeyArena));
                     GameThread.Press(Keys.Enter);
                     GameThread.Frames(60);
@@ -268,6 +354,31 @@ namespace welsalor.Tests
                     "ElfMagicArrow", "ElfLeaves", "ElfFirefly", "MageSpecial1Clone", "MageFireBall", "MageBats",
                     "MonkeyScream", "MonkeyTyphoon", "MonkeyWrath", "NinjaStar", "NinjaSoul", "NinjaFireworks",
                     "NJDevilBreath", "NJDevilStare", "NJDevilNails" }, fired);
+            });
+        }
+
+        [Fact]
+        public void MagesFireBallsHurtWithTheSecondSpecialsDamage()
+        {
+            GameThread.Run(() =>
+            {
+                SpriteManager battle = BattleTests.LoadSinglePlayerGame(WELSALORCharacterType.Mage, WELSALORCharacterType.Alien, Arena.AlienArena);
+                Player human = battle.playerManager.Players[0];
+                Action holdAI = () => battle.playerManager.Players[1].PlayerAnimation.PlayerState.MoveLock.SetLock(2);
+                human.PlayerData.Mana = human.MaxMana;
+                GameThread.Press(Keys.Y);
+                Until(() => human.ProjectileManager.ProjectileList.OfType<MageFireBall>().Any(), holdAI);
+                MageFireBall ball = human.ProjectileManager.ProjectileList.OfType<MageFireBall>().First();
+
+                // it hurts once every 60 frames
+                HashSet<int> damage = new HashSet<int>();
+                for (int i = 0; i < 70; i++)
+                {
+                    holdAI();
+                    GameThread.Frames(1);
+                    damage.Add(ball.Damage);
+                }
+                Assert.Equal(new[] { 0, human.PlayerData.Special2Damage }, damage.OrderBy(d => d));
             });
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
@@ -85,6 +86,22 @@ namespace welsalor.Tests
                 Assert.Equal(ActiveState.Dead, slayer.ActiveState);
                 Assert.Equal(20, human.PlayerStatData.SlashScore);
             });
+        }
+
+        [Fact]
+        public void TheGrassArenasLightFadesDownAndComesBackToWhite()
+        {
+            GrassMapAnimation light = new GrassMapAnimation();
+            GameTime step = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(101));
+            FieldInfo[] channels = new[] { "red", "green", "blue" }.Select(f => typeof(GrassMapAnimation).GetField(f, BindingFlags.NonPublic | BindingFlags.Instance)).ToArray();
+
+            // blue fades first, then red, then green down to its minimum; then each comes back in turn
+            for (int i = 0; i < 114; i++)
+                light.UpdateMapAnimation(step, Vector2.Zero);
+            Assert.Equal(new byte[] { 0, 100, 95 }, channels.Select(f => (byte)f.GetValue(light)));
+            for (int i = 0; i < 114; i++)
+                light.UpdateMapAnimation(step, Vector2.Zero);
+            Assert.Equal(new byte[] { 255, 255, 255 }, channels.Select(f => (byte)f.GetValue(light)));
         }
 
         [Fact]

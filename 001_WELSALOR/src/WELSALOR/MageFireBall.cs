@@ -98,7 +98,7 @@ namespace welsalor
             if (damageCount < spaceForDamage) Damage = 0;
             if (damageCount == spaceForDamage)
             {
-                Damage = PlayerRef.PlayerData.Special1Damage;
+                Damage = PlayerRef.PlayerData.Special2Damage;
                 damageCount = 0;
             }
             base.UpdateFrame(gameTime);

@@ -305,6 +305,7 @@ namespace welsalor
             aiManager.AIMoves[(int)NinjaMoves.Soul].DetectionRect = SoulDetectRect;
             aiManager.AIMoves[(int)NinjaMoves.Fireworks].DetectionRect = FireworksDetectRect;
             aiManager.AIMoves[(int)NinjaMoves.Melee].DetectionRect = MeleeDetectRect;
+            aiManager.AIMoves[(int)NinjaMoves.DefendAttack].DetectionRect = StarsDetectRect;
         }
 
         private enum NinjaMoves

@@ -373,7 +373,7 @@ namespace welsalor
                             return true;
                     }
 
-                    return false;
+                    return battleMapRef.CollisionData[x, y + 1] == 1 || battleMapRef.CollisionData[x + 1, y] == 1 || battleMapRef.CollisionData[x - 1, y] == 1;
                     
                 }
                 if (battleMapRef.CollisionData[x, y + 1] == 1)
@@ -412,7 +412,7 @@ namespace welsalor
                     canMove();
                     IsCollidingWithViewBuffer();
                     IsCollidingWith();
-                    if (!right) playerReference.PlayerAnimation.PlayerPositionX += i;
+                    if (!right) playerReference.PlayerAnimation.PlayerPositionX += 1;
                     playerReference.PlayerAnimation.CurrentTileX = (int)(playerReference.PlayerAnimation.PlayerPosition.X + playerReference.PlayerAnimation.FootPosition.X) / GraphicsData.TileSize;
                 }
             }
@@ -423,7 +423,7 @@ namespace welsalor
                     canMove();
                     IsCollidingWithViewBuffer();
                     IsCollidingWith();
-                    if (!left) playerReference.PlayerAnimation.PlayerPositionX += i;
+                    if (!left) playerReference.PlayerAnimation.PlayerPositionX -= 1;
                     playerReference.PlayerAnimation.CurrentTileX = (int)(playerReference.PlayerAnimation.PlayerPosition.X + playerReference.PlayerAnimation.FootPosition.X) / GraphicsData.TileSize;
                 }
             }
@@ -441,7 +441,7 @@ namespace welsalor
                 for (int i = 0; i < yChange; i++)
                 {
                     canMove();
-                    if (!bottom) playerReference.PlayerAnimation.PlayerPositionY += i;
+                    if (!bottom) playerReference.PlayerAnimation.PlayerPositionY += 1;
                     playerReference.PlayerAnimation.CurrentTileY = (int)(playerReference.PlayerAnimation.PlayerPosition.Y + playerReference.PlayerAnimation.FootPosition.Y) / GraphicsData.TileSize;
                 }
             }
@@ -452,7 +452,7 @@ namespace welsalor
                     canMove();
                     IsCollidingWithViewBuffer();
                     IsCollidingWith();
-                    if (!top) playerReference.PlayerAnimation.PlayerPositionY += i;
+                    if (!top) playerReference.PlayerAnimation.PlayerPositionY -= 1;
                     playerReference.PlayerAnimation.CurrentTileY = (int)(playerReference.PlayerAnimation.PlayerPosition.Y + playerReference.PlayerAnimation.FootPosition.Y) / GraphicsData.TileSize;
                 }
             }
@@ -468,7 +468,7 @@ namespace welsalor
                     canMove();
                     IsCollidingWithViewBuffer();
                     IsCollidingWith();
-                    if (!right) playerReference.PlayerAnimation.PlayerPositionX += i;
+                    if (!right) playerReference.PlayerAnimation.PlayerPositionX += .4f;
                     playerReference.PlayerAnimation.CurrentTileX = (int)(playerReference.PlayerAnimation.PlayerPosition.X + playerReference.PlayerAnimation.FootPosition.X) / GraphicsData.TileSize;
                 }
             }
@@ -479,7 +479,7 @@ namespace welsalor
                     canMove();
                     IsCollidingWithViewBuffer();
                     IsCollidingWith();
-                    if (!left) playerReference.PlayerAnimation.PlayerPositionX += i;
+                    if (!left) playerReference.PlayerAnimation.PlayerPositionX -= .4f;
                     playerReference.PlayerAnimation.CurrentTileX = (int)(playerReference.PlayerAnimation.PlayerPosition.X + playerReference.PlayerAnimation.FootPosition.X) / GraphicsData.TileSize;
                 }
             }
@@ -496,7 +496,7 @@ namespace welsalor
                 for (float i = 0; i < yChange; i += .4f)
                 {
                     canMove();
-                    if (!bottom) playerReference.PlayerAnimation.PlayerPositionY += i;
+                    if (!bottom) playerReference.PlayerAnimation.PlayerPositionY += .4f;
                     playerReference.PlayerAnimation.CurrentTileY = (int)(playerReference.PlayerAnimation.PlayerPosition.Y + playerReference.PlayerAnimation.FootPosition.Y) / GraphicsData.TileSize;
                 }
             }
@@ -507,7 +507,7 @@ namespace welsalor
                     canMove();
                     IsCollidingWithViewBuffer();
                     IsCollidingWith();
-                    if (!top) playerReference.PlayerAnimation.PlayerPositionY += i;
+                    if (!top) playerReference.PlayerAnimation.PlayerPositionY -= .4f;
                     playerReference.PlayerAnimation.CurrentTileY = (int)(playerReference.PlayerAnimation.PlayerPosition.Y + playerReference.PlayerAnimation.FootPosition.Y) / GraphicsData.TileSize;
                 }
             }

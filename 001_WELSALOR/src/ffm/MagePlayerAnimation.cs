@@ -134,7 +134,7 @@ namespace welsalor
 
                     if (frameCount < DefenseSpace / 3)
                         frames = 0;
-                    else if (frameCount < DefenseSpace / 5)
+                    else if (frameCount < 2 * DefenseSpace / 3)
                         frames = 1;
                     else
                         frames = 2;

@@ -208,7 +208,7 @@ namespace welsalor
                     {
                         frames = 0;
                     }
-                    else if (frameCount < (DefenseSpace / 5))
+                    else if (frameCount < (2 * DefenseSpace / 3))
                     {
                         frames = 1;
                     }

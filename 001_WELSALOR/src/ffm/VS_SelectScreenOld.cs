@@ -200,7 +200,7 @@ namespace welsalor
                 int indexValue = (int)index;
 
                 //Controller / Key Input
-                if (InputManagerMulti.IsGamePadATriggered(indexValue) || Keyboard.GetState().IsKeyDown(Keys.Enter))
+                if (InputManagerMulti.IsGamePadATriggered(indexValue) || (indexValue == 0 && InputManager.IsKeyTriggered(Keys.Enter)))
                 {
                     if (playersLive[(int)index])
                         playersSelected[(int)index] = true;
@@ -230,14 +230,14 @@ namespace welsalor
                 }
 
                 //Map selection
-                if (InputManager.IsGamePadLeftTriggerTriggered() || InputManager.IsKeyTriggered(Keys.L))
+                if (InputManagerMulti.IsGamePadLeftTriggerTriggered(indexValue) || (indexValue == 0 && InputManager.IsKeyTriggered(Keys.L)))
                 {
                     mapSelect.SelectedOpponent -= 1;
 
                     if (mapSelect.SelectedOpponent < 0)
                         mapSelect.SelectedOpponent = mapSelect.OpponentMenuEntries.Count - 1;
                 }
-                else if (InputManager.IsGamePadRightTriggerTriggered() || InputManager.IsKeyTriggered(Keys.R))
+                else if (InputManagerMulti.IsGamePadRightTriggerTriggered(indexValue) || (indexValue == 0 && InputManager.IsKeyTriggered(Keys.R)))
                 {
                     mapSelect.SelectedOpponent += 1;
 
@@ -249,7 +249,7 @@ namespace welsalor
                 if (playersLive[(int)index])
                 {
                     if (InputManagerMulti.IsActionTriggered(InputManagerMulti.Action.CursorDown, indexValue)
-                        || Keyboard.GetState().IsKeyDown(Keys.NumPad8))
+                        || (indexValue == 0 && InputManager.IsKeyTriggered(Keys.NumPad8)))
                     {
                         selectedEntryVS[(int)index]--;
 
@@ -257,7 +257,7 @@ namespace welsalor
                             selectedEntryVS[(int)index] = charSelect[(int)index].CharMenuEntries.Count - 1;
                     }
                     if (InputManagerMulti.IsActionTriggered(InputManagerMulti.Action.CursorUp, indexValue)
-                        || Keyboard.GetState().IsKeyDown(Keys.NumPad2))
+                        || (indexValue == 0 && InputManager.IsKeyTriggered(Keys.NumPad2)))
                     {
                         selectedEntryVS[(int)index]++;
 

@@ -76,7 +76,7 @@ namespace welsalor
                 {
                     Frame++;
                     Frame %= CurrentFrameCount;
-                    if (castedOnce) CastFrame = Frame;
+                    if (hasCast) CastFrame = Frame;
                 }
             }
             UpdateFireBallFrame(elapsed);

@@ -185,7 +185,7 @@ namespace welsalor
 					DisplayRect = KnockDownRect;
 					if (frameCount < DefenseSpace / 3)
 						frames = 0;
-					else if (frameCount < DefenseSpace / 5)
+					else if (frameCount < 2 * DefenseSpace / 3)
 						frames = 1;
 					else
 						frames = 2;

@@ -65,11 +65,11 @@ namespace welsalor
                 {
                     projectileCollisionCounter++;
                 }
-                if (projectileCollisionCounter > 8)
-                    shouldDefend = true;
-                else
-                    shouldDefend = false;
             }
+            if (projectileCollisionCounter > 8)
+                shouldDefend = true;
+            else
+                shouldDefend = false;
             ElapsedTime += gameTime.ElapsedGameTime.Milliseconds;
             DirectionChangeElapsed += gameTime.ElapsedGameTime.Milliseconds;
             if (ElapsedTime > aiManager.GetMove((int)currentMageMove).Duration)
@@ -273,6 +273,7 @@ namespace welsalor
             aiManager.AIMoves[(int)MageMoves.Fire].DetectionRect = FireDetectRect; 
             aiManager.AIMoves[(int)MageMoves.Bats].DetectionRect = BatsDetectRect;
             aiManager.AIMoves[(int)MageMoves.Melee].DetectionRect = MeleeDetectRect;
+            aiManager.AIMoves[(int)MageMoves.DefendAttack].DetectionRect = WaveDetectRect;
         }
     }
 }

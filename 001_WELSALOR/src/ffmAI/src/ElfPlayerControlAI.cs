@@ -298,6 +298,8 @@ namespace welsalor
             aiManager.AIMoves[2].DetectionRect = FireflysDetectRect;
 
             aiManager.AIMoves[3].DetectionRect = MeleeDetectRect;
+
+            aiManager.AIMoves[4].DetectionRect = ArrowsDetectRect;
         }
 
     }

@@ -129,17 +129,17 @@ namespace welsalor
                 }
                 else
                 {
-                    if (blue <= maxColor)
+                    if (blue <= maxColor - opacInc)
                     {
                         blue += opacInc;
                         grassLightColor.B = blue;
                     }
-                    else if (red >= opacInc)
+                    else if (red <= maxColor - opacInc)
                     {
                         red += opacInc;
                         grassLightColor.R = red;
                     }
-                    else if (green >= opacInc)
+                    else if (green <= maxColor - opacInc)
                     {
                         green += opacInc;
                         grassLightColor.G = green;

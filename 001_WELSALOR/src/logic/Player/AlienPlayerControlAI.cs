@@ -303,6 +303,7 @@ namespace welsalor
             aiManager.AIMoves[(int)AlienMoves.Disk].DetectionRect = DiskDetectRect;
             aiManager.AIMoves[(int)AlienMoves.Ships].DetectionRect = ShipsDetectRect;
             aiManager.AIMoves[(int)AlienMoves.Melee].DetectionRect = MeleeDetectRect;
+            aiManager.AIMoves[(int)AlienMoves.DefendAttack].DetectionRect = LaserDetectRect;
         }
     }
 }

@@ -37,11 +37,10 @@ namespace welsalor
 
             for (int i = 0; i < factor; i++)
             {
-                // a change of 2 moves 0 then 1 pixel, checking the tiles before each step
                 if ((x > 0 && !c.Right) || (x < 0 && !c.Left))
-                    c.ChangeCharacterPositionX(2 * x);
+                    c.ChangeCharacterPositionX(x);
                 if ((y > 0 && !c.Bottom) || (y < 0 && !c.Top))
-                    c.ChangeCharacterPositionY(2 * y);
+                    c.ChangeCharacterPositionY(y);
             }
         }
         #endregion

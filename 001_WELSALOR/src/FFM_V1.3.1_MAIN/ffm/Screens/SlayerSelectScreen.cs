@@ -492,7 +492,7 @@ namespace welsalor
                         SelectStartColor.A += fadeInc;
                     }
                 }
-                if (InputManager.IsGamePadBackTriggered())
+                if (index == (int)InputManager.controllingPlayer && InputManager.IsGamePadBackTriggered())
                 {
                     // Return to the Main Menu
                     GameLoadingScreen.LoadMenuScreen(this.ScreenManager, new MainMenuScreen());

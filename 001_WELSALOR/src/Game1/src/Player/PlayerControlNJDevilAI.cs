@@ -105,7 +105,7 @@ namespace welsalor
                     else
                         currentDevilMove = NJDevilMoves.Melee;
                 }
-                if (this.Player.PlayerData.Health > 200 && this.Player.PlayerData.Mana > 40)
+                else if (this.Player.PlayerData.Health > 200 && this.Player.PlayerData.Mana > 40)
                     currentDevilMove = (NJDevilMoves)random.Next(0, 3);
                 else if (this.Player.PlayerData.Mana < 100)
                     currentDevilMove = NJDevilMoves.Melee;
@@ -300,6 +300,7 @@ namespace welsalor
             aiManager.AIMoves[1].DetectionRect = StareDetectRect;
             aiManager.AIMoves[2].DetectionRect = NailsDetectRect;
             aiManager.AIMoves[3].DetectionRect = MeleeDetectRect;
+            aiManager.AIMoves[4].DetectionRect = BreathDetectRect;
         }
 
 

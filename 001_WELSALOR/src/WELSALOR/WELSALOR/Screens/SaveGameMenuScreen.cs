@@ -78,12 +78,14 @@ namespace welsalor
             playNoSaveEntry = new MenuEntry("Play without saving");
             // Customize the menu entry's font for this menu (and Win Phone!)
             playNoSaveEntry.Font = Fonts.Griffon18;
+            // Hook up handlers for the menu entry's events.
+            playNoSaveEntry.Selected += ResumeSelected;
             MenuEntries.Add(playNoSaveEntry);
 
         }
        
         /// <summary>
-        /// Event handler for when the Create game profile menu entry is selected.
+        /// Event handler for when the Create game profile or the play without saving menu entry is selected.
         /// </summary>
         public void ResumeSelected(object sender, EventArgs e)
         {

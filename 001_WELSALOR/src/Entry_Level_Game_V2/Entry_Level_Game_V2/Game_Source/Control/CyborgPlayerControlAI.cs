@@ -91,12 +91,12 @@ namespace welsalor
                 {
                     Count++;
                 }
-
-                if (Count > 8)
-                    shouldDefend = true;
-                else
-                    shouldDefend = false;
             }
+
+            if (Count > 8)
+                shouldDefend = true;
+            else
+                shouldDefend = false;
             #endregion
 
             #region Timers and Movement logic
@@ -322,6 +322,7 @@ namespace welsalor
             aiManager.AIMoves[1].DetectionRect = RocketDetectRect;
             aiManager.AIMoves[2].DetectionRect = SonicDetectRect;
             aiManager.AIMoves[3].DetectionRect = MeleeDetectRect;
+            aiManager.AIMoves[4].DetectionRect = FlameThrowerDetectRect;
 
         }
         #endregion

@@ -77,6 +77,9 @@ namespace welsalor {
             TyphoonDetectRect.X = (int)Player.PlayerAnimation.ScreenPosition.X - (TyphoonDetectRect.Width-200)/2;
             TyphoonDetectRect.Y = (int)Player.PlayerAnimation.ScreenPosition.Y - (TyphoonDetectRect.Height-200)/2;
 
+            DefendDetectRect.X = (int)Player.PlayerAnimation.ScreenPosition.X - (DefendDetectRect.Width-200)/2;
+            DefendDetectRect.Y = (int)Player.PlayerAnimation.ScreenPosition.Y - (DefendDetectRect.Height-200)/2;
+
             UpdateCurrentMove();
             
             int projectileCount = 0;
@@ -84,9 +87,9 @@ namespace welsalor {
                 if(p.CollisionArea.Intersects(projectileSaftyRect)) {
                     projectileCount++;
                 }
-                if (projectileCount > 8) shouldDefend = true;
-                else shouldDefend = false;
             }
+            if (projectileCount > 8) shouldDefend = true;
+            else shouldDefend = false;
 
             ElapsedTime += gameTime.ElapsedGameTime.Milliseconds;
 
@@ -288,6 +291,7 @@ namespace welsalor {
             aiManager.AIMoves[1].DetectionRect = TyphoonDetectRect;
             aiManager.AIMoves[2].DetectionRect = WrathDetectRect;
             aiManager.AIMoves[3].DetectionRect = MeleeDetectRect;
+            aiManager.AIMoves[4].DetectionRect = DefendDetectRect;
 
         }
     

@@ -495,7 +495,7 @@ namespace welsalor
                     }
                 }
 
-                if (InputManager.IsGamePadBackTriggered())
+                if (controller == (int)InputManager.controllingPlayer && InputManager.IsGamePadBackTriggered())
                 {
                     GameLoadingScreen.LoadMenuScreen(ScreenManager, new MainMenuScreen());
                     ExitScreen();

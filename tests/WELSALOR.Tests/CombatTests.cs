@@ -121,6 +121,11 @@ namespace welsalor.Tests
                 Assert.Equal(health - star.Damage, Defender.PlayerData.Health);
                 Assert.True(Defender.PlayerControl.IsStunned);
                 Assert.True(star.HasCollided);
+
+                // spent, it stays in the list until the next frame and hurts no more
+                star.UpdateFrame(frame);
+                Step();
+                Assert.Equal(health - star.Damage, Defender.PlayerData.Health);
             });
         }
 

@@ -251,7 +251,7 @@ namespace welsalor
              {
                  for (int z = 0; z < opponents.Count; z++)
                  {
-                     if (playerReference.ProjectileManager.ProjectileList[i].CollisionArea.Intersects(opponents[z].CollisionManager.CurrentBodyTargetRegion))
+                     if (playerReference.ProjectileManager.ProjectileList[i].IsActive && playerReference.ProjectileManager.ProjectileList[i].CollisionArea.Intersects(opponents[z].CollisionManager.CurrentBodyTargetRegion))
                      {
                          CombatManager.ResolveProjectileAttack(playerReference, opponents[z], playerReference.ProjectileManager.ProjectileList[i]);
                          playerReference.ProjectileManager.ProjectileList[i].HasCollided = true;

@@ -13,14 +13,14 @@ internal class CyborgPlayerControlHuman : CyborgPlayerControl
         RUNSPEED_LEFT_RIGHT = 0.7f * (float)RunSpeed;
     }
     else
-        RUNSPEED_LEFT_RIGHT = Math.Abs(gamePadState.ThumbSticks.Left.X) * (float)RunSpeed;
+        RUNSPEED_LEFT_RIGHT = Math.Abs(gamePadState2.ThumbSticks.Left.X) * (float)RunSpeed;
 
     if (Math.Abs(gamePadState2.ThumbSticks.Left.Y) > 0.7f)
     {
         RUNSPEED_UP_DOWN = 0.7f * (float)RunSpeed;
     }
     else
-        RUNSPEED_UP_DOWN = Math.Abs(gamePadState.ThumbSticks.Left.Y) * (float)RunSpeed;
+        RUNSPEED_UP_DOWN = Math.Abs(gamePadState2.ThumbSticks.Left.Y) * (float)RunSpeed;
     if (!Player.PlayerAnimation.PlayerState.MoveLock.Locked && Player.ActiveState == ActiveState.Alive)
     {
         gamePadState = gamePadState2;

@@ -70,7 +70,7 @@ namespace welsalor {
 
         private byte alphaIncBlue = 20;
         
-        private byte currentAlpha = 255;
+        private byte currentAlpha = 245;
         private Color blueColor = new Color(255, 255, 255, 255);
         private bool blueFadeDown = true;
 

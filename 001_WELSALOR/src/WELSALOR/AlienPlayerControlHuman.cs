@@ -15,7 +15,7 @@ namespace welsalor
                 RUNSPEED_LEFT_RIGHT = (float)0.70 * RunSpeed;
             }
             else
-                RUNSPEED_LEFT_RIGHT = (float)System.Math.Abs(gamePadState.ThumbSticks.Left.X) * RunSpeed;
+                RUNSPEED_LEFT_RIGHT = (float)System.Math.Abs(aGpState.ThumbSticks.Left.X) * RunSpeed;
 
 
             if (System.Math.Abs(aGpState.ThumbSticks.Left.Y) > 0.70f)
@@ -23,7 +23,7 @@ namespace welsalor
                 RUNSPEED_UP_DOWN = (float)0.70 * RunSpeed;
             }
             else
-                RUNSPEED_UP_DOWN = (float)System.Math.Abs(gamePadState.ThumbSticks.Left.Y) * RunSpeed;
+                RUNSPEED_UP_DOWN = (float)System.Math.Abs(aGpState.ThumbSticks.Left.Y) * RunSpeed;
 
 
             if (Player.PlayerAnimation.PlayerState.MoveLock.Locked == false && Player.ActiveState != ActiveState.Dead)

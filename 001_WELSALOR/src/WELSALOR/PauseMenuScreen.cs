@@ -65,6 +65,7 @@ namespace welsalor
 
         public void ControlsSelected(object sender, System.EventArgs e)
         {
+            controlHelperBox.Accepted -= ControlHelperAccepted;
             controlHelperBox.Accepted += new System.EventHandler<System.EventArgs>(ControlHelperAccepted);
             ScreenManager.AddScreen(controlHelperBox);
         }

@@ -202,6 +202,7 @@ namespace welsalor
                         customFrameCount++;
                         //if we are at the total frame account, reset back to 0
                         customFrameCount %= totalCustomFrames;
+                        customRect.X = customRect.Width * customFrameCount;
                     }
                     if (this.PlayerState.LastState != MoveState.Special1)
                         frameCount = 0;

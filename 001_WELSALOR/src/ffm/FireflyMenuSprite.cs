@@ -94,7 +94,7 @@ namespace welsalor
                     if (negX)
                         position.X += 1.0f;
                     else
-                        position.X += xInc;
+                        position.X += Math.Max(xInc, 1);
                 }
                 //Get to the left
                 else if (destination.X < position.X)
@@ -115,7 +115,7 @@ namespace welsalor
             {
                 //Get Higher
                 if (destination.Y > position.Y)
-                    position.Y += yInc;
+                    position.Y += Math.Max(yInc, 1);
                 //Get Lower
                 else if (destination.Y < position.Y)
                     position.Y -= 1.0f;

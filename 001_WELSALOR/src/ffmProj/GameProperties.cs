@@ -311,8 +311,8 @@ namespace welsalor
             int topYPos = gd.Viewport.TitleSafeArea.Top;
             int botYPos = gd.Viewport.TitleSafeArea.Bottom;
 
-            int middleXPos = gd.Viewport.TitleSafeArea.Width / 2;
-            int middleYPos = gd.Viewport.TitleSafeArea.Height / 2;
+            int middleXPos = leftXPos + gd.Viewport.TitleSafeArea.Width / 2;
+            int middleYPos = topYPos + gd.Viewport.TitleSafeArea.Height / 2;
 
             playerOneStartPos = new Vector2(
                 leftXPos + 320, middleYPos);

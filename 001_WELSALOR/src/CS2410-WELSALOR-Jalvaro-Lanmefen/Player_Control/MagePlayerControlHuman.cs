@@ -16,13 +16,13 @@ namespace welsalor
             {
                 RUNSPEED_LEFT_RIGHT = 0.7f * RunSpeed;
             }
-            else RUNSPEED_LEFT_RIGHT = Math.Abs(gamePadState.ThumbSticks.Left.X) * RunSpeed;
+            else RUNSPEED_LEFT_RIGHT = Math.Abs(newGamePadState.ThumbSticks.Left.X) * RunSpeed;
 
             if (Math.Abs(newGamePadState.ThumbSticks.Left.Y) > 0.7f)
             {
                 RUNSPEED_UP_DOWN = 0.7f * RunSpeed;
             }
-            else RUNSPEED_UP_DOWN = Math.Abs(gamePadState.ThumbSticks.Left.Y) * RunSpeed;
+            else RUNSPEED_UP_DOWN = Math.Abs(newGamePadState.ThumbSticks.Left.Y) * RunSpeed;
 
             if (!Player.PlayerAnimation.PlayerState.MoveLock.Locked && Player.ActiveState == ActiveState.Alive)
             {

@@ -201,7 +201,7 @@ namespace welsalor
                     startPressLastFrame = true;
                     break;
                 }
-                else
+                else if (p == spriteManager.playerManager.Players[spriteManager.playerManager.Players.Count - 1])
                     startPressLastFrame = false;
 
                 //Back Button

@@ -73,7 +73,7 @@ namespace welsalor
             // Hook up handlers for the menu entry's events.
             slot4Entry.Selected += ControlsSelected;
             gameSlotEntries.Add(slot4Entry);
-            MenuEntries.Add(slot1Entry);
+            MenuEntries.AddRange(gameSlotEntries);
 
             playNoSaveEntry = new MenuEntry("Play without saving");
             // Customize the menu entry's font for this menu (and Win Phone!)

@@ -37,8 +37,8 @@ namespace welsalor
 			PlayerRef = pRef;
 
 			IsActive = true;
-			StunFactor = pRef.PlayerData.Special1StunFactor;
-			KnockBackFactor = pRef.PlayerData.Special1KnockBackFactor;
+			StunFactor = pRef.PlayerData.Special2StunFactor;
+			KnockBackFactor = pRef.PlayerData.Special2KnockBackFactor;
 			originationPoint = new Vector2[8];
 
 			Damage = 0;
@@ -96,8 +96,8 @@ namespace welsalor
                 if (!hasExploded) frameDelay = 8; //hit the ground
                 if (straightSpeed > 0 || diagSpeed > 0)
                 {
-                    if (straightSpeed > 0) straightSpeed -= rangeInc; else straightSpeed = 0;
-                    if (diagSpeed > 0) diagSpeed -= rangeInc; else diagSpeed = 0;
+                    if (straightSpeed > rangeInc) straightSpeed -= rangeInc; else straightSpeed = 0;
+                    if (diagSpeed > rangeInc) diagSpeed -= rangeInc; else diagSpeed = 0;
                     if (range > 0) range -= rangeInc; else range = 0;
                 }
                 hasExploded = true;

@@ -105,7 +105,7 @@ namespace welsalor
 
 
                 // health rejeneration
-                if (player.PlayerData.Health < player.MaxHealth-player.PlayerData.DefenseHealFactor)
+                if (player.PlayerData.Health < player.MaxHealth)
                 {
                     player.PlayerData.Health += player.PlayerData.DefenseHealFactor;
                     if (player.PlayerData.Health >= player.MaxHealth-player.PlayerData.DefenseHealFactor)

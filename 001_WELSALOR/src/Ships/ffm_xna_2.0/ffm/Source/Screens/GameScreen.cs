@@ -154,7 +154,7 @@ namespace welsalor
 
             transitionPosition += step * direction;
 
-            bool reachedEnd = transitionPosition <= 0 || transitionPosition >= 1;
+            bool reachedEnd = (direction < 0 && transitionPosition <= 0) || (direction > 0 && transitionPosition >= 1);
             if (reachedEnd)
             {
                 transitionPosition = MathHelper.Clamp(transitionPosition, 0, 1);

@@ -19,9 +19,9 @@ namespace welsalor.Tests
         static string SourceXml(string asset)
         {
             DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "001_WELSALOR")))
+            while (!Directory.Exists(Path.Combine(dir.FullName, "WELSALOR")))
                 dir = dir.Parent;
-            return Path.Combine(dir.FullName, "001_WELSALOR", "Content", asset + ".xml");
+            return Path.Combine(dir.FullName, "WELSALOR", "Content", asset + ".xml");
         }
 
         static void AssertSameAsXml(object loaded, string asset)

@@ -8,7 +8,7 @@ internal class AlienLaser : Projectile
     private int randomNess;
     private Random randomEffect = new Random();
     private int frameCount = 0;
-    private float x = 0;
+    private float wavePhase = 0;
     private int frameDelay = 0;
 
     public AlienLaser(Player pRef)
@@ -36,7 +36,7 @@ internal class AlienLaser : Projectile
         CurrentPosition.X += originationPoint[(int)currentDirection].X;
         CurrentPosition.Y += originationPoint[(int)currentDirection].Y;
         DisplayRect.Y = 20*(int)pRef.Team;
-        x = randomEffect.Next(0, 6);
+        wavePhase = randomEffect.Next(0, 6);
 
         AudioManager.PlayCue("AlienLaser");
     }
@@ -62,57 +62,57 @@ internal class AlienLaser : Projectile
             case Direction.Down:
             CurrentPosition.Y += 7f;
             CurrentPosition.X += randomNess;
-            CurrentPosition.X += (int)(10 * (Math.Sin(x)));
-            x += 0.3f;
+            CurrentPosition.X += (int)(10 * (Math.Sin(wavePhase)));
+            wavePhase += 0.3f;
             break;
 
             case Direction.DownRight:
             CurrentPosition.X += 7f;
             CurrentPosition.Y += 7 + randomNess;
-            CurrentPosition.Y += (int)(10 * (Math.Sin(x)));
-            x += 0.3f;
+            CurrentPosition.Y += (int)(10 * (Math.Sin(wavePhase)));
+            wavePhase += 0.3f;
             break;
 
             case Direction.Right:
             CurrentPosition.X += 7f;
             CurrentPosition.Y += randomNess;
-            CurrentPosition.Y += (int)(10 * (Math.Sin(x)));
-            x += 0.3f;
+            CurrentPosition.Y += (int)(10 * (Math.Sin(wavePhase)));
+            wavePhase += 0.3f;
             break;
 
             case Direction.UpRight:
             CurrentPosition.X += 7f;
             CurrentPosition.Y -= 7 + randomNess;
-            CurrentPosition.Y += (int)(10 * (Math.Sin(x)));
-            x += 0.3f;
+            CurrentPosition.Y += (int)(10 * (Math.Sin(wavePhase)));
+            wavePhase += 0.3f;
             break;
 
             case Direction.Up:
             CurrentPosition.Y -= 7f;
             CurrentPosition.X += randomNess;
-            CurrentPosition.X += (int)(10 * (Math.Sin(x)));
-            x += 0.3f;
+            CurrentPosition.X += (int)(10 * (Math.Sin(wavePhase)));
+            wavePhase += 0.3f;
             break;
 
             case Direction.UpLeft:
             CurrentPosition.X -= 7f;
             CurrentPosition.Y -= 7 + randomNess;
-            CurrentPosition.Y += (int)(10 * (Math.Sin(x)));
-            x += 0.3f;
+            CurrentPosition.Y += (int)(10 * (Math.Sin(wavePhase)));
+            wavePhase += 0.3f;
             break;
 
             case Direction.Left:
             CurrentPosition.X -= 7f;
             CurrentPosition.Y += randomNess;
-            CurrentPosition.Y += (int)(10 * (Math.Sin(x)));
-            x += 0.3f;
+            CurrentPosition.Y += (int)(10 * (Math.Sin(wavePhase)));
+            wavePhase += 0.3f;
             break;
 
             case Direction.DownLeft:
             CurrentPosition.X -= 7f;
             CurrentPosition.Y += 7 + randomNess;
-            CurrentPosition.Y += (int)(10 * (Math.Sin(x)));
-            x += 0.3f;
+            CurrentPosition.Y += (int)(10 * (Math.Sin(wavePhase)));
+            wavePhase += 0.3f;
             break;
         }
         base.UpdateFrame(gameTime);

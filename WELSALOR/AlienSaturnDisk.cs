@@ -2,7 +2,7 @@ using Microsoft.Xna.Framework;
 
 namespace welsalor
 {
-    class AlienSaturnDisk : welsalor.Projectile
+    class AlienSaturnDisk : Projectile
     {
         //burst animation properties
         Vector2 CollisionOffset = new Vector2(25, 65);
@@ -13,7 +13,7 @@ namespace welsalor
 
         //dmg / distance stuff
         int sizeCount = 0;
-        int tmpDamage;
+        int delayedDamage;
         float sizeInc = 0.05f;
         int updateCount = 0;
 
@@ -30,7 +30,7 @@ namespace welsalor
             this.originationPoint = new Vector2[8];
 
             this.Damage = 0;
-            this.tmpDamage = pRef.PlayerData.Special2Damage;
+            this.delayedDamage = pRef.PlayerData.Special2Damage;
             this.DisplayRect = new Rectangle(0, 0,
                 300, 190);
 
@@ -65,7 +65,7 @@ namespace welsalor
         {
             if (updateCount == 14)
             {
-                this.Damage = tmpDamage; //only do damage once after 14 frames
+                this.Damage = delayedDamage; //only do damage once after 14 frames
             }
             else
             {

@@ -17,9 +17,9 @@ namespace welsalor
         private float seekY = 1.4f;
         private float ElapsedTime = 0;
         List<Player> oppList = new List<Player>();
-        Vector2 closesPlayerPos = new Vector2(2000, 1200);
+        Vector2 closestPlayerPos = new Vector2(2000, 1200);
         int frameCount = 0;
-        float x = 0.0f;
+        float wavePhase = 0.0f;
         int frameDelay = 0;
 
         //Constructor
@@ -53,25 +53,25 @@ namespace welsalor
         public override void UpdateFrame(GameTime gameTime)
         {
             ElapsedTime += gameTime.ElapsedGameTime.Milliseconds;
-            float tempLength = 2000;
+            float closestDistanceY = 2000;
             if (!(GameProperties.gameType == GameType.Slayer))
             {
-                foreach (Player P in oppList)
+                foreach (Player opponent in oppList)
                 {
-                    if (P.ActiveState == ActiveState.Alive)
+                    if (opponent.ActiveState == ActiveState.Alive)
                     {
-                        if (Math.Abs(P.PlayerAnimation.PlayerPosition.Y - CurrentPosition.Y) < tempLength)
+                        if (Math.Abs(opponent.PlayerAnimation.PlayerPosition.Y - CurrentPosition.Y) < closestDistanceY)
                         {
-                            tempLength = Math.Abs(P.PlayerAnimation.PlayerPosition.Y - CurrentPosition.Y);
-                            closesPlayerPos = P.PlayerAnimation.PlayerPosition + new Vector2(P.CollisionManager.HitAreaOffset.X + (P.CollisionManager.HitArea.Width / 2), P.CollisionManager.HitAreaOffset.Y + (P.CollisionManager.HitArea.Height / 2) + centerRandom);
+                            closestDistanceY = Math.Abs(opponent.PlayerAnimation.PlayerPosition.Y - CurrentPosition.Y);
+                            closestPlayerPos = opponent.PlayerAnimation.PlayerPosition + new Vector2(opponent.CollisionManager.HitAreaOffset.X + (opponent.CollisionManager.HitArea.Width / 2), opponent.CollisionManager.HitAreaOffset.Y + (opponent.CollisionManager.HitArea.Height / 2) + centerRandom);
                         }
                     }
                 }
-                if (closesPlayerPos.X > CurrentPosition.X)
+                if (closestPlayerPos.X > CurrentPosition.X)
                         CurrentPosition.X += seekX;
                     else
                         CurrentPosition.X -= seekX;
-                if (closesPlayerPos.Y > CurrentPosition.Y)
+                if (closestPlayerPos.Y > CurrentPosition.Y)
                         CurrentPosition.Y += seekY;
                     else
                         CurrentPosition.Y -= seekY;
@@ -94,43 +94,43 @@ namespace welsalor
             switch (currentDirection) { 
                 case Direction.Down:
                 CurrentPosition.Y += 2;
-                CurrentPosition.X += (int)(3 * Math.Sin((double)x));
-                x += 0.3f;
+                CurrentPosition.X += (int)(3 * Math.Sin((double)wavePhase));
+                wavePhase += 0.3f;
                 break;
             case Direction.DownRight:
                 CurrentPosition.X += 2;
-                CurrentPosition.Y += (int)(3 * Math.Sin((double)x));
-                x += 0.3f;
+                CurrentPosition.Y += (int)(3 * Math.Sin((double)wavePhase));
+                wavePhase += 0.3f;
                 break;
             case Direction.Right:
                 CurrentPosition.X += 2;
-                CurrentPosition.Y += (int)(3 * Math.Sin((double)x));
-                x += 0.3f;
+                CurrentPosition.Y += (int)(3 * Math.Sin((double)wavePhase));
+                wavePhase += 0.3f;
                 break;
             case Direction.UpRight:
                 CurrentPosition.X += 2;
-                CurrentPosition.Y += (int)(3 * Math.Sin((double)x));
-                x += 0.3f;
+                CurrentPosition.Y += (int)(3 * Math.Sin((double)wavePhase));
+                wavePhase += 0.3f;
                 break;
             case Direction.Up:
                 CurrentPosition.Y -= 2;
-                CurrentPosition.X += (int)(3 * Math.Sin((double)x));
-                x += 0.3f;
+                CurrentPosition.X += (int)(3 * Math.Sin((double)wavePhase));
+                wavePhase += 0.3f;
                 break;
             case Direction.UpLeft:
                 CurrentPosition.X -= 2;
-                CurrentPosition.Y += (int)(3 * Math.Sin((double)x));
-                x += 0.3f;
+                CurrentPosition.Y += (int)(3 * Math.Sin((double)wavePhase));
+                wavePhase += 0.3f;
                 break;
             case Direction.Left:
                 CurrentPosition.X -= 2;
-                CurrentPosition.Y += (int)(3 * Math.Sin((double)x));
-                x += 0.3f;
+                CurrentPosition.Y += (int)(3 * Math.Sin((double)wavePhase));
+                wavePhase += 0.3f;
                 break;
             case Direction.DownLeft:
                 CurrentPosition.X -= 2;
-                CurrentPosition.Y += (int)(3 * Math.Sin((double)x));
-                x += 0.3f;
+                CurrentPosition.Y += (int)(3 * Math.Sin((double)wavePhase));
+                wavePhase += 0.3f;
                 break;
             }
             base.UpdateFrame(gameTime);

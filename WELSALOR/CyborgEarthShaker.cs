@@ -6,7 +6,7 @@ namespace welsalor
     class CyborgEarthShaker : Projectile
     {
         Vector2 CollisionOffset = new Vector2(0, 170);
-        int tmpDamage;
+        int delayedDamage;
 
 
         public CyborgEarthShaker(Player pRef)
@@ -20,7 +20,7 @@ namespace welsalor
             KnockBackFactor = pRef.PlayerData.Special3KnockBackFactor;
             originationPoint = new Vector2[8];
             Damage = 0;
-            tmpDamage = pRef.PlayerData.Special3Damage;
+            delayedDamage = pRef.PlayerData.Special3Damage;
             DisplayRect = new Rectangle(0, 0, 150, 90);
             CurrentPosition = new Vector2(pRef.PlayerAnimation.PlayerPosition.X, pRef.PlayerAnimation.PlayerPosition.Y);
             CollisionArea = new Rectangle(0, 0, 300, 160);
@@ -56,7 +56,7 @@ namespace welsalor
 
             if (updateCount == 14)
             {
-                this.Damage = this.tmpDamage;
+                this.Damage = this.delayedDamage;
             }
             else
                 this.Damage = 0;

@@ -4,12 +4,12 @@ using Microsoft.Xna.Framework;
 
 namespace welsalor
 {
-    internal class CyborgRocket : welsalor.Projectile
+    internal class CyborgRocket : Projectile
     {
         private int rocketNum;
         private int maxDistance;
         private float distanceCount;
-        System.Random randomEffect = new System.Random();
+        Random randomEffect = new Random();
 
         //positioning
         Vector2 CollisionOffset = new Vector2(45, 45);
@@ -30,7 +30,7 @@ namespace welsalor
 		public CyborgRocket( Player pRef, int seed, int num )
 		{
             //allow different random effects for different rockets
-            randomEffect = new System.Random(seed);
+            randomEffect = new Random(seed);
             rocketNum = num;
             maxDistance = randomEffect.Next(50, 300);
             

@@ -18,13 +18,13 @@ namespace welsalor
         int unitCircleLength = 100;
         float seekX = 2.8f;
         float seekY = 2.3f;
-        float x = 0;
+        float wavePhase = 0;
 
         float ElapsedTime = 0;
 
 
         List<Player> oppList = new List<Player>();
-        Vector2 closesPlayerPos = new Vector2(2000,1200);
+        Vector2 closestPlayerPos = new Vector2(2000,1200);
 
         public DruidSpecial1(Player pRef,int seed)
         {
@@ -81,12 +81,12 @@ namespace welsalor
                         if (Math.Abs(p.PlayerAnimation.PlayerPosition.Y - this.CurrentPosition.Y) < playerMinDistance)
                         {
                             playerMinDistance = Math.Abs(p.PlayerAnimation.PlayerPosition.Y - this.CurrentPosition.Y);
-                            this.closesPlayerPos = p.PlayerAnimation.PlayerPosition + new Vector2(p.CollisionManager.HitAreaOffset.X + (int)(p.CollisionManager.HitArea.Width / 2), p.CollisionManager.HitAreaOffset.Y + (int)(p.CollisionManager.HitArea.Height / 2));
+                            this.closestPlayerPos = p.PlayerAnimation.PlayerPosition + new Vector2(p.CollisionManager.HitAreaOffset.X + p.CollisionManager.HitArea.Width / 2, p.CollisionManager.HitAreaOffset.Y + p.CollisionManager.HitArea.Height / 2);
                         }
                     }
                 }
 
-                if (closesPlayerPos.X > this.CurrentPosition.X)
+                if (closestPlayerPos.X > this.CurrentPosition.X)
                 {
                     this.CurrentPosition.X += seekX;
                 }
@@ -95,7 +95,7 @@ namespace welsalor
                     this.CurrentPosition.X -= seekX;
                 }
 
-                if (closesPlayerPos.Y > this.CurrentPosition.Y)
+                if (closestPlayerPos.Y > this.CurrentPosition.Y)
                 {
                     this.CurrentPosition.Y += seekY;
                 }
@@ -124,14 +124,14 @@ namespace welsalor
 
             switch (currentDirection)
             {
-                case Direction.Down: CurrentPosition.Y += 2; CurrentPosition.X += (int)(3 * Math.Sin(x)); x += .3f; break;
-                case Direction.DownRight: CurrentPosition.X += 2; CurrentPosition.Y += (int)(3 * Math.Sin(x)); x += .3f; break;
-                case Direction.Right: CurrentPosition.X += 2; CurrentPosition.Y += (int)(3 * Math.Sin(x)); x += .3f; break;
-                case Direction.UpRight: CurrentPosition.X += 2; CurrentPosition.Y += (int)(3 * Math.Sin(x)); x += .3f; break;
-                case Direction.Up: CurrentPosition.Y -= 2; CurrentPosition.X += (int)(3 * Math.Sin(x)); x += .3f; break;
-                case Direction.UpLeft: CurrentPosition.X -= 2; CurrentPosition.Y += (int)(3 * Math.Sin(x)); x += .3f; break;
-                case Direction.Left: CurrentPosition.X -= 2; CurrentPosition.Y += (int)(3 * Math.Sin(x)); x += .3f; break;
-                case Direction.DownLeft: CurrentPosition.X -= 2; CurrentPosition.Y += (int)(3 * Math.Sin(x)); x += .3f; break;
+                case Direction.Down: CurrentPosition.Y += 2; CurrentPosition.X += (int)(3 * Math.Sin(wavePhase)); wavePhase += .3f; break;
+                case Direction.DownRight: CurrentPosition.X += 2; CurrentPosition.Y += (int)(3 * Math.Sin(wavePhase)); wavePhase += .3f; break;
+                case Direction.Right: CurrentPosition.X += 2; CurrentPosition.Y += (int)(3 * Math.Sin(wavePhase)); wavePhase += .3f; break;
+                case Direction.UpRight: CurrentPosition.X += 2; CurrentPosition.Y += (int)(3 * Math.Sin(wavePhase)); wavePhase += .3f; break;
+                case Direction.Up: CurrentPosition.Y -= 2; CurrentPosition.X += (int)(3 * Math.Sin(wavePhase)); wavePhase += .3f; break;
+                case Direction.UpLeft: CurrentPosition.X -= 2; CurrentPosition.Y += (int)(3 * Math.Sin(wavePhase)); wavePhase += .3f; break;
+                case Direction.Left: CurrentPosition.X -= 2; CurrentPosition.Y += (int)(3 * Math.Sin(wavePhase)); wavePhase += .3f; break;
+                case Direction.DownLeft: CurrentPosition.X -= 2; CurrentPosition.Y += (int)(3 * Math.Sin(wavePhase)); wavePhase += .3f; break;
             }
 
             base.UpdateFrame(gameTime);

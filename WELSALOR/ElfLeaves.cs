@@ -19,7 +19,7 @@ namespace welsalor
         int yStartPos;
         float ElapsedTime = 0;
         List<Player> oppList = new List<Player>();
-        Vector2 closesPlayerPos = new Vector2(2000, 1200);
+        Vector2 closestPlayerPos = new Vector2(2000, 1200);
         int frameCount = 0;
         int frameDelay = 0;
 
@@ -66,12 +66,8 @@ namespace welsalor
         {
             radian += 0.04f;
 
-            float x_pos = PlayerRef.PlayerAnimation.PlayerPosition.X + (float)((xRadius * Math.Cos(radian)) + xStartPos);
-            float y_pos = PlayerRef.PlayerAnimation.PlayerPosition.Y + (float)((yRadius * Math.Sin(radian)) + yStartPos);
-
-
-            CurrentPosition.X = x_pos;
-            CurrentPosition.Y = y_pos;
+            CurrentPosition.X = PlayerRef.PlayerAnimation.PlayerPosition.X + (float)((xRadius * Math.Cos(radian)) + xStartPos);
+            CurrentPosition.Y = PlayerRef.PlayerAnimation.PlayerPosition.Y + (float)((yRadius * Math.Sin(radian)) + yStartPos);
 
             ElapsedTime += gameTime.ElapsedGameTime.Milliseconds;
             CollisionArea.X = (int)ScreenPosition.X;

@@ -17,7 +17,7 @@ namespace welsalor
         int radian = 0;
         int unitCircleLength = 100;
 
-        float x = 0;
+        float wavePhase = 0;
 
         float seekX = 1.9f;
         float seekY = 1.4f;
@@ -28,7 +28,7 @@ namespace welsalor
 
 
         List<Player> oppList = new List<Player>();
-        Vector2 closesPlayerPos = new Vector2(2000, 1200);
+        Vector2 closestPlayerPos = new Vector2(2000, 1200);
 
         int frameCount = 0;
         int frameDelay = 0;
@@ -91,7 +91,7 @@ namespace welsalor
             ElapsedTime += gameTime.ElapsedGameTime.Milliseconds;
 
 
-            float mdist = 2000;
+            float playerMinDistance = 2000;
 
             if (GameProperties.gameType != GameType.Slayer)
             {
@@ -99,15 +99,15 @@ namespace welsalor
                 {
                     if (p.ActiveState == ActiveState.Alive)
                     {
-                        if (Math.Abs(p.PlayerAnimation.PlayerPosition.Y - this.CurrentPosition.Y) < mdist)
+                        if (Math.Abs(p.PlayerAnimation.PlayerPosition.Y - this.CurrentPosition.Y) < playerMinDistance)
                         {
-                            mdist = Math.Abs(p.PlayerAnimation.PlayerPosition.Y - this.CurrentPosition.Y);
-                            this.closesPlayerPos = p.PlayerAnimation.PlayerPosition + new Vector2(p.CollisionManager.HitAreaOffset.X + (int)(p.CollisionManager.HitArea.Width / 2), p.CollisionManager.HitAreaOffset.Y + (int)(p.CollisionManager.HitArea.Height / 2) + centerRandom);
+                            playerMinDistance = Math.Abs(p.PlayerAnimation.PlayerPosition.Y - this.CurrentPosition.Y);
+                            this.closestPlayerPos = p.PlayerAnimation.PlayerPosition + new Vector2(p.CollisionManager.HitAreaOffset.X + p.CollisionManager.HitArea.Width / 2, p.CollisionManager.HitAreaOffset.Y + p.CollisionManager.HitArea.Height / 2 + centerRandom);
                         }
                     }
                 }
 
-                if (closesPlayerPos.X > this.CurrentPosition.X)
+                if (closestPlayerPos.X > this.CurrentPosition.X)
                 {
                     this.CurrentPosition.X += seekX;
                 }
@@ -116,7 +116,7 @@ namespace welsalor
                     this.CurrentPosition.X -= seekX;
                 }
 
-                if (closesPlayerPos.Y > this.CurrentPosition.Y)
+                if (closestPlayerPos.Y > this.CurrentPosition.Y)
                 {
                     this.CurrentPosition.Y += seekY;
                 }
@@ -154,14 +154,14 @@ namespace welsalor
 
             switch (currentDirection)
             {
-                case Direction.Down: CurrentPosition.Y += 2; CurrentPosition.X += (int)(3 * Math.Sin(x)); x += .3f; break;
-                case Direction.DownRight: CurrentPosition.X += 2; CurrentPosition.Y += (int)(3 * Math.Sin(x)); x += .3f; break;
-                case Direction.Right: CurrentPosition.X += 2; CurrentPosition.Y += (int)(3 * Math.Sin(x)); x += .3f; break;
-                case Direction.UpRight: CurrentPosition.X += 2; CurrentPosition.Y += (int)(3 * Math.Sin(x)); x += .3f; break;
-                case Direction.Up: CurrentPosition.Y -= 2; CurrentPosition.X += (int)(3 * Math.Sin(x)); x += .3f; break;
-                case Direction.UpLeft: CurrentPosition.X -= 2; CurrentPosition.Y += (int)(3 * Math.Sin(x)); x += .3f; break;
-                case Direction.Left: CurrentPosition.X -= 2; CurrentPosition.Y += (int)(3 * Math.Sin(x)); x += .3f; break;
-                case Direction.DownLeft: CurrentPosition.X -= 2; CurrentPosition.Y += (int)(3 * Math.Sin(x)); x += .3f; break;
+                case Direction.Down: CurrentPosition.Y += 2; CurrentPosition.X += (int)(3 * Math.Sin(wavePhase)); wavePhase += .3f; break;
+                case Direction.DownRight: CurrentPosition.X += 2; CurrentPosition.Y += (int)(3 * Math.Sin(wavePhase)); wavePhase += .3f; break;
+                case Direction.Right: CurrentPosition.X += 2; CurrentPosition.Y += (int)(3 * Math.Sin(wavePhase)); wavePhase += .3f; break;
+                case Direction.UpRight: CurrentPosition.X += 2; CurrentPosition.Y += (int)(3 * Math.Sin(wavePhase)); wavePhase += .3f; break;
+                case Direction.Up: CurrentPosition.Y -= 2; CurrentPosition.X += (int)(3 * Math.Sin(wavePhase)); wavePhase += .3f; break;
+                case Direction.UpLeft: CurrentPosition.X -= 2; CurrentPosition.Y += (int)(3 * Math.Sin(wavePhase)); wavePhase += .3f; break;
+                case Direction.Left: CurrentPosition.X -= 2; CurrentPosition.Y += (int)(3 * Math.Sin(wavePhase)); wavePhase += .3f; break;
+                case Direction.DownLeft: CurrentPosition.X -= 2; CurrentPosition.Y += (int)(3 * Math.Sin(wavePhase)); wavePhase += .3f; break;
             }
 
             base.UpdateFrame(gameTime);

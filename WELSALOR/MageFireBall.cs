@@ -18,7 +18,7 @@ namespace welsalor
         private float ElapsedTime = 0;
         private int timeDuration;
         private List<Player> oppList = new List<Player>();
-        private Vector2 closesPlayerPos = new Vector2(2000, 1200);
+        private Vector2 closestPlayerPos = new Vector2(2000, 1200);
 
         private int frameCount = 0;
         private int frameDelay = 0;
@@ -48,7 +48,7 @@ namespace welsalor
             else
                 CurrentDirection = Direction.Right;
 
-            radian = (float)(seed / 2.0f);
+            radian = seed / 2.0f;
             xRadius = randomEffect.Next(40, 100);
             yRadius = randomEffect.Next(25, 40);
             CurrentPosition.X = pRef.PlayerAnimation.PlayerPosition.X + (float)(xRadius * Math.Cos(radian) + 80);
@@ -65,10 +65,8 @@ namespace welsalor
         {
             
             radian += 0.04f;
-            float x = PlayerRef.PlayerAnimation.PlayerPosition.X + (float)(xRadius * Math.Cos(radian) + 80);
-            float y = PlayerRef.PlayerAnimation.PlayerPosition.Y + (float)(yRadius * Math.Sin(radian) + 120);
-            CurrentPosition.X = x;
-            CurrentPosition.Y = y;
+            CurrentPosition.X = PlayerRef.PlayerAnimation.PlayerPosition.X + (float)(xRadius * Math.Cos(radian) + 80);
+            CurrentPosition.Y = PlayerRef.PlayerAnimation.PlayerPosition.Y + (float)(yRadius * Math.Sin(radian) + 120);
 
             ElapsedTime += gameTime.ElapsedGameTime.Milliseconds;
             CollisionArea.X = (int)ScreenPosition.X;

@@ -22,7 +22,7 @@ namespace welsalor
 
 
         List<Player> oppList = new List<Player>();
-        Vector2 closesPlayerPos = new Vector2(2000, 1200);
+        Vector2 closestPlayerPos = new Vector2(2000, 1200);
 
         public MageSpecial1Clone(Player pRef, int seed)
         {
@@ -79,12 +79,12 @@ namespace welsalor
                         if (Math.Abs(p.PlayerAnimation.PlayerPosition.Y - this.CurrentPosition.Y) < playerMinDistance)
                         {
                             playerMinDistance = Math.Abs(p.PlayerAnimation.PlayerPosition.Y - this.CurrentPosition.Y);
-                            this.closesPlayerPos = p.PlayerAnimation.PlayerPosition + new Vector2(p.CollisionManager.HitAreaOffset.X + (int)(p.CollisionManager.HitArea.Width / 2), p.CollisionManager.HitAreaOffset.Y + (int)(p.CollisionManager.HitArea.Height / 2));
+                            this.closestPlayerPos = p.PlayerAnimation.PlayerPosition + new Vector2(p.CollisionManager.HitAreaOffset.X + p.CollisionManager.HitArea.Width / 2, p.CollisionManager.HitAreaOffset.Y + p.CollisionManager.HitArea.Height / 2);
                         }
                     }
                 }
 
-                if (closesPlayerPos.X > this.CurrentPosition.X)
+                if (closestPlayerPos.X > this.CurrentPosition.X)
                 {
                     this.CurrentPosition.X += seekX;
                 }
@@ -93,7 +93,7 @@ namespace welsalor
                     this.CurrentPosition.X -= seekX;
                 }
 
-                if (closesPlayerPos.Y > this.CurrentPosition.Y)
+                if (closestPlayerPos.Y > this.CurrentPosition.Y)
                 {
                     this.CurrentPosition.Y += seekY;
                 }

@@ -29,7 +29,7 @@ namespace welsalor
         float ElapsedTime = 0;
 
         List<Player> oppList = new List<Player>();
-        Vector2 closesPlayerPos = new Vector2(2000, 1200);
+        Vector2 closestPlayerPos = new Vector2(2000, 1200);
 
         int frameCount = 0;
         int frameDelay = 0;
@@ -95,11 +95,8 @@ namespace welsalor
             xRadius += 0.45f;
             yRadius += 0.15f;
 
-            float newX = PlayerRef.PlayerAnimation.PlayerPosition.X + (float)((xRadius * Math.Cos(radian)) + xStartPos);
-            float newY = PlayerRef.PlayerAnimation.PlayerPosition.Y + (float)((yRadius * Math.Sin(radian)) + yStartPos);
-
-            CurrentPosition.X = newX;
-            CurrentPosition.Y = newY;
+            CurrentPosition.X = PlayerRef.PlayerAnimation.PlayerPosition.X + (float)((xRadius * Math.Cos(radian)) + xStartPos);
+            CurrentPosition.Y = PlayerRef.PlayerAnimation.PlayerPosition.Y + (float)((yRadius * Math.Sin(radian)) + yStartPos);
 
 
             ElapsedTime += gameTime.ElapsedGameTime.Milliseconds;

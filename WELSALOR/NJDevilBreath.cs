@@ -144,7 +144,7 @@ namespace welsalor
         private byte opac = 255;
         private byte opacInc = 8;
         private int frameCount = 0;
-        private int breathMax = 28;
+        private int screechMax = 28;
         private int updateCount = 0;
         private int frameDelay = 0;
         private int spaceForDamage = 7;
@@ -244,7 +244,7 @@ namespace welsalor
                     break;
             }
             this.updateCount++;
-            if (updateCount > breathMax)
+            if (updateCount > screechMax)
             {
                 opac -= this.opacInc;
                 this.setOpacityColor(opac);

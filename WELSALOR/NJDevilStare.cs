@@ -13,17 +13,17 @@ namespace welsalor
         private float range;
         private float flameIncStraight;
         private float flameIncDiag;
-        private float x;
+        private float wavePhase;
         private float randomInc = 0f;
 
         private int frameCount = 4;
         private int updateCount = 0;
         private int frameDelay = 0;
         private int damageCount = 0;
-        private System.Random randomEffect;
+        private Random randomEffect;
         public NJDevilStare(Player pRef, float range, int seed)
         {
-            randomEffect = new System.Random(seed);
+            randomEffect = new Random(seed);
             Scale = 0.05f;
             PlayerRef = pRef;
             IsActive = true;
@@ -49,7 +49,7 @@ namespace welsalor
             CurrentPosition.X += originationPoint[(int)currentDirection].X;
             CurrentPosition.Y += originationPoint[(int)currentDirection].Y;
             randomInc = (randomEffect.Next(-2, 3)/5f) + range;
-            x = randomEffect.Next(0, 6);
+            wavePhase = randomEffect.Next(0, 6);
 
             DisplayRect.Y = 15 * (int)pRef.Team;
 
@@ -84,45 +84,45 @@ namespace welsalor
                 case Direction.Down:
                     CurrentPosition.Y += flameIncStraight;
                     CurrentPosition.X += randomInc;
-                    CurrentPosition.X += (int)(range * Math.Sin(x));
+                    CurrentPosition.X += (int)(range * Math.Sin(wavePhase));
                     break;
                 case Direction.DownRight:
                     CurrentPosition.X += (flameIncDiag + randomInc);
                     CurrentPosition.Y += flameIncDiag;
-                    CurrentPosition.Y += (int)(range * Math.Sin(x));
+                    CurrentPosition.Y += (int)(range * Math.Sin(wavePhase));
                     break;
                 case Direction.Right:
                     CurrentPosition.X += flameIncStraight;
                     CurrentPosition.Y += randomInc;
-                    CurrentPosition.Y += (int)(range * Math.Sin(x));
+                    CurrentPosition.Y += (int)(range * Math.Sin(wavePhase));
                     break;
                 case Direction.UpRight:
                     CurrentPosition.X += (flameIncDiag + randomInc);
                     CurrentPosition.Y -= flameIncDiag;
-                    CurrentPosition.Y += (int)(range * Math.Sin(x));
+                    CurrentPosition.Y += (int)(range * Math.Sin(wavePhase));
                     break;
                 case Direction.Up:
                     CurrentPosition.Y -= flameIncStraight;
                     CurrentPosition.X += randomInc;
-                    CurrentPosition.X += (int)(range * Math.Sin(x));
+                    CurrentPosition.X += (int)(range * Math.Sin(wavePhase));
                     break;
                 case Direction.UpLeft:
                     CurrentPosition.X -= (flameIncDiag + randomInc);
                     CurrentPosition.Y -= flameIncDiag;
-                    CurrentPosition.Y += (int)(range * Math.Sin(x));
+                    CurrentPosition.Y += (int)(range * Math.Sin(wavePhase));
                     break;
                 case Direction.Left:
                     CurrentPosition.X -= flameIncStraight;
                     CurrentPosition.Y += randomInc;
-                    CurrentPosition.Y += (int)(range * Math.Sin(x));
+                    CurrentPosition.Y += (int)(range * Math.Sin(wavePhase));
                     break;
                 case Direction.DownLeft:
                     CurrentPosition.X -= (flameIncDiag + randomInc);
                     CurrentPosition.Y += flameIncDiag;
-                    CurrentPosition.Y += (int)(range * Math.Sin(x));
+                    CurrentPosition.Y += (int)(range * Math.Sin(wavePhase));
                     break;
             }
-            x += 0.3f;
+            wavePhase += 0.3f;
             updateCount++;
             base.UpdateFrame(gameTime);
         }

@@ -76,15 +76,15 @@ namespace welsalor
 
                 if (frameDelay > 7)
                 {
-                    byte b = OpacityColor.A;
+                    byte alpha = OpacityColor.A;
                     if (OpacityColor.A > 20)
                     {
-                        b -= 10;
+                        alpha -= 10;
                     }
                     else
                         IsActive = false;
 
-                    setOpacityColor(b);
+                    setOpacityColor(alpha);
 
 
                     DisplayRect.X = 250 * (frameCount);

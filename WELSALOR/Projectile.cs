@@ -7,7 +7,7 @@ using welsalor;
 namespace welsalor {
     public class Projectile {
         public float getDrawOrder(int battleMapHeight) {
-            if (ProjDrawOrder == ProjectileDrawOrder.Normal) return 0.9f * (1 - Math.Abs((float) (this.ScreenPosition.Y / battleMapHeight)));
+            if (ProjDrawOrder == ProjectileDrawOrder.Normal) return 0.9f * (1 - Math.Abs(this.ScreenPosition.Y / battleMapHeight));
             else return 0.95f;
         }
 

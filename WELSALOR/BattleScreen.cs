@@ -83,9 +83,9 @@ namespace welsalor
         /// <summary>
         /// Constructor.
         /// </summary>
-        public BattleScreen(SpriteManager s)
+        public BattleScreen(SpriteManager spriteManager)
         {
-            spriteManager = s;
+            this.spriteManager = spriteManager;
             isPaused = false;
         }
 
@@ -269,14 +269,14 @@ namespace welsalor
             //for some reason
             if (isPaused)
                 sb.Draw(pauseTexture,
-                    new Rectangle(0, 0,1280, 720),
+                    GraphicsData.ScreenSize,
                     Color.White);
 
             //Draws the game over image it's set to the screen width and height
             if (GameProperties.gameState == ActiveGameState.GameOver)
             {
                 sb.Draw(pauseTexture,
-                    new Rectangle(0, 0, 1280, 720),
+                    GraphicsData.ScreenSize,
                     Color.White);
 
                 //Check the set state to see if this is the end of the set
@@ -485,8 +485,7 @@ namespace welsalor
 
         public void openPauseMenu(Player player)
         {
-            PauseMenuScreen screen = new PauseMenuScreen(this, player);
-            ScreenManager.AddScreen(screen);
+            ScreenManager.AddScreen(new PauseMenuScreen(this, player));
         }
         #endregion
 

@@ -16,8 +16,8 @@ namespace welsalor
 
         public CharacterSelector()
         {
-            for (WELSALORCharacterType c = WELSALORCharacterType.Alien; c <= WELSALORCharacterType.NJDevil; c++)
-                charMenuEntries.Add(new CharMenuEntry(c));
+            for (WELSALORCharacterType charType = WELSALORCharacterType.Alien; charType <= WELSALORCharacterType.NJDevil; charType++)
+                charMenuEntries.Add(new CharMenuEntry(charType));
         }
 
         #region Accessors

@@ -74,10 +74,10 @@ namespace welsalor
         /// <summary>
         /// Constructor.
         /// </summary>
-        public ControlHelperScreen(string message, PlayerData pDat, WELSALORCharacterType type)
+        public ControlHelperScreen(string message, PlayerData playerData, WELSALORCharacterType type)
         {
             playerType = type;
-            playerData = pDat;
+            this.playerData = playerData;
             this.message = message;
             charDisplayRect.X = 180 * (int)type;
 

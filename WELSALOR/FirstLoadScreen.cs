@@ -45,7 +45,7 @@ namespace welsalor
         private int CURSOR_BLINK_RATE;
         private int LOGOFADE_RATE;
         private int LOGOFADE;
-        private float x = 0;        
+        private float curveAngle = 0;        
         private float curveInc = 0.08f;
         public int startFade;
         private bool startCycle;
@@ -92,7 +92,7 @@ namespace welsalor
 
             elf.LoadContent(content);
             
-            ElfPosition.Y = 720 - elf.getElfSprite().Height;
+            ElfPosition.Y = GraphicsData.ScreenSize.Height - elf.getElfSprite().Height;
             
             FireBallFinalPos = new Vector2(GraphicsData.ScreenCenterPoint.X - elf.getFireBallDisplayRect().Width / 2, (GraphicsData.ScreenCenterPoint.Y/2) - elf.getFireBallDisplayRect().Height / 2);
             FireBallFinalRect = new Rectangle((int)FireBallFinalPos.X-100, (int)FireBallFinalPos.Y-20, 200, 30);
@@ -120,8 +120,8 @@ namespace welsalor
                     if (GamePad.GetState(i).Buttons.A == ButtonState.Pressed && AButtonPressed == false)
                     {
                         AButtonPressed = true;
-                        welsalor.InputManager.setControllingPlayer(i);
-                        welsalor.GameProperties.ControllingPlayerSession = i;
+                        InputManager.setControllingPlayer(i);
+                        GameProperties.ControllingPlayerSession = i;
                         break;
                     }
                 }
@@ -161,13 +161,12 @@ namespace welsalor
                         {
 
                             int y = (int)(FireflyBallPosition.Y - FireBallFinalPos.Y);
-                            int x = (int)(FireflyBallPosition.X - FireBallFinalPos.X);
 
                             if (y > 3)
                             {
                                 FireflyBallPosition.Y -= 2.5f;
-                                FireflyBallPosition.X += (int)(4 * Math.Sin(this.x));
-                                this.x += curveInc;
+                                FireflyBallPosition.X += (int)(4 * Math.Sin(this.curveAngle));
+                                this.curveAngle += curveInc;
                             }
                             else
                             {

@@ -153,7 +153,6 @@ namespace welsalor
                     fireflys[i].LoadContent(content);
                 }
             }
-            Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
             // set textures for the menu entries
             SinglePlayerMenuEntry.Texture = ButtonTexture;
             VSMenuEntry.Texture = ButtonTexture;
@@ -329,8 +328,8 @@ namespace welsalor
                         GameProperties.IsSavingGame = false;
 
 
-                        SignedInGamer gamer2 = Gamer.SignedInGamers[InputManager.controllingPlayer];
-                        if (gamer2 == null || gamer2.IsGuest)
+                        SignedInGamer gamer = Gamer.SignedInGamers[InputManager.controllingPlayer];
+                        if (gamer == null || gamer.IsGuest)
                         {
                             ScreenManager.AddScreen(new MessageBoxScreen("Cannot save or load. Please sign in a user profile.",true,false));
                         }

@@ -79,8 +79,7 @@ namespace welsalor
             selectTexture = content.Load<Texture2D>("GUI\\Buttons\\AButton");
             yButtonTexture = content.Load<Texture2D>("GUI\\Buttons\\YButton"); 
 
-            Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-            backgroundPosition = new Vector2(GraphicsData.ScreenCenterPoint.X - (int)backgroundTexture.Width / 2, GraphicsData.ScreenCenterPoint.Y - (int)backgroundTexture.Height / 2);
+            backgroundPosition = new Vector2(GraphicsData.ScreenCenterPoint.X - backgroundTexture.Width / 2, GraphicsData.ScreenCenterPoint.Y - backgroundTexture.Height / 2);
             backPosition = backgroundPosition + new Vector2(50, backgroundTexture.Height - 100);
             selectPosition = backgroundPosition + new Vector2(backgroundTexture.Width - 100, backgroundTexture.Height - 100);
 

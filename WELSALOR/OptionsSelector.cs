@@ -21,7 +21,7 @@ namespace welsalor
         public int bestOfCounter = (int)GameProperties.bestOf;
         public int powerUpCounter = 0;
         public Texture2D darkTexture;
-        public Rectangle darkRect = new Rectangle(0, 0, 1280, 720);
+        public Rectangle darkRect = GraphicsData.ScreenSize;
         public MainMenuScreen mainMenuRef;
 
         private int selectedOption = 0;
@@ -192,39 +192,39 @@ namespace welsalor
             optMenuEntries[selectedOption].OnSelectEntry();
         }
 
-        public void DrawScoresCredits(SpriteBatch s)
+        public void DrawScoresCredits(SpriteBatch spriteBatch)
         {
-            s.Draw(darkTexture, darkRect, Color.White);
-            s.Draw(infoBox, infoBoxRectScores, Color.White);
-            s.Draw(infoBox, infoBoxRectCredits, Color.White);
-            s.DrawString(Fonts.Griffon18, "High Scores", scoresStartPos, Color.White);
+            spriteBatch.Draw(darkTexture, darkRect, Color.White);
+            spriteBatch.Draw(infoBox, infoBoxRectScores, Color.White);
+            spriteBatch.Draw(infoBox, infoBoxRectCredits, Color.White);
+            spriteBatch.DrawString(Fonts.Griffon18, "High Scores", scoresStartPos, Color.White);
             if (GameProperties.IsSavingGame)
             {
                 int i = 1;
-                int heightX = 35;
-                int heightY = 0;
-                foreach (SlashScoreEntry sse in GameProperties.SaveGameSlot.scores)
+                int lineHeight = 35;
+                int offsetY = 0;
+                foreach (SlashScoreEntry scoreEntry in GameProperties.SaveGameSlot.scores)
                 {
 
-                    s.DrawString(Fonts.Griffon14, i + "  - " + sse.name + " - " + sse.score, new Vector2(infoBoxRectScores.X + 15, infoBoxRectScores.Y + 15 + heightY), Color.White);
-                    heightY += heightX;
+                    spriteBatch.DrawString(Fonts.Griffon14, i + "  - " + scoreEntry.name + " - " + scoreEntry.score, new Vector2(infoBoxRectScores.X + 15, infoBoxRectScores.Y + 15 + offsetY), Color.White);
+                    offsetY += lineHeight;
                     i++;
                 }
             }
             else
-                s.DrawString(Fonts.Griffon18, "< Data not loaded >", new Vector2(scoresStartPos.X + 215, scoresStartPos.Y + 120), Color.White);
-            s.DrawString(Fonts.Griffon18, "Credits", creditsStartPos, Color.White);
-            s.DrawString(Fonts.Griffon14, "Producer/Programmer", new Vector2(infoBoxRectCredits.X + 15, infoBoxRectCredits.Y + 15), Color.White);
-            s.DrawString(Fonts.Griffon14, "-   Alex Sample", new Vector2(infoBoxRectCredits.X + 245, infoBoxRectCredits.Y + 15), Color.White);
-            s.DrawString(Fonts.Griffon14, "Art & Design", new Vector2(infoBoxRectCredits.X + 15, infoBoxRectCredits.Y + 40), Color.White);
-            s.DrawString(Fonts.Griffon14, "-   Jordan Example & Sample Studio", new Vector2(infoBoxRectCredits.X + 245, infoBoxRectCredits.Y + 40), Color.White);
-            s.DrawString(Fonts.Griffon14, "-   Alex Sample, Casey Placeholder", new Vector2(infoBoxRectCredits.X + 245, infoBoxRectCredits.Y + 65), Color.White);
-            s.DrawString(Fonts.Griffon14, "Music & Sound FX", new Vector2(infoBoxRectCredits.X + 15, infoBoxRectCredits.Y + 90), Color.White);
-            s.DrawString(Fonts.Griffon14, "-   Morgan Sample, Riley Example", new Vector2(infoBoxRectCredits.X + 245, infoBoxRectCredits.Y + 90), Color.White);
-            s.DrawString(Fonts.Griffon14, "Additional Music by", new Vector2(infoBoxRectCredits.X + 15, infoBoxRectCredits.Y + 115), Color.White);
-            s.DrawString(Fonts.Griffon14, "-   Sample Band, Example Ensemble", new Vector2(infoBoxRectCredits.X + 245, infoBoxRectCredits.Y + 115), Color.White);
-            s.DrawString(Fonts.Griffon14, "Writing", new Vector2(infoBoxRectCredits.X + 15, infoBoxRectCredits.Y + 140), Color.White);
-            s.DrawString(Fonts.Griffon14, "-   Taylor Sample", new Vector2(infoBoxRectCredits.X + 245, infoBoxRectCredits.Y + 140), Color.White);
+                spriteBatch.DrawString(Fonts.Griffon18, "< Data not loaded >", new Vector2(scoresStartPos.X + 215, scoresStartPos.Y + 120), Color.White);
+            spriteBatch.DrawString(Fonts.Griffon18, "Credits", creditsStartPos, Color.White);
+            spriteBatch.DrawString(Fonts.Griffon14, "Producer/Programmer", new Vector2(infoBoxRectCredits.X + 15, infoBoxRectCredits.Y + 15), Color.White);
+            spriteBatch.DrawString(Fonts.Griffon14, "-   Alex Sample", new Vector2(infoBoxRectCredits.X + 245, infoBoxRectCredits.Y + 15), Color.White);
+            spriteBatch.DrawString(Fonts.Griffon14, "Art & Design", new Vector2(infoBoxRectCredits.X + 15, infoBoxRectCredits.Y + 40), Color.White);
+            spriteBatch.DrawString(Fonts.Griffon14, "-   Jordan Example & Sample Studio", new Vector2(infoBoxRectCredits.X + 245, infoBoxRectCredits.Y + 40), Color.White);
+            spriteBatch.DrawString(Fonts.Griffon14, "-   Alex Sample, Casey Placeholder", new Vector2(infoBoxRectCredits.X + 245, infoBoxRectCredits.Y + 65), Color.White);
+            spriteBatch.DrawString(Fonts.Griffon14, "Music & Sound FX", new Vector2(infoBoxRectCredits.X + 15, infoBoxRectCredits.Y + 90), Color.White);
+            spriteBatch.DrawString(Fonts.Griffon14, "-   Morgan Sample, Riley Example", new Vector2(infoBoxRectCredits.X + 245, infoBoxRectCredits.Y + 90), Color.White);
+            spriteBatch.DrawString(Fonts.Griffon14, "Additional Music by", new Vector2(infoBoxRectCredits.X + 15, infoBoxRectCredits.Y + 115), Color.White);
+            spriteBatch.DrawString(Fonts.Griffon14, "-   Sample Band, Example Ensemble", new Vector2(infoBoxRectCredits.X + 245, infoBoxRectCredits.Y + 115), Color.White);
+            spriteBatch.DrawString(Fonts.Griffon14, "Writing", new Vector2(infoBoxRectCredits.X + 15, infoBoxRectCredits.Y + 140), Color.White);
+            spriteBatch.DrawString(Fonts.Griffon14, "-   Taylor Sample", new Vector2(infoBoxRectCredits.X + 245, infoBoxRectCredits.Y + 140), Color.White);
         }
 
         #region Accessors

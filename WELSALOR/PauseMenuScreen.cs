@@ -20,13 +20,13 @@ namespace welsalor
         private bool showControls = false;
         private Player playerRef;
 
-        public PauseMenuScreen(BattleScreen b, Player player)
+        public PauseMenuScreen(BattleScreen battleScreen, Player player)
         {
             IsPopup = true;
             playerRef = player;
             controlHelperBox = new ControlHelperScreen(player.PlayerData.Name + " Controls",
                 player.PlayerData, player.Type);
-            battleScreen = b;
+            this.battleScreen = battleScreen;
 
             TransitionOnTime = System.TimeSpan.FromSeconds(0.2);
             TransitionOffTime = System.TimeSpan.FromSeconds(0);
@@ -72,9 +72,7 @@ namespace welsalor
         
         public void QuitSelected(object sender, System.EventArgs e)
         {
-            string message = string.Empty;
-
-            message = "Quit this game?";
+            string message = "Quit this game?";
             
             // Create the messagebox with the above text.
             MessageBoxScreen confirmQuitMessageBox = new MessageBoxScreen(message);
@@ -115,7 +113,6 @@ namespace welsalor
         public override void LoadContent()
         {
             ContentManager content = ScreenManager.Game.Content;
-            Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
 
             buttonTexture = content.Load<Texture2D>(@"GUI\Buttons\MenuButton");
             buttonSelectedTexture = content.Load<Texture2D>(@"GUI\Buttons\MenuButtonSelected");
@@ -140,8 +137,8 @@ namespace welsalor
                     ((MenuEntries.Count - 1) - i));
             }
 
-            int numberOfButtons = MenuEntries.Count * buttonTexture.Height + (2 * MenuEntries.Count) * 10;
-            backgroundPosition.Y -= numberOfButtons * .66f;
+            int buttonsHeight = MenuEntries.Count * buttonTexture.Height + (2 * MenuEntries.Count) * 10;
+            backgroundPosition.Y -= buttonsHeight * .66f;
         }
 
         

@@ -53,25 +53,25 @@ namespace welsalor
             // Customize the menu entry's font for this menu (and Win Phone!)
             slot1Entry.Font = Fonts.Griffon18;
             // Hook up handlers for the menu entry's events.
-            slot1Entry.Selected += ControlsSelected;
+            slot1Entry.Selected += SlotSelected;
             gameSlotEntries.Add(slot1Entry);
             slot2Entry = new MenuEntry("Slot 2");
             // Customize the menu entry's font for this menu (and Win Phone!)
             slot2Entry.Font = Fonts.Griffon18;
             // Hook up handlers for the menu entry's events.
-            slot2Entry.Selected += ControlsSelected;
+            slot2Entry.Selected += SlotSelected;
             gameSlotEntries.Add(slot2Entry);
             slot3Entry = new MenuEntry("Slot 3");
             // Customize the menu entry's font for this menu (and Win Phone!)
             slot3Entry.Font = Fonts.Griffon18;
             // Hook up handlers for the menu entry's events.
-            slot3Entry.Selected += ControlsSelected;
+            slot3Entry.Selected += SlotSelected;
             gameSlotEntries.Add(slot3Entry);
             slot4Entry = new MenuEntry("Slot 4");
             // Customize the menu entry's font for this menu (and Win Phone!)
             slot4Entry.Font = Fonts.Griffon18;
             // Hook up handlers for the menu entry's events.
-            slot4Entry.Selected += ControlsSelected;
+            slot4Entry.Selected += SlotSelected;
             gameSlotEntries.Add(slot4Entry);
             MenuEntries.AddRange(gameSlotEntries);
 
@@ -95,7 +95,7 @@ namespace welsalor
         /// <summary>
         /// Event handler for when a slot menu entry is selected.
         /// </summary>
-        public void ControlsSelected(object sender, EventArgs e)
+        public void SlotSelected(object sender, EventArgs e)
         {
         }
 

@@ -575,9 +575,7 @@ namespace welsalor
 		/// </summary>
 		public void startGame()
 		{
-			CharMenuEntry charEntry = charSelect.CharMenuEntries[selectedEntry];
-
-			HumanType = (WELSALORCharacterType)charEntry.CharType;
+			HumanType = charSelect.CharMenuEntries[selectedEntry].CharType;
 			// Create the game state.
 			createGame();
 
@@ -585,8 +583,6 @@ namespace welsalor
 
 		public void createGame()
 		{
-
-			ContentManager content = ScreenManager.Game.Content;
 
 			GameLoadingScreen.LoadSinglePlayerGame(ScreenManager, 
 					HumanType, AIType, HumanTeam, AITeam,InputManager.controllingPlayer, (Arena)oppSelect.SelectedOpponent);

@@ -48,7 +48,7 @@ namespace welsalor
         Texture2D LeftTrigger, RightTrigger, DirPad;
         Texture2D lockedTexture;
         Vector2 YButtonPos, StartButtonPos, LeftTriggerPos, RightTriggerPos, DirPadPos;
-        Vector2 HideMapTextPos, SelectStartTextPos, SelectMapTextPos, ArenaTextPos, OpponentTextPos, ChoseTeamTextPos;
+        Vector2 HideMapTextPos, SelectStartTextPos, SelectMapTextPos, ArenaTextPos, OpponentTextPos, ChooseTeamTextPos;
         Texture2D InfoBox;
         Texture2D BackButton;
         Vector2 BackButtonPosition, BackButtonTextPosition;
@@ -233,7 +233,7 @@ namespace welsalor
                                         MapOverPosition.Y + 45);
             DirPadPos = new Vector2(oppSelect.OpponentMenuEntries[0].Position.X,
                                             InfoBoxPosition[0].Y + InfoBox.Height + 10);
-            ChoseTeamTextPos = new Vector2(oppSelect.OpponentMenuEntries[0].Position.X + 50,
+            ChooseTeamTextPos = new Vector2(oppSelect.OpponentMenuEntries[0].Position.X + 50,
                                         InfoBoxPosition[0].Y + InfoBox.Height + 15);
             BackButtonPosition = new Vector2(MapOverPosition.X + CharSelectBGTexture.Width - 162,
                                         InfoBoxPosition[0].Y + InfoBox.Height + 60);
@@ -273,7 +273,7 @@ namespace welsalor
                 spriteBatch.Draw(YButton, YButtonPos, Color.White);
                 spriteBatch.DrawString(Fonts.Griffon14, "Hold to view arena", HideMapTextPos, Color.White);
                 spriteBatch.Draw(DirPad, DirPadPos, OpacityColor);
-                spriteBatch.DrawString(Fonts.Griffon14, "Change team", ChoseTeamTextPos, OpacityColor);
+                spriteBatch.DrawString(Fonts.Griffon14, "Change team", ChooseTeamTextPos, OpacityColor);
                 spriteBatch.Draw(BackButton, BackButtonPosition, OpacityColor);
                 spriteBatch.DrawString(Fonts.Griffon14, "Main Menu", BackButtonTextPosition, OpacityColor);
                 //Slayer Arena Information
@@ -352,14 +352,14 @@ namespace welsalor
                 if (playerJoined[i] == true)
                 {
                     //Character Info
-                    int charack = 10;
-                    int line = 10;
+                    int offsetY = 10;
+                    int offsetX = 10;
                     int increment = 20;
-                    spriteBatch.DrawString(Fonts.Griffon12, "Name: " + playerData[charSelectedIndex[i]].Name, new Vector2(InfoBoxPosition[i].X + line, InfoBoxPosition[i].Y + charack), TextOpacityColor);
-                    charack += increment;
-                    spriteBatch.DrawString(Fonts.Griffon12, "HP: " + playerData[charSelectedIndex[i]].Health, new Vector2(InfoBoxPosition[i].X + line, InfoBoxPosition[i].Y + charack), TextOpacityColor);
-                    charack += increment;
-                    spriteBatch.DrawString(Fonts.Griffon12, "MP: " + playerData[charSelectedIndex[i]].Mana, new Vector2(InfoBoxPosition[i].X + line, InfoBoxPosition[i].Y + charack), TextOpacityColor);
+                    spriteBatch.DrawString(Fonts.Griffon12, "Name: " + playerData[charSelectedIndex[i]].Name, new Vector2(InfoBoxPosition[i].X + offsetX, InfoBoxPosition[i].Y + offsetY), TextOpacityColor);
+                    offsetY += increment;
+                    spriteBatch.DrawString(Fonts.Griffon12, "HP: " + playerData[charSelectedIndex[i]].Health, new Vector2(InfoBoxPosition[i].X + offsetX, InfoBoxPosition[i].Y + offsetY), TextOpacityColor);
+                    offsetY += increment;
+                    spriteBatch.DrawString(Fonts.Griffon12, "MP: " + playerData[charSelectedIndex[i]].Mana, new Vector2(InfoBoxPosition[i].X + offsetX, InfoBoxPosition[i].Y + offsetY), TextOpacityColor);
                 }
             }
             spriteBatch.End();
@@ -374,9 +374,9 @@ namespace welsalor
         /// <summary>
         /// OnSelectEntry
         /// </summary>
-        /// <param name="c">character selector of the player</param>
+        /// <param name="characterSelector">character selector of the player</param>
         /// <param name="playerIndex">player index</param>
-        protected void OnSelectEntry(CharacterSelector c, int playerIndex)
+        protected void OnSelectEntry(CharacterSelector characterSelector, int playerIndex)
         {
             if ((menuState == MultiPlayerMenuState.ChosePlayers) || (menuState == MultiPlayerMenuState.Startable))
             {          
@@ -386,7 +386,7 @@ namespace welsalor
                 }
                 else
                 {
-                    c.CharMenuEntries[charSelectedIndex[playerIndex]].OnSelectEntry();
+                    characterSelector.CharMenuEntries[charSelectedIndex[playerIndex]].OnSelectEntry();
                 }
             }
             
@@ -564,7 +564,7 @@ namespace welsalor
                 ArenaTextPos.X += storageMenuSpeed;
                 OpponentTextPos.X += storageMenuSpeed;
                 DirPadPos.X += storageMenuSpeed;
-                ChoseTeamTextPos.X += storageMenuSpeed;
+                ChooseTeamTextPos.X += storageMenuSpeed;
                 BackButtonPosition.X += storageMenuSpeed;
                 BackButtonTextPosition.X += storageMenuSpeed;
 

@@ -58,7 +58,7 @@ namespace welsalor
         private Vector2 SelectMapTextPos;
         private Vector2 ArenaTextPos;
         private Vector2 OpponentTextPos;
-        private Vector2 ChoseTeamTextPos;
+        private Vector2 ChooseTeamTextPos;
         private Texture2D InfoBox;
         private Rectangle oppSelectBGRect;
         private Texture2D BackButton;
@@ -245,7 +245,7 @@ namespace welsalor
             ArenaTextPos = new Vector2(oppSelect.OpponentMenuEntries[4].Position.X + 70, MapOverPosition.Y + 15);
             OpponentTextPos = new Vector2(oppSelect.OpponentMenuEntries[4].Position.X + 70, MapOverPosition.Y + 45);
             DirPadPos = new Vector2(oppSelect.OpponentMenuEntries[0].Position.X, (InfoBoxPosition[0].Y + InfoBox.Height + 10));
-            ChoseTeamTextPos = new Vector2(oppSelect.OpponentMenuEntries[0].Position.X + 50, (InfoBoxPosition[0].Y + InfoBox.Height + 15));
+            ChooseTeamTextPos = new Vector2(oppSelect.OpponentMenuEntries[0].Position.X + 50, (InfoBoxPosition[0].Y + InfoBox.Height + 15));
             BackButtonPosition = new Vector2(MapOverPosition.X + CharSelectBGTexture.Width -162, InfoBoxPosition[0].Y + InfoBox.Height + 60);
             BackButtonTextPosition = new Vector2(BackButtonPosition.X + 42, InfoBoxPosition[0].Y + InfoBox.Height + 57);
         }
@@ -274,10 +274,10 @@ namespace welsalor
             spriteBatch.Draw(YButton, YButtonPos, Color.White);
             spriteBatch.DrawString(Fonts.Griffon14, "Hold to view arena", HideMapTextPos, Color.White);
             spriteBatch.Draw(DirPad, DirPadPos, OpacityColor);
-            spriteBatch.DrawString(Fonts.Griffon14, "Change team", ChoseTeamTextPos, OpacityColor);
+            spriteBatch.DrawString(Fonts.Griffon14, "Change team", ChooseTeamTextPos, OpacityColor);
             spriteBatch.Draw(BackButton, BackButtonPosition, OpacityColor);
             spriteBatch.DrawString(Fonts.Griffon14, "Main Menu", BackButtonTextPosition, OpacityColor);
-            spriteBatch.DrawString(Fonts.Griffon14, "Arena: " + GameProperties.ArenaNames[(int)oppSelect.SelectedOpponent], ArenaTextPos, Color.White);
+            spriteBatch.DrawString(Fonts.Griffon14, "Arena: " + GameProperties.ArenaNames[oppSelect.SelectedOpponent], ArenaTextPos, Color.White);
             spriteBatch.DrawString(Fonts.Griffon14, "Opponent Type: " + (WELSALORCharacterType)oppSelect.SelectedOpponent, OpponentTextPos, Color.White);
             if (drawStartButton)
             {
@@ -354,14 +354,14 @@ namespace welsalor
                 spriteBatch.Draw(InfoBox, InfoBoxPosition[player], OpacityColor);
                 if(playerJoined[player])
                 {
-                    int offSetX = 10;
-                    int offSetY = 10;
+                    int offsetY = 10;
+                    int offsetX = 10;
                     int yIncrement = 20;
-                    spriteBatch.DrawString(Fonts.Griffon12, "Name: " + playerData[charSelectedIndex[player]].Name, new Vector2(InfoBoxPosition[player].X + offSetY, InfoBoxPosition[player].Y + offSetX), TextOpacityColor);
-                    offSetX += yIncrement;
-                    spriteBatch.DrawString(Fonts.Griffon12, "HP: " + playerData[charSelectedIndex[player]].Health, new Vector2(InfoBoxPosition[player].X + offSetY, InfoBoxPosition[player].Y + offSetX), TextOpacityColor);
-                    offSetX += yIncrement;
-                    spriteBatch.DrawString(Fonts.Griffon12, "MP: " + playerData[charSelectedIndex[player]].Mana, new Vector2(InfoBoxPosition[player].X + offSetY, InfoBoxPosition[player].Y + offSetX), TextOpacityColor);
+                    spriteBatch.DrawString(Fonts.Griffon12, "Name: " + playerData[charSelectedIndex[player]].Name, new Vector2(InfoBoxPosition[player].X + offsetX, InfoBoxPosition[player].Y + offsetY), TextOpacityColor);
+                    offsetY += yIncrement;
+                    spriteBatch.DrawString(Fonts.Griffon12, "HP: " + playerData[charSelectedIndex[player]].Health, new Vector2(InfoBoxPosition[player].X + offsetX, InfoBoxPosition[player].Y + offsetY), TextOpacityColor);
+                    offsetY += yIncrement;
+                    spriteBatch.DrawString(Fonts.Griffon12, "MP: " + playerData[charSelectedIndex[player]].Mana, new Vector2(InfoBoxPosition[player].X + offsetX, InfoBoxPosition[player].Y + offsetY), TextOpacityColor);
                 }
             }
             spriteBatch.End();
@@ -380,14 +380,14 @@ namespace welsalor
         /// <summary>
         /// Joins the player, or selects the highlighted character once the player has joined.
         /// </summary>
-        protected void OnSelectEntry(CharacterSelector c, int playerIndex)
+        protected void OnSelectEntry(CharacterSelector characterSelector, int playerIndex)
         {
             if(menuState == MultiPlayerMenuState.ChosePlayers || menuState == MultiPlayerMenuState.Startable)
             {
                 if(!playerJoined[playerIndex])
                     playerJoined[playerIndex] = true;
                 else
-                    c.CharMenuEntries[charSelectedIndex[playerIndex]].OnSelectEntry();
+                    characterSelector.CharMenuEntries[charSelectedIndex[playerIndex]].OnSelectEntry();
             }
         }
 
@@ -571,7 +571,7 @@ namespace welsalor
                 ArenaTextPos.X += storageMenuSpeed;
                 OpponentTextPos.X += storageMenuSpeed;
                 DirPadPos.X += storageMenuSpeed;
-                ChoseTeamTextPos.X += storageMenuSpeed;
+                ChooseTeamTextPos.X += storageMenuSpeed;
                 BackButtonPosition.X += storageMenuSpeed;
                 BackButtonTextPosition.X += storageMenuSpeed;
 

@@ -84,8 +84,7 @@ namespace welsalor
             }
 
             //First player has joined;
-            int currentPlayer = (int)InputManager.controllingPlayer;
-            playersLive[currentPlayer] = true;
+            playersLive[(int)InputManager.controllingPlayer] = true;
 
             GameHelper.updateOpponentMenuEntries(saveGameSlot, mapSelect.OpponentMenuEntries);
         }//End of VSSelectScreen initialize
@@ -93,8 +92,6 @@ namespace welsalor
 
         public void characterSelected(object sender, EventArgs e)
         {
-            CharMenuEntry selectedChar = (CharMenuEntry)sender;
-
         }//End of characterSelected
 
         //VSSelectScreenOld screen load content method

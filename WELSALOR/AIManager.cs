@@ -22,8 +22,6 @@ namespace welsalor
         {
                 Vector2 oppPos = opponent.PlayerAnimation.PlayerPosition + opponent.PlayerAnimation.FootPosition;
                 Vector2 aiPos = aiAttacker.PlayerAnimation.PlayerPosition + aiAttacker.PlayerAnimation.FootPosition;
-                float aiFrameH = aiAttacker.PlayerAnimation.CurrentFrame.Height;
-                float oppFrameH = opponent.PlayerAnimation.CurrentFrame.Height;
 
                 if (oppPos.Y < aiPos.Y - 40)
                 {

@@ -9,19 +9,19 @@ namespace welsalor
     /// </summary>
     public class AlienPlayer : Player
     {
-        public AlienPlayer(PlayerIndex pi, WELSALORPlayerNumber pn, WELSALORTeam team, bool psAI)
+        public AlienPlayer(PlayerIndex playerIndex, WELSALORPlayerNumber playerNumber, WELSALORTeam team, bool isAI)
         {
-            IsAI = psAI;
-            PlayerAnimation = new AlienPlayerAnimation(GameProperties.getPlayerStartDir(pn));
-            PlayerAnimation.PlayerPosition = GameProperties.getPlayerStartPos(pn);
-            PlayerNumber = pn;
+            IsAI = isAI;
+            PlayerAnimation = new AlienPlayerAnimation(GameProperties.getPlayerStartDir(playerNumber));
+            PlayerAnimation.PlayerPosition = GameProperties.getPlayerStartPos(playerNumber);
+            PlayerNumber = playerNumber;
             PlayerAnimation.PlayerRef = this;
             PlayerAnimation.TeamColor = GameHelper.getColorString(team);
 
-            if (psAI == false)
+            if (isAI == false)
             {
                 PlayerControl = new AlienPlayerControlHuman();
-                PlayerControl.ControllingPlayer = pi;
+                PlayerControl.ControllingPlayer = playerIndex;
             }
             else
             {
@@ -29,7 +29,7 @@ namespace welsalor
             }
 
             PlayerControl.Player = this;
-            PlayerStatus = new PlayerStatusBar(pn, WELSALORCharacterType.Alien, team);
+            PlayerStatus = new PlayerStatusBar(playerNumber, WELSALORCharacterType.Alien, team);
             Type = WELSALORCharacterType.Alien;
             Team = team;
 
@@ -69,8 +69,7 @@ namespace welsalor
 
         public override void LoadContent(ContentManager c)
         {
-            PlayerData data = c.Load<PlayerData>("Character\\Alien\\AlienData");
-            PlayerData = data.Clone() as PlayerData;
+            PlayerData = c.Load<PlayerData>("Character\\Alien\\AlienData").Clone() as PlayerData;
 
             MaxHealth = PlayerData.Health;
             MaxMana = PlayerData.Mana;

@@ -37,9 +37,9 @@ namespace welsalor
 
         #region Initialization
 
-        public AlienPlayerAnimation(Direction m)
+        public AlienPlayerAnimation(Direction startDirection)
         {
-            lastDirection = m;
+            lastDirection = startDirection;
             PlayerState = new PlayerState();
             PlayerState.MoveState = MoveState.Resting;
         }
@@ -169,7 +169,6 @@ namespace welsalor
         /// </summary>
         public override void SetCurrentRestFrame()
         {
-            Direction move = lastDirection;
         }
 
         #endregion
@@ -385,7 +384,7 @@ namespace welsalor
 
                 // When Alien get that status with Kick
                 case MoveState.Kick:
-                        MeleeAtackFrame = 2;
+                        MeleeAttackFrame = 2;
                         CurrentFrameIndex = frames;
 
                         if (PlayerState.LastState != MoveState.Kick)
@@ -437,7 +436,7 @@ namespace welsalor
                 // When Alien get that status with Punch
                 case MoveState.Punch:
 
-                        MeleeAtackFrame = 2;
+                        MeleeAttackFrame = 2;
                         CurrentFrameIndex = frames;
 
                         if (PlayerState.LastState != MoveState.Punch)

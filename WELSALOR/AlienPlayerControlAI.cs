@@ -13,7 +13,7 @@ namespace welsalor
         Rectangle HideRect;
         AlienMoves currentAlienMove = AlienMoves.Laser;
         bool shouldDefend = false;
-        Rectangle projectileSaftyRect = new Rectangle();
+        Rectangle projectileSafetyRect = new Rectangle();
 
         enum AlienMoves
         {
@@ -58,10 +58,10 @@ namespace welsalor
 
         public override void HandleInput(GameTime gameTime)
         {
-            projectileSaftyRect.X = (int)Player.PlayerAnimation.ScreenPosition.X - 40;
-            projectileSaftyRect.Y = (int)Player.PlayerAnimation.ScreenPosition.Y - 40;
-            projectileSaftyRect.Width = Player.PlayerAnimation.CurrentFrame.Width + 80;
-            projectileSaftyRect.Height = Player.PlayerAnimation.CurrentFrame.Height + 80;
+            projectileSafetyRect.X = (int)Player.PlayerAnimation.ScreenPosition.X - 40;
+            projectileSafetyRect.Y = (int)Player.PlayerAnimation.ScreenPosition.Y - 40;
+            projectileSafetyRect.Width = Player.PlayerAnimation.CurrentFrame.Width + 80;
+            projectileSafetyRect.Height = Player.PlayerAnimation.CurrentFrame.Height + 80;
 
             ShipsDetectRect.X = (int)Player.PlayerAnimation.ScreenPosition.X - (ShipsDetectRect.Width - 200) / 2;
             ShipsDetectRect.Y = (int)Player.PlayerAnimation.ScreenPosition.Y - (ShipsDetectRect.Height - 200) / 2;
@@ -76,7 +76,7 @@ namespace welsalor
             int count = 0;
             foreach (Projectile cur in Player.Opponents[0].ProjectileManager.ProjectileList)
             {
-                if (cur.CollisionArea.Intersects(projectileSaftyRect))
+                if (cur.CollisionArea.Intersects(projectileSafetyRect))
                     count++;
             }
             if (count > 8)
@@ -90,7 +90,7 @@ namespace welsalor
             {
                 RUNSPEED_LEFT_RIGHT = random.Next(20, 26) / 10f;
                 RUNSPEED_UP_DOWN = random.Next(20, 26) / 10f;
-                if (projectileSaftyRect.Intersects(Player.Opponents[0].CollisionManager.CurrentBodyTargetRegion))
+                if (projectileSafetyRect.Intersects(Player.Opponents[0].CollisionManager.CurrentBodyTargetRegion))
                 {
                     if (Player.PlayerData.Mana > 100 && !Player.Opponents[0].Defense.Active)
                     {

@@ -15,7 +15,7 @@ namespace welsalor
                 RUNSPEED_LEFT_RIGHT = (float)0.70 * RunSpeed;
             }
             else
-                RUNSPEED_LEFT_RIGHT = (float)System.Math.Abs(aGpState.ThumbSticks.Left.X) * RunSpeed;
+                RUNSPEED_LEFT_RIGHT = System.Math.Abs(aGpState.ThumbSticks.Left.X) * RunSpeed;
 
 
             if (System.Math.Abs(aGpState.ThumbSticks.Left.Y) > 0.70f)
@@ -23,19 +23,19 @@ namespace welsalor
                 RUNSPEED_UP_DOWN = (float)0.70 * RunSpeed;
             }
             else
-                RUNSPEED_UP_DOWN = (float)System.Math.Abs(aGpState.ThumbSticks.Left.Y) * RunSpeed;
+                RUNSPEED_UP_DOWN = System.Math.Abs(aGpState.ThumbSticks.Left.Y) * RunSpeed;
 
 
             if (Player.PlayerAnimation.PlayerState.MoveLock.Locked == false && Player.ActiveState != ActiveState.Dead)
             {
                 gamePadState = aGpState;
 
-                if (aGpState.ThumbSticks.Left.X > MOVE_BUFFERT 
+                if (aGpState.ThumbSticks.Left.X > MOVE_BUFFER 
                     || Keyboard.GetState().IsKeyDown(Keys.NumPad6) 
                     || Keyboard.GetState().IsKeyDown(Keys.NumPad9) 
                     || Keyboard.GetState().IsKeyDown(Keys.NumPad3))
                 {
-                    if (aGpState.ThumbSticks.Left.Y > MOVE_BUFFERT
+                    if (aGpState.ThumbSticks.Left.Y > MOVE_BUFFER
                         || Keyboard.GetState().IsKeyDown(Keys.NumPad9))
                     {
                         MoveUpRight();
@@ -56,7 +56,7 @@ namespace welsalor
                     || Keyboard.GetState().IsKeyDown(Keys.NumPad7)
                     || Keyboard.GetState().IsKeyDown(Keys.NumPad1))
                 {
-                    if (aGpState.ThumbSticks.Left.Y > MOVE_BUFFERT
+                    if (aGpState.ThumbSticks.Left.Y > MOVE_BUFFER
                         || Keyboard.GetState().IsKeyDown(Keys.NumPad7))
                     {
                         MoveUpLeft();
@@ -75,7 +75,7 @@ namespace welsalor
                 }
                 else
                 {
-                    if (aGpState.ThumbSticks.Left.Y > MOVE_BUFFERT
+                    if (aGpState.ThumbSticks.Left.Y > MOVE_BUFFER
                         || Keyboard.GetState().IsKeyDown(Keys.NumPad8))
                     {
                         MoveUp();
@@ -93,49 +93,49 @@ namespace welsalor
                 }
 
                 //For DPAD
-                if (aGpState.DPad.Left == Microsoft.Xna.Framework.Input.ButtonState.Pressed
+                if (aGpState.DPad.Left == ButtonState.Pressed
                     || Keyboard.GetState().IsKeyDown(Keys.Left))
                 {
                     LeftDirPadPressed();
                 }
-                else if (aGpState.DPad.Right == Microsoft.Xna.Framework.Input.ButtonState.Pressed
+                else if (aGpState.DPad.Right == ButtonState.Pressed
                     || Keyboard.GetState().IsKeyDown(Keys.Right))
                 {
                     RightDirPadPressed();
                 }
-                else if (aGpState.DPad.Up == Microsoft.Xna.Framework.Input.ButtonState.Pressed
+                else if (aGpState.DPad.Up == ButtonState.Pressed
                     || Keyboard.GetState().IsKeyDown(Keys.Up))
                 {
                     UpDirPadPressed();
                 }
-                else if (aGpState.DPad.Down == Microsoft.Xna.Framework.Input.ButtonState.Pressed
+                else if (aGpState.DPad.Down == ButtonState.Pressed
                     || Keyboard.GetState().IsKeyDown(Keys.Down))
                 {
                     DownDirPadPressed();
                 }
 
-                if (aGpState.Buttons.Y == Microsoft.Xna.Framework.Input.ButtonState.Pressed
+                if (aGpState.Buttons.Y == ButtonState.Pressed
                     || Keyboard.GetState().IsKeyDown(Keys.Y))
                 {
                     YButtonPressed();
                 }
-                else if (aGpState.Buttons.A == Microsoft.Xna.Framework.Input.ButtonState.Pressed
+                else if (aGpState.Buttons.A == ButtonState.Pressed
                     || Keyboard.GetState().IsKeyDown(Keys.A))
                 {
                     AButtonPressed();
                 }
-                else if (aGpState.Buttons.X == Microsoft.Xna.Framework.Input.ButtonState.Pressed
+                else if (aGpState.Buttons.X == ButtonState.Pressed
                     || Keyboard.GetState().IsKeyDown(Keys.X))
                 {
                     XButtonPressed();
                 }
-                else if (aGpState.Buttons.B == Microsoft.Xna.Framework.Input.ButtonState.Pressed
+                else if (aGpState.Buttons.B == ButtonState.Pressed
                     && Player.PlayerData.Mana >= Player.PlayerData.Special1ManaBurn)
                 {
                     BButtonPressed();
                     IsButtonLock = true;
                 }
-                else if (aGpState.Buttons.RightShoulder == Microsoft.Xna.Framework.Input.ButtonState.Pressed
+                else if (aGpState.Buttons.RightShoulder == ButtonState.Pressed
                     || Keyboard.GetState().IsKeyDown(Keys.R))
                 {
                     RightBumperPressed();
@@ -152,7 +152,7 @@ namespace welsalor
 
             }
 
-            if (aGpState.Buttons.LeftShoulder == Microsoft.Xna.Framework.Input.ButtonState.Pressed || 
+            if (aGpState.Buttons.LeftShoulder == ButtonState.Pressed || 
                 Keyboard.GetState().IsKeyDown(Keys.L))
             {
                 LeftBumperPressed();

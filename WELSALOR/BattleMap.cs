@@ -48,7 +48,7 @@ namespace welsalor
         #endregion
 
         // Set up the map using an Arena enum.
-        public BattleMap(Arena a)
+        public BattleMap(Arena arena)
         {
             screenPosition = Vector2.Zero;
             viewWidth = GraphicsData.VPort.Width;
@@ -57,11 +57,11 @@ namespace welsalor
             mapAssetData = new MapAssetData();
             mapData = new MapData();
 
-            arena = a;
+            this.arena = arena;
         }
 
         // Set up the map using a SlayerArena enum.
-        public BattleMap(SlayerArena sa)
+        public BattleMap(SlayerArena slayerArena)
         {
             screenPosition = Vector2.Zero;
             viewWidth = GraphicsData.VPort.Width;
@@ -69,7 +69,7 @@ namespace welsalor
             mapSize = new Rectangle(0, 0, preferredWidth, preferredHeight);
             mapData = new MapData();
 
-            slayerArena = sa;
+            this.slayerArena = slayerArena;
         }
 
         public BattleMapAnimation BattleMapAnimation
@@ -113,10 +113,10 @@ namespace welsalor
             battleMapAnimation.UnloadContent();
         }
 
-        public void setUpBattleMap(Arena a, ContentManager content)
+        public void setUpBattleMap(Arena arena, ContentManager content)
         {
             // Creates the appropriate background animation.
-            switch (a){
+            switch (arena){
                 case Arena.AlienArena:
                     MapData = content.Load<MapData>("Maps\\MapData\\AlienMap");
                     battleMapAnimation = new AlienMapAnimation(new Vector2(-mapData.StartingX, -mapData.StartingY));
@@ -159,10 +159,10 @@ namespace welsalor
         }
 
 
-        public void setUpSlayerBattleMap(SlayerArena sa, ContentManager content)
+        public void setUpSlayerBattleMap(SlayerArena slayerArena, ContentManager content)
         {
             // Creates the appropriate background animation.
-            switch (sa)
+            switch (slayerArena)
             {
                 case SlayerArena.Grass:
                     MapData = content.Load<MapData>("Maps\\SlayerMapData\\SlayerMapGrass");

@@ -13,7 +13,7 @@ namespace welsalor
         
         //Melee attack region for a characters melee attacks
         public Rectangle CurrentBodyTargetRegion;
-        public Rectangle CurrentMeleeAtackRegion;
+        public Rectangle CurrentMeleeAttackRegion;
 
         //some flags for collision detection
         private bool top;
@@ -56,11 +56,11 @@ namespace welsalor
         private Rectangle[] punchRegion = new Rectangle[8];
         private Rectangle[] kickRegion = new Rectangle[8];
 
-        public CollisionManager(Player p)
+        public CollisionManager(Player player)
         {
-            playerReference = p;
+            playerReference = player;
             CurrentBodyTargetRegion = new Rectangle();
-            CurrentMeleeAtackRegion = new Rectangle();
+            CurrentMeleeAttackRegion = new Rectangle();
         }
 
         #region Hit Area Properties
@@ -186,7 +186,7 @@ namespace welsalor
         {
             for (int i = 0; i < opponents.Count; i++)
             {
-                Direction d = playerReference.PlayerAnimation.CurrentDirection;
+                Direction direction = playerReference.PlayerAnimation.CurrentDirection;
                 Vector2 playerPos = playerReference.PlayerAnimation.PlayerPosition + offset;
                 PlayerState playerState = playerReference.PlayerAnimation.PlayerState;
 
@@ -197,12 +197,12 @@ namespace welsalor
                         case(MoveState.Punch):
                             if(PunchActive && PunchCanHit)
                             {
-                                CurrentMeleeAtackRegion.X = (int)playerPos.X + punchRegion[((int)d)].X;
-                                CurrentMeleeAtackRegion.Y = (int)playerPos.Y + punchRegion[((int)d)].Y;
-                                CurrentMeleeAtackRegion.Width = punchRegion[((int)d)].Width;
-                                CurrentMeleeAtackRegion.Height = punchRegion[((int)d)].Height;
+                                CurrentMeleeAttackRegion.X = (int)playerPos.X + punchRegion[((int)direction)].X;
+                                CurrentMeleeAttackRegion.Y = (int)playerPos.Y + punchRegion[((int)direction)].Y;
+                                CurrentMeleeAttackRegion.Width = punchRegion[((int)direction)].Width;
+                                CurrentMeleeAttackRegion.Height = punchRegion[((int)direction)].Height;
 
-                                if (CurrentMeleeAtackRegion.Intersects(opponents[i].CollisionManager.CurrentBodyTargetRegion))
+                                if (CurrentMeleeAttackRegion.Intersects(opponents[i].CollisionManager.CurrentBodyTargetRegion))
                                 {
                                     CombatManager.ResolveMeleeAttack(playerReference, opponents[i] , playerReference.PlayerData.PunchDamage, playerReference.PlayerData.MeleeStunFactor);
                                 }
@@ -211,13 +211,13 @@ namespace welsalor
                         case(MoveState.Kick):
                             if (KickActive && KickCanHit)
                             {
-                                CurrentMeleeAtackRegion.X = (int)playerPos.X + kickRegion[((int)d)].X;
-                                CurrentMeleeAtackRegion.Y = (int)playerPos.Y + kickRegion[((int)d)].Y;
-                                CurrentMeleeAtackRegion.Width = kickRegion[((int)d)].Width;
-                                CurrentMeleeAtackRegion.Height = kickRegion[((int)d)].Height;
+                                CurrentMeleeAttackRegion.X = (int)playerPos.X + kickRegion[((int)direction)].X;
+                                CurrentMeleeAttackRegion.Y = (int)playerPos.Y + kickRegion[((int)direction)].Y;
+                                CurrentMeleeAttackRegion.Width = kickRegion[((int)direction)].Width;
+                                CurrentMeleeAttackRegion.Height = kickRegion[((int)direction)].Height;
 
 
-                                if (CurrentMeleeAtackRegion.Intersects(opponents[i].CollisionManager.CurrentBodyTargetRegion))
+                                if (CurrentMeleeAttackRegion.Intersects(opponents[i].CollisionManager.CurrentBodyTargetRegion))
                                 {
                                     CombatManager.ResolveMeleeAttack(playerReference, opponents[i], playerReference.PlayerData.KickDamage, playerReference.PlayerData.MeleeStunFactor);
                                 }
@@ -283,14 +283,14 @@ namespace welsalor
             
         }
 
-        public void IsCollidingWithPowerUps(List<PowerUp> powerUp, SlayerManager slayerManager)
+        public void IsCollidingWithPowerUps(List<PowerUp> powerUps, SlayerManager slayerManager)
         {
-            for (int i = 0; i < powerUp.Count; i++)
+            for (int i = 0; i < powerUps.Count; i++)
             {
-                if (powerUp[i].HitRectangle.Intersects(CurrentBodyTargetRegion))
+                if (powerUps[i].HitRectangle.Intersects(CurrentBodyTargetRegion))
                 {
                     playerReference.PlayerData.Mana = playerReference.MaxMana;
-                    powerUp[i].PowerUpActive = false;
+                    powerUps[i].PowerUpActive = false;
                 }
             }
         }
@@ -343,7 +343,7 @@ namespace welsalor
         #endregion
 
         #region Projectile Collision Detection
-        public bool destroyProjectile(Vector2 currentTile, Direction d)
+        public bool destroyProjectile(Vector2 currentTile, Direction direction)
         {
 
             int x;
@@ -361,7 +361,7 @@ namespace welsalor
                 if (battleMapRef.CollisionData[x, y - 1] == 1)
                 {
                     //If Up is blocked and it my direction is to go up
-                    switch(d)
+                    switch(direction)
                     {
                         case Direction.Down:
                             break;

@@ -14,9 +14,9 @@ namespace welsalor
         
         private static BattleMap battleMap;
 
-        public static void Initialize(BattleMap b)
+        public static void Initialize(BattleMap map)
         {
-            battleMap = b;
+            battleMap = map;
         }
 
         public static void ResolveMeleeAttack(Player Attacker, Player Defender, int RawDamage, int MeleeStunFactor)

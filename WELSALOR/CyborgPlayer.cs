@@ -8,19 +8,19 @@ namespace welsalor
 {
     public class CyborgPlayer : Player
     {
-        public CyborgPlayer(PlayerIndex pi, WELSALORPlayerNumber pn, WELSALORTeam team, bool psAI)
+        public CyborgPlayer(PlayerIndex playerIndex, WELSALORPlayerNumber playerNumber, WELSALORTeam team, bool isAI)
         {
-            IsAI = psAI;
-            PlayerAnimation = new CyborgPlayerAnimation(GameProperties.getPlayerStartDir(pn));
-            PlayerAnimation.PlayerPosition = GameProperties.getPlayerStartPos(pn);
-            PlayerNumber = pn;
+            IsAI = isAI;
+            PlayerAnimation = new CyborgPlayerAnimation(GameProperties.getPlayerStartDir(playerNumber));
+            PlayerAnimation.PlayerPosition = GameProperties.getPlayerStartPos(playerNumber);
+            PlayerNumber = playerNumber;
             PlayerAnimation.PlayerRef = this;
             PlayerAnimation.TeamColor = GameHelper.getColorString(team);
 
-            if (psAI == false)
+            if (isAI == false)
             {
                 PlayerControl = new CyborgPlayerControlHuman();
-                PlayerControl.ControllingPlayer = pi;
+                PlayerControl.ControllingPlayer = playerIndex;
 
             }
             else
@@ -30,11 +30,11 @@ namespace welsalor
             }
 
             PlayerControl.Player = this;
-            PlayerStatus = new PlayerStatusBar(pn, WELSALORCharacterType.Cyborg, team);
+            PlayerStatus = new PlayerStatusBar(playerNumber, WELSALORCharacterType.Cyborg, team);
             Type = WELSALORCharacterType.Cyborg;
             Team = team;
 
-            CollisionManager = new welsalor.CollisionManager(this);
+            CollisionManager = new CollisionManager(this);
             CollisionManager.HitArea = new Rectangle(0, 0, 30, 70);
             CollisionManager.HitAreaOffset = new Vector2(130f, 160f);
 
@@ -70,8 +70,7 @@ namespace welsalor
 
         public override void LoadContent(ContentManager c)
         {
-            PlayerData data = c.Load<PlayerData>("Character\\Cyborg\\CyborgData");
-            PlayerData = data.Clone() as PlayerData;
+            PlayerData = c.Load<PlayerData>("Character\\Cyborg\\CyborgData").Clone() as PlayerData;
 
             MaxHealth = PlayerData.Health;
             MaxMana = PlayerData.Mana;

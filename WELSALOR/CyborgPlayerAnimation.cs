@@ -9,7 +9,7 @@ namespace welsalor
 {
     internal class CyborgPlayerAnimation : PlayerAnimation
     {
-        private Texture2D laserCustomTexture;
+        private Texture2D flameCustomTexture;
         private float customTotalElapsed = 0;
         private float timePerCustomFrame;
         private int totalCustomFrames;
@@ -23,10 +23,10 @@ namespace welsalor
         int frames = 0;
         Random random;
 
-        public CyborgPlayerAnimation(Direction m)
+        public CyborgPlayerAnimation(Direction startDirection)
         {
             random = new Random();
-            lastDirection = m;
+            lastDirection = startDirection;
             this.PlayerState = new PlayerState();
             this.PlayerState.MoveState = MoveState.Resting;
         }
@@ -86,7 +86,7 @@ namespace welsalor
 
             hasCustomShadow = true;
 
-            laserCustomTexture = c.Load<Texture2D>(@"Projectile\CyborgFlameOrigin");
+            flameCustomTexture = c.Load<Texture2D>(@"Projectile\CyborgFlameOrigin");
             timePerCustomFrame = 120;
             totalCustomFrames = 4;
             customRect = new Rectangle(0, 0, 60, 60);
@@ -120,7 +120,6 @@ namespace welsalor
 
         public override void SetCurrentRestFrame()
         {
-            Direction m = lastDirection;
         }
 
         public override void UpdateFrame(GameTime gameTime)
@@ -193,8 +192,7 @@ namespace welsalor
                 #region special1
                 case MoveState.Special1:
                     DrawCustom = true;
-                    float elapsed = (float)gameTime.ElapsedGameTime.Milliseconds;
-                    customTotalElapsed += elapsed;
+                    customTotalElapsed += (float)gameTime.ElapsedGameTime.Milliseconds;
                     if (customTotalElapsed > timePerCustomFrame)
                     {
                         customTotalElapsed -= timePerCustomFrame; //restart timer
@@ -306,7 +304,7 @@ namespace welsalor
                     this.PlayerState.LastState = MoveState.Special3;
                     break;
                 case MoveState.Kick:
-                    MeleeAtackFrame = 2;
+                    MeleeAttackFrame = 2;
                     CurrentFrameIndex = frames;
                     if (this.PlayerState.LastState != MoveState.Kick)
                     {
@@ -342,7 +340,7 @@ namespace welsalor
                     this.PlayerState.LastState = MoveState.Kick;
                     break;
                 case MoveState.Punch:
-                    MeleeAtackFrame = 2;
+                    MeleeAttackFrame = 2;
                     CurrentFrameIndex = frames;
                     if (this.PlayerState.LastState != MoveState.Punch)
                     {
@@ -388,8 +386,7 @@ namespace welsalor
         {
             if (lastFrameFlame)
             {
-                Vector2 position = customPosition[(int)currentDirection] + PlayerPosition + battleMap.Offset;
-                spriteBatch.Draw(laserCustomTexture, position, customRect, Color.White);
+                spriteBatch.Draw(flameCustomTexture, customPosition[(int)currentDirection] + PlayerPosition + battleMap.Offset, customRect, Color.White);
             }
         }
 

@@ -16,17 +16,17 @@ namespace welsalor
         Rectangle MeleeDetectRect;
         //Attack Rects
         enum CyborgMoves { FlameThrower = 0, Rocket, Sonic, Melee, DefendAttack };
-        CyborgMoves currentNinjaMove = CyborgMoves.FlameThrower;
+        CyborgMoves currentCyborgMove = CyborgMoves.FlameThrower;
 
         bool shouldDefend = false;
-        Rectangle projectileSaftyRect = new Rectangle(0, 0, 0, 0);
+        Rectangle projectileSafetyRect = new Rectangle(0, 0, 0, 0);
 
 
         bool CanChangeDirection = true;
         float directionChangeDelay = 333;
         float DirectionChangeElapsed = 0;
 
-        System.Random random = new System.Random();
+        Random random = new Random();
         float ElapsedTime = 0;
         #endregion
 
@@ -63,10 +63,10 @@ namespace welsalor
         {
             #region AI Detection
 
-            projectileSaftyRect.X = (int)Player.PlayerAnimation.ScreenPosition.X - 50;
-            projectileSaftyRect.Y = (int)Player.PlayerAnimation.ScreenPosition.Y - 130;
-            projectileSaftyRect.Width = Player.PlayerAnimation.CurrentFrame.Width - 100;
-            projectileSaftyRect.Height = Player.PlayerAnimation.CurrentFrame.Height - 130;
+            projectileSafetyRect.X = (int)Player.PlayerAnimation.ScreenPosition.X - 50;
+            projectileSafetyRect.Y = (int)Player.PlayerAnimation.ScreenPosition.Y - 130;
+            projectileSafetyRect.Width = Player.PlayerAnimation.CurrentFrame.Width - 100;
+            projectileSafetyRect.Height = Player.PlayerAnimation.CurrentFrame.Height - 130;
 
 
             SonicDetectRect.X = (int)Player.PlayerAnimation.ScreenPosition.X - (SonicDetectRect.Width - 300) / 2;
@@ -87,7 +87,7 @@ namespace welsalor
 
             foreach (Projectile p in Player.Opponents[0].ProjectileManager.ProjectileList)
             {
-                if (p.CollisionArea.Intersects(projectileSaftyRect))
+                if (p.CollisionArea.Intersects(projectileSafetyRect))
                 {
                     Count++;
                 }
@@ -103,30 +103,30 @@ namespace welsalor
 
             ElapsedTime += gameTime.ElapsedGameTime.Milliseconds;
             DirectionChangeElapsed += gameTime.ElapsedGameTime.Milliseconds;
-            if (ElapsedTime > aiManager.GetMove((int)currentNinjaMove).Duration)        
+            if (ElapsedTime > aiManager.GetMove((int)currentCyborgMove).Duration)        
             {
                 RUNSPEED_LEFT_RIGHT = random.Next(20, 26) / 10.0f;
                 RUNSPEED_UP_DOWN = random.Next(20, 26) / 10.0f;
 
 
-                if (projectileSaftyRect.Intersects(Player.Opponents[0].CollisionManager.CurrentBodyTargetRegion))
+                if (projectileSafetyRect.Intersects(Player.Opponents[0].CollisionManager.CurrentBodyTargetRegion))
                 {
                     if (Player.PlayerData.Mana > 450)
-                        currentNinjaMove = CyborgMoves.Sonic;
+                        currentCyborgMove = CyborgMoves.Sonic;
                     else
-                        currentNinjaMove = CyborgMoves.Melee;
+                        currentCyborgMove = CyborgMoves.Melee;
                 }
                 else if (Player.PlayerData.Health > 200 && Player.PlayerData.Mana > 40)
-                    currentNinjaMove = (CyborgMoves)(random.Next(0, 2));
+                    currentCyborgMove = (CyborgMoves)(random.Next(0, 2));
 
                 else if (Player.PlayerData.Health < 200 && Player.PlayerData.Mana > Player.PlayerData.DefenseManaBurn)
-                    currentNinjaMove = CyborgMoves.DefendAttack;
+                    currentCyborgMove = CyborgMoves.DefendAttack;
 
                 else if (Player.PlayerData.Mana < 100)
-                    currentNinjaMove = CyborgMoves.Melee;
+                    currentCyborgMove = CyborgMoves.Melee;
 
                 else
-                    currentNinjaMove = (CyborgMoves)(random.Next(0, 2));
+                    currentCyborgMove = (CyborgMoves)(random.Next(0, 2));
 
                 ElapsedTime = 0;
             }
@@ -151,10 +151,10 @@ namespace welsalor
                     {
                         AtRest();
 
-                        if (!aiManager.AIMoves[(int)currentNinjaMove].DetectionRect.Intersects(Player.Opponents[0].CollisionManager.CurrentBodyTargetRegion) 
-                            && aiManager.AIMoves[(int)currentNinjaMove].MovementRequired != AIMovements.None)
+                        if (!aiManager.AIMoves[(int)currentCyborgMove].DetectionRect.Intersects(Player.Opponents[0].CollisionManager.CurrentBodyTargetRegion) 
+                            && aiManager.AIMoves[(int)currentCyborgMove].MovementRequired != AIMovements.None)
                         {
-                            switch (aiManager.AIMoves[(int)currentNinjaMove].MovementRequired)
+                            switch (aiManager.AIMoves[(int)currentCyborgMove].MovementRequired)
                             {
                                 case AIMovements.RunToward:
                                     WalkToward_GetClose();
@@ -170,7 +170,7 @@ namespace welsalor
                         }
                         else
                         {
-                            switch (currentNinjaMove)
+                            switch (currentCyborgMove)
                             {
                                 case CyborgMoves.Rocket:
                                     YButtonPressed();

@@ -7,30 +7,30 @@ internal class CyborgPlayerControlHuman : CyborgPlayerControl
 {
     public override void HandleInput(GameTime gameTime)
     {
-    GamePadState gamePadState2 = GamePad.GetState(ControllingPlayer);
-    if (Math.Abs(gamePadState2.ThumbSticks.Left.X) > 0.7f)
+    GamePadState currentGamePadState = GamePad.GetState(ControllingPlayer);
+    if (Math.Abs(currentGamePadState.ThumbSticks.Left.X) > 0.7f)
     {   
-        RUNSPEED_LEFT_RIGHT = 0.7f * (float)RunSpeed;
+        RUNSPEED_LEFT_RIGHT = 0.7f * RunSpeed;
     }
     else
-        RUNSPEED_LEFT_RIGHT = Math.Abs(gamePadState2.ThumbSticks.Left.X) * (float)RunSpeed;
+        RUNSPEED_LEFT_RIGHT = Math.Abs(currentGamePadState.ThumbSticks.Left.X) * RunSpeed;
 
-    if (Math.Abs(gamePadState2.ThumbSticks.Left.Y) > 0.7f)
+    if (Math.Abs(currentGamePadState.ThumbSticks.Left.Y) > 0.7f)
     {
-        RUNSPEED_UP_DOWN = 0.7f * (float)RunSpeed;
+        RUNSPEED_UP_DOWN = 0.7f * RunSpeed;
     }
     else
-        RUNSPEED_UP_DOWN = Math.Abs(gamePadState2.ThumbSticks.Left.Y) * (float)RunSpeed;
+        RUNSPEED_UP_DOWN = Math.Abs(currentGamePadState.ThumbSticks.Left.Y) * RunSpeed;
     if (!Player.PlayerAnimation.PlayerState.MoveLock.Locked && Player.ActiveState == ActiveState.Alive)
     {
-        gamePadState = gamePadState2;
-        if (gamePadState2.ThumbSticks.Left.X > MOVE_BUFFERT || Keyboard.GetState().IsKeyDown(Keys.NumPad6) || Keyboard.GetState().IsKeyDown(Keys.NumPad9) || Keyboard.GetState().IsKeyDown(Keys.NumPad3))
+        gamePadState = currentGamePadState;
+        if (currentGamePadState.ThumbSticks.Left.X > MOVE_BUFFER || Keyboard.GetState().IsKeyDown(Keys.NumPad6) || Keyboard.GetState().IsKeyDown(Keys.NumPad9) || Keyboard.GetState().IsKeyDown(Keys.NumPad3))
         {
-            if (gamePadState2.ThumbSticks.Left.Y > MOVE_BUFFERT || Keyboard.GetState().IsKeyDown(Keys.NumPad9))
+            if (currentGamePadState.ThumbSticks.Left.Y > MOVE_BUFFER || Keyboard.GetState().IsKeyDown(Keys.NumPad9))
             {
                 MoveUpRight();
             }
-            else if (gamePadState2.ThumbSticks.Left.Y < -0.1f || Keyboard.GetState().IsKeyDown(Keys.NumPad3))
+            else if (currentGamePadState.ThumbSticks.Left.Y < -0.1f || Keyboard.GetState().IsKeyDown(Keys.NumPad3))
             {
                 MoveDownRight();
             }
@@ -39,13 +39,13 @@ internal class CyborgPlayerControlHuman : CyborgPlayerControl
                 MoveRight();
             }
         }
-        else if (gamePadState2.ThumbSticks.Left.X < -0.1f || Keyboard.GetState().IsKeyDown(Keys.NumPad4) || Keyboard.GetState().IsKeyDown(Keys.NumPad7) || Keyboard.GetState().IsKeyDown(Keys.NumPad1))
+        else if (currentGamePadState.ThumbSticks.Left.X < -0.1f || Keyboard.GetState().IsKeyDown(Keys.NumPad4) || Keyboard.GetState().IsKeyDown(Keys.NumPad7) || Keyboard.GetState().IsKeyDown(Keys.NumPad1))
         {
-            if (gamePadState2.ThumbSticks.Left.Y > MOVE_BUFFERT || Keyboard.GetState().IsKeyDown(Keys.NumPad7))
+            if (currentGamePadState.ThumbSticks.Left.Y > MOVE_BUFFER || Keyboard.GetState().IsKeyDown(Keys.NumPad7))
             {
                 MoveUpLeft();
             }
-            else if (gamePadState2.ThumbSticks.Left.Y < -0.1f || Keyboard.GetState().IsKeyDown(Keys.NumPad1))
+            else if (currentGamePadState.ThumbSticks.Left.Y < -0.1f || Keyboard.GetState().IsKeyDown(Keys.NumPad1))
             {
                 MoveDownLeft();
             }
@@ -54,11 +54,11 @@ internal class CyborgPlayerControlHuman : CyborgPlayerControl
                 MoveLeft();
             }
         }
-        else if (gamePadState2.ThumbSticks.Left.Y > MOVE_BUFFERT || Keyboard.GetState().IsKeyDown(Keys.NumPad8))
+        else if (currentGamePadState.ThumbSticks.Left.Y > MOVE_BUFFER || Keyboard.GetState().IsKeyDown(Keys.NumPad8))
         {
             MoveUp();
         }
-        else if (gamePadState2.ThumbSticks.Left.Y < -0.1f || Keyboard.GetState().IsKeyDown(Keys.NumPad2))
+        else if (currentGamePadState.ThumbSticks.Left.Y < -0.1f || Keyboard.GetState().IsKeyDown(Keys.NumPad2))
         {
             MoveDown();
         }
@@ -67,41 +67,41 @@ internal class CyborgPlayerControlHuman : CyborgPlayerControl
             AtRest();
         }
 
-        if (gamePadState2.DPad.Left == ButtonState.Pressed || Keyboard.GetState().IsKeyDown(Keys.Left))
+        if (currentGamePadState.DPad.Left == ButtonState.Pressed || Keyboard.GetState().IsKeyDown(Keys.Left))
         {
             LeftDirPadPressed();
         }
-        else if (gamePadState2.DPad.Right == ButtonState.Pressed || Keyboard.GetState().IsKeyDown(Keys.Right))
+        else if (currentGamePadState.DPad.Right == ButtonState.Pressed || Keyboard.GetState().IsKeyDown(Keys.Right))
         {
             RightDirPadPressed();
         }
-        else if (gamePadState2.DPad.Up == ButtonState.Pressed || Keyboard.GetState().IsKeyDown(Keys.Up))
+        else if (currentGamePadState.DPad.Up == ButtonState.Pressed || Keyboard.GetState().IsKeyDown(Keys.Up))
         {
             UpDirPadPressed();
         }
-        else if (gamePadState2.DPad.Down == ButtonState.Pressed || Keyboard.GetState().IsKeyDown(Keys.Down))
+        else if (currentGamePadState.DPad.Down == ButtonState.Pressed || Keyboard.GetState().IsKeyDown(Keys.Down))
         {
             DownDirPadPressed();
         }
 
-        if ((gamePadState2.Buttons.Y == ButtonState.Pressed || Keyboard.GetState().IsKeyDown(Keys.Y)) && Player.PlayerData.Mana >= Player.PlayerData.Special2ManaBurn)
+        if ((currentGamePadState.Buttons.Y == ButtonState.Pressed || Keyboard.GetState().IsKeyDown(Keys.Y)) && Player.PlayerData.Mana >= Player.PlayerData.Special2ManaBurn)
         {
             YButtonPressed();
         }
-        else if (gamePadState2.Buttons.A == ButtonState.Pressed || Keyboard.GetState().IsKeyDown(Keys.A))
+        else if (currentGamePadState.Buttons.A == ButtonState.Pressed || Keyboard.GetState().IsKeyDown(Keys.A))
         {
             AButtonPressed();
         }
-        else if (gamePadState2.Buttons.X == ButtonState.Pressed || Keyboard.GetState().IsKeyDown(Keys.X))
+        else if (currentGamePadState.Buttons.X == ButtonState.Pressed || Keyboard.GetState().IsKeyDown(Keys.X))
         {
             XButtonPressed();
         }
-        else if ((gamePadState2.Buttons.B == ButtonState.Pressed || Keyboard.GetState().IsKeyDown(Keys.B)) && Player.PlayerData.Mana >= Player.PlayerData.Special1ManaBurn)
+        else if ((currentGamePadState.Buttons.B == ButtonState.Pressed || Keyboard.GetState().IsKeyDown(Keys.B)) && Player.PlayerData.Mana >= Player.PlayerData.Special1ManaBurn)
         {
             BButtonPressed();
             IsButtonLock = true;
         }
-        else if ((gamePadState2.Buttons.RightShoulder == ButtonState.Pressed || Keyboard.GetState().IsKeyDown(Keys.R)) && Player.PlayerData.Mana >= Player.PlayerData.Special3ManaBurn)
+        else if ((currentGamePadState.Buttons.RightShoulder == ButtonState.Pressed || Keyboard.GetState().IsKeyDown(Keys.R)) && Player.PlayerData.Mana >= Player.PlayerData.Special3ManaBurn)
         {
             RightBumperPressed();
         }
@@ -111,12 +111,12 @@ internal class CyborgPlayerControlHuman : CyborgPlayerControl
         }
     }
 
-    if (gamePadState2.Buttons.LeftShoulder == ButtonState.Pressed || Keyboard.GetState().IsKeyDown(Keys.L))
+    if (currentGamePadState.Buttons.LeftShoulder == ButtonState.Pressed || Keyboard.GetState().IsKeyDown(Keys.L))
     {
         LeftBumperPressed();
     }
 
-    if (gamePadState2.Triggers.Left > 0.5 || Keyboard.GetState().IsKeyDown(Keys.P))
+    if (currentGamePadState.Triggers.Left > 0.5 || Keyboard.GetState().IsKeyDown(Keys.P))
     {
         LeftTriggerPressed();
     }

@@ -32,7 +32,7 @@ namespace welsalor
         protected float TimePerDamage = 300;
         private bool damageActive = false;
 
-        private int tempHealthCount = 0;
+        private int healTickCount = 0;
 
         public float TotalDurationElapsed;
         #endregion
@@ -112,7 +112,7 @@ namespace welsalor
                         player.PlayerData.Health = player.MaxHealth;
                 }
 
-                tempHealthCount++;
+                healTickCount++;
 
             }
 

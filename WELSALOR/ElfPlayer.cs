@@ -16,24 +16,24 @@ namespace welsalor
         /// constructor
         /// initialize player AI, player animation, player team, player number from the parameters
         /// </summary>
-        /// <param name="pi">Player index (used for input)</param>
-        /// <param name="pn">Player nunmber</param>
+        /// <param name="playerIndex">Player index (used for input)</param>
+        /// <param name="playerNumber">Player nunmber</param>
         /// <param name="team">player team</param>
-        /// <param name="psAI">is playing AI or human control</param>
-        public ElfPlayer( Microsoft.Xna.Framework.PlayerIndex pi, WELSALORPlayerNumber pn, WELSALORTeam team, bool psAI )
+        /// <param name="isAI">is playing AI or human control</param>
+        public ElfPlayer( PlayerIndex playerIndex, WELSALORPlayerNumber playerNumber, WELSALORTeam team, bool isAI )
         {
-            IsAI = psAI;
-            this.PlayerAnimation = new ElfPlayerAnimation( GameProperties.getPlayerStartDir( pn ));
+            IsAI = isAI;
+            this.PlayerAnimation = new ElfPlayerAnimation( GameProperties.getPlayerStartDir( playerNumber ));
 
-            this.PlayerAnimation.PlayerPosition = GameProperties.getPlayerStartPos( pn );
-            this.PlayerNumber = pn;
+            this.PlayerAnimation.PlayerPosition = GameProperties.getPlayerStartPos( playerNumber );
+            this.PlayerNumber = playerNumber;
             this.PlayerAnimation.PlayerRef = this;
             this.PlayerAnimation.TeamColor = GameHelper.getColorString( team );
 
-            if (!psAI)
+            if (!isAI)
             {
                 this.PlayerControl = new ElfPlayerControlHuman();     
-                this.PlayerControl.ControllingPlayer = pi;
+                this.PlayerControl.ControllingPlayer = playerIndex;
             }
             else
             {
@@ -41,7 +41,7 @@ namespace welsalor
             }
 
             this.PlayerControl.Player = this;
-            this.PlayerStatus = new PlayerStatusBar(pn, WELSALORCharacterType.Elf, team);
+            this.PlayerStatus = new PlayerStatusBar(playerNumber, WELSALORCharacterType.Elf, team);
 
 
             // Set the target area for character
@@ -92,8 +92,7 @@ namespace welsalor
         /// <param name="c">content manager</param>
         public override void LoadContent( Microsoft.Xna.Framework.Content.ContentManager c )
         {
-            PlayerData playerData = c.Load<PlayerData>( "Character\\Elf\\ElfData" );
-            this.PlayerData = playerData.Clone() as PlayerData;
+            this.PlayerData = c.Load<PlayerData>( "Character\\Elf\\ElfData" ).Clone() as PlayerData;
 
             this.MaxHealth = this.PlayerData.Health;
             this.MaxMana = this.PlayerData.Mana;

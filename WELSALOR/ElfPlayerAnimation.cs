@@ -11,10 +11,10 @@ namespace welsalor
         Vector2[] customPosition = new Vector2[8];
         int frameCount = 0, frames = 0;
 
-        public ElfPlayerAnimation(Direction m)
+        public ElfPlayerAnimation(Direction startDirection)
             : base()
         {
-            lastDirection = m;
+            lastDirection = startDirection;
 
             PlayerState = new PlayerState();
             PlayerState.MoveState = MoveState.Resting;
@@ -97,7 +97,6 @@ namespace welsalor
 
         public override void SetCurrentRestFrame()
         {
-            Direction d = lastDirection;
         }
 
         public override void UpdateFrame(GameTime gameTime)
@@ -286,7 +285,7 @@ namespace welsalor
                     PlayerState.LastState = MoveState.Special3;
                     break;
                 case MoveState.Kick:
-                    MeleeAtackFrame = 2;
+                    MeleeAttackFrame = 2;
                     CurrentFrameIndex = frames;
 
                     if (PlayerState.LastState != MoveState.Kick)
@@ -333,7 +332,7 @@ namespace welsalor
                     PlayerState.LastState = MoveState.Kick;
                     break;
                 case MoveState.Punch:
-                    MeleeAtackFrame = 2;
+                    MeleeAttackFrame = 2;
                     CurrentFrameIndex = frames;
 
                     if (PlayerState.LastState != MoveState.Punch)

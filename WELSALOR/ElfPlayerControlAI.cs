@@ -18,7 +18,7 @@ namespace welsalor
         Rectangle FireflysDetectRect;
         Rectangle MeleeDetectRect;
 
-        Rectangle projectileSaftyRect = new Rectangle();
+        Rectangle projectileSafetyRect = new Rectangle();
 
 
         bool CanChangeDirection = true;
@@ -61,10 +61,10 @@ namespace welsalor
         public override void HandleInput(GameTime gameTime)
         {
 
-            projectileSaftyRect.X = (int)(this.Player.PlayerAnimation.ScreenPosition.X) - 40;
-            projectileSaftyRect.Y = (int)(this.Player.PlayerAnimation.ScreenPosition.Y) - 40;
-            projectileSaftyRect.Width = this.Player.PlayerAnimation.CurrentFrame.Width + 80;
-            projectileSaftyRect.Height = this.Player.PlayerAnimation.CurrentFrame.Height + 80;
+            projectileSafetyRect.X = (int)(this.Player.PlayerAnimation.ScreenPosition.X) - 40;
+            projectileSafetyRect.Y = (int)(this.Player.PlayerAnimation.ScreenPosition.Y) - 40;
+            projectileSafetyRect.Width = this.Player.PlayerAnimation.CurrentFrame.Width + 80;
+            projectileSafetyRect.Height = this.Player.PlayerAnimation.CurrentFrame.Height + 80;
 
             //Update Move Rectangle To Reflect The Position of the player
             FireflysDetectRect.X = (int)this.Player.PlayerAnimation.ScreenPosition.X - ((FireflysDetectRect.Width - 200) / 2);
@@ -87,7 +87,7 @@ namespace welsalor
 
             foreach (Projectile p in this.Player.Opponents[0].ProjectileManager.ProjectileList)
             {
-                if (p.CollisionArea.Intersects(projectileSaftyRect))
+                if (p.CollisionArea.Intersects(projectileSafetyRect))
                 {
                     count++;
                 }
@@ -111,7 +111,7 @@ namespace welsalor
                 RUNSPEED_UP_DOWN = random.Next(20, 26) / 10f;
 
                 //Change The current AI 
-                if (projectileSaftyRect.Intersects(this.Player.Opponents[0].CollisionManager.CurrentBodyTargetRegion))
+                if (projectileSafetyRect.Intersects(this.Player.Opponents[0].CollisionManager.CurrentBodyTargetRegion))
                 {
                     if (this.Player.PlayerData.Mana > 250)
                         currentElfMove = ElfMoves.Leaves;

@@ -65,7 +65,7 @@ namespace welsalor
         /// <summary>
         /// The seconds of a m:ss clock, two digits: the callers write the minutes before them
         /// </summary>
-        public static string getFormatedSeconds(int seconds)
+        public static string getFormattedSeconds(int seconds)
         {
             return seconds.ToString("00");
         }

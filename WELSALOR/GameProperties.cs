@@ -14,7 +14,7 @@ namespace welsalor
         /// <summary>
         /// The player index for the game in progress.
         /// </summary>
-        public static Microsoft.Xna.Framework.PlayerIndex
+        public static PlayerIndex
             ControllingPlayerSession;
 
         /// <summary>
@@ -463,12 +463,12 @@ namespace welsalor
         /// the correct starting position into
         /// a particular animation memory space.
         /// </summary>
-        /// <param name="pn">The player number to 
+        /// <param name="playerNumber">The player number to 
         /// set the starting position for</param>
         /// <returns></returns>
-        public static Vector2 getPlayerStartPos(WELSALORPlayerNumber pn)
+        public static Vector2 getPlayerStartPos(WELSALORPlayerNumber playerNumber)
         {
-            switch (pn)
+            switch (playerNumber)
             {
                 case WELSALORPlayerNumber.Player1:
                     return playerOneStartPos;
@@ -488,12 +488,12 @@ namespace welsalor
         /// the correct starting position into
         /// a particular animation memory space.
         /// </summary>
-        /// <param name="pn">The player number to 
+        /// <param name="playerNumber">The player number to 
         /// set the starting position for</param>
         /// <returns></returns>
-        public static Vector2 getPlayerStatusPos(WELSALORPlayerNumber pn)
+        public static Vector2 getPlayerStatusPos(WELSALORPlayerNumber playerNumber)
         {
-            switch (pn)
+            switch (playerNumber)
             {
                 case WELSALORPlayerNumber.Player1:
                     return playerOneStatusPos;
@@ -513,12 +513,12 @@ namespace welsalor
         /// the correct starting position into
         /// a particular animation memory space.
         /// </summary>
-        /// <param name="pn">The player number to
+        /// <param name="playerNumber">The player number to
         /// set the starting direction for</param>
         /// <returns></returns>
-        public static Direction getPlayerStartDir(WELSALORPlayerNumber pn)
+        public static Direction getPlayerStartDir(WELSALORPlayerNumber playerNumber)
         {
-            switch (pn)
+            switch (playerNumber)
             {
                 case WELSALORPlayerNumber.Player1:
                     return playerOneStartDir;

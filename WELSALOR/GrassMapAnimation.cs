@@ -15,7 +15,7 @@ namespace welsalor
         float waitBeforeColorElapsed = 0;
         float waitBeforeColorChange;
         int colorChanges;
-        Rectangle grassLightSize = new Rectangle(0, 0, 1280, 720);
+        Rectangle grassLightSize = GraphicsData.ScreenSize;
 
         byte opacInc = 5;
         byte maxColor = 255;

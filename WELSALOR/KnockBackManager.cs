@@ -33,14 +33,14 @@ namespace welsalor
             // Direction counts eighths of a turn from Down: x and y are -1, 0 or 1
             int x = (int)Math.Round(Math.Sin((int)direction * MathHelper.PiOver4));
             int y = (int)Math.Round(Math.Cos((int)direction * MathHelper.PiOver4));
-            CollisionManager c = player.CollisionManager;
+            CollisionManager collisionManager = player.CollisionManager;
 
             for (int i = 0; i < factor; i++)
             {
-                if ((x > 0 && !c.Right) || (x < 0 && !c.Left))
-                    c.ChangeCharacterPositionX(x);
-                if ((y > 0 && !c.Bottom) || (y < 0 && !c.Top))
-                    c.ChangeCharacterPositionY(y);
+                if ((x > 0 && !collisionManager.Right) || (x < 0 && !collisionManager.Left))
+                    collisionManager.ChangeCharacterPositionX(x);
+                if ((y > 0 && !collisionManager.Bottom) || (y < 0 && !collisionManager.Top))
+                    collisionManager.ChangeCharacterPositionY(y);
             }
         }
         #endregion

@@ -16,21 +16,21 @@ namespace welsalor
 	/// </summary>
 	public class MagePlayer : Player
 	{
-		public MagePlayer(PlayerIndex pi, WELSALORPlayerNumber pn,
-						  WELSALORTeam team, Boolean psAI) : base()
+		public MagePlayer(PlayerIndex playerIndex, WELSALORPlayerNumber playerNumber,
+						  WELSALORTeam team, Boolean isAI) : base()
 		{
-			IsAI = psAI;
-			PlayerAnimation = new MagePlayerAnimation(GameProperties.getPlayerStartDir(pn));
-			PlayerAnimation.PlayerPosition = GameProperties.getPlayerStartPos(pn);
+			IsAI = isAI;
+			PlayerAnimation = new MagePlayerAnimation(GameProperties.getPlayerStartDir(playerNumber));
+			PlayerAnimation.PlayerPosition = GameProperties.getPlayerStartPos(playerNumber);
 			
-			PlayerNumber = pn;
+			PlayerNumber = playerNumber;
 			PlayerAnimation.PlayerRef = this;
 			PlayerAnimation.TeamColor = GameHelper.getColorString(team);
 
-			if (!psAI)
+			if (!isAI)
 			{
 				PlayerControl = new MagePlayerControlHuman();
-				PlayerControl.ControllingPlayer = pi;
+				PlayerControl.ControllingPlayer = playerIndex;
 			}
 			else
 			{
@@ -38,7 +38,7 @@ namespace welsalor
 			}
 			PlayerControl.Player = this;
 
-			PlayerStatus = new PlayerStatusBar(pn, WELSALORCharacterType.Mage, team);
+			PlayerStatus = new PlayerStatusBar(playerNumber, WELSALORCharacterType.Mage, team);
 			Type = WELSALORCharacterType.Mage;
 			Team = team;
 			CollisionManager = new CollisionManager(this);
@@ -83,8 +83,7 @@ namespace welsalor
 		/// <param name="c">The ContentManager used to load the data.</param>
 		public override void LoadContent(ContentManager c)
 		{
-			PlayerData pd = c.Load<PlayerData>("Character\\Mage\\MageData");
-			PlayerData = pd.Clone() as PlayerData;
+			PlayerData = c.Load<PlayerData>("Character\\Mage\\MageData").Clone() as PlayerData;
 			MaxHealth = PlayerData.Health;
 			MaxMana = PlayerData.Mana;
 		}

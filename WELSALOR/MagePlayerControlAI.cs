@@ -14,7 +14,7 @@ namespace welsalor
         private Rectangle MeleeDetectRect;
         private MageMoves currentMageMove = MageMoves.Wave;
         private bool shouldDefend = false;
-        Rectangle projectileSaftyRect = new Rectangle();
+        Rectangle projectileSafetyRect = new Rectangle();
         private bool CanChangeDirection = true;
         private float directionChangeDelay = 333.0f;
         private float DirectionChangeElapsed = 0.0f;
@@ -43,10 +43,10 @@ namespace welsalor
         
         public override void HandleInput(GameTime gameTime)
         {
-            projectileSaftyRect.X = (int)this.Player.PlayerAnimation.ScreenPosition.X-40;
-            projectileSaftyRect.Y = (int)this.Player.PlayerAnimation.ScreenPosition.Y-40;
-            projectileSaftyRect.Width = this.Player.PlayerAnimation.CurrentFrame.Width+80;
-            projectileSaftyRect.Height = this.Player.PlayerAnimation.CurrentFrame.Height+80;
+            projectileSafetyRect.X = (int)this.Player.PlayerAnimation.ScreenPosition.X-40;
+            projectileSafetyRect.Y = (int)this.Player.PlayerAnimation.ScreenPosition.Y-40;
+            projectileSafetyRect.Width = this.Player.PlayerAnimation.CurrentFrame.Width+80;
+            projectileSafetyRect.Height = this.Player.PlayerAnimation.CurrentFrame.Height+80;
             
             BatsDetectRect.X = (int)this.Player.PlayerAnimation.ScreenPosition.X -(( BatsDetectRect.Width - 200)/2);
             BatsDetectRect.Y = (int)this.Player.PlayerAnimation.ScreenPosition.Y - ((BatsDetectRect.Height - 200) / 2);
@@ -59,9 +59,9 @@ namespace welsalor
             UpdateCurrentMove();
             
             int projectileCollisionCounter = 0;
-            foreach (Projectile opponent in this.Player.Opponents[0].ProjectileManager.ProjectileList)
+            foreach (Projectile projectile in this.Player.Opponents[0].ProjectileManager.ProjectileList)
             {
-                if (opponent.CollisionArea.Intersects(projectileSaftyRect))
+                if (projectile.CollisionArea.Intersects(projectileSafetyRect))
                 {
                     projectileCollisionCounter++;
                 }
@@ -76,7 +76,7 @@ namespace welsalor
             {
                 RUNSPEED_LEFT_RIGHT = (random.Next(20, 26) / 10.0f);
                 RUNSPEED_UP_DOWN = (random.Next(20, 26) / 10.0f);
-                if  (projectileSaftyRect.Intersects(Player.Opponents[0].CollisionManager.CurrentBodyTargetRegion)){
+                if  (projectileSafetyRect.Intersects(Player.Opponents[0].CollisionManager.CurrentBodyTargetRegion)){
                     if(Player.PlayerData.Mana > 230)
                         currentMageMove = MageMoves.Fire;
                     else

@@ -27,9 +27,9 @@ namespace welsalor
             if (!Player.PlayerAnimation.PlayerState.MoveLock.Locked && Player.ActiveState == ActiveState.Alive)
             {
                 gamePadState = newGamePadState;
-                if (gamePadState.ThumbSticks.Left.X > MOVE_BUFFERT || Keyboard.GetState().IsKeyDown(Keys.NumPad6) || Keyboard.GetState().IsKeyDown(Keys.NumPad9) || Keyboard.GetState().IsKeyDown(Keys.NumPad3))
+                if (gamePadState.ThumbSticks.Left.X > MOVE_BUFFER || Keyboard.GetState().IsKeyDown(Keys.NumPad6) || Keyboard.GetState().IsKeyDown(Keys.NumPad9) || Keyboard.GetState().IsKeyDown(Keys.NumPad3))
                 {
-                    if (gamePadState.ThumbSticks.Left.Y > MOVE_BUFFERT || Keyboard.GetState().IsKeyDown(Keys.NumPad9))
+                    if (gamePadState.ThumbSticks.Left.Y > MOVE_BUFFER || Keyboard.GetState().IsKeyDown(Keys.NumPad9))
                     {
                         MoveUpRight();
                     }
@@ -44,7 +44,7 @@ namespace welsalor
                 }
                 else if (gamePadState.ThumbSticks.Left.X < -0.1f || Keyboard.GetState().IsKeyDown(Keys.NumPad4) || Keyboard.GetState().IsKeyDown(Keys.NumPad7) || Keyboard.GetState().IsKeyDown(Keys.NumPad1))
                 {
-                    if (gamePadState.ThumbSticks.Left.Y > MOVE_BUFFERT || Keyboard.GetState().IsKeyDown(Keys.NumPad7))
+                    if (gamePadState.ThumbSticks.Left.Y > MOVE_BUFFER || Keyboard.GetState().IsKeyDown(Keys.NumPad7))
                     {
                         MoveUpLeft();
                     }
@@ -59,7 +59,7 @@ namespace welsalor
                 }
                 else
                 {
-                    if (gamePadState.ThumbSticks.Left.Y > MOVE_BUFFERT || Keyboard.GetState().IsKeyDown(Keys.NumPad8))
+                    if (gamePadState.ThumbSticks.Left.Y > MOVE_BUFFER || Keyboard.GetState().IsKeyDown(Keys.NumPad8))
                     {
                         MoveUp();
                     }

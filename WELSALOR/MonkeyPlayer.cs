@@ -18,34 +18,34 @@ namespace welsalor
         /// through the Main Menu for the first time, and
         /// only when the character hasn't been unlocked.
         /// </summary>
-        /// <param name="pi">Player Index</param>
-        /// <param name="pn">Player Number</param>
+        /// <param name="playerIndex">Player Index</param>
+        /// <param name="playerNumber">Player Number</param>
         /// <param name="team">Team color</param>
-        /// <param name="psAI">Whether or not the player will
+        /// <param name="isAI">Whether or not the player will
         /// be controlled via artificial intelligence.</param>
-        public MonkeyPlayer(PlayerIndex pi, WELSALORPlayerNumber pn, WELSALORTeam team, bool psAI)
+        public MonkeyPlayer(PlayerIndex playerIndex, WELSALORPlayerNumber playerNumber, WELSALORTeam team, bool isAI)
 		{
-            IsAI = psAI;
+            IsAI = isAI;
 
             // Set up player attributes
             this.PlayerAnimation = new MonkeyPlayerAnimation(
-                GameProperties.getPlayerStartDir(pn));
+                GameProperties.getPlayerStartDir(playerNumber));
             this.PlayerAnimation.PlayerPosition =
-                GameProperties.getPlayerStartPos(pn);
-            this.PlayerNumber = pn;
+                GameProperties.getPlayerStartPos(playerNumber);
+            this.PlayerNumber = playerNumber;
             this.PlayerAnimation.PlayerRef = this;
             this.PlayerAnimation.TeamColor = GameHelper.getColorString(team);
-            if (!psAI)
+            if (!isAI)
             {
                 this.PlayerControl = new MonkeyPlayerControlHuman();
-                this.PlayerControl.ControllingPlayer = pi;
+                this.PlayerControl.ControllingPlayer = playerIndex;
             }
             else
             {
                 this.PlayerControl = new MonkeyPlayerControlAI();
             }
             this.PlayerControl.Player = this;
-            this.PlayerStatus = new PlayerStatusBar(pn, WELSALORCharacterType.Monkey, team);
+            this.PlayerStatus = new PlayerStatusBar(playerNumber, WELSALORCharacterType.Monkey, team);
             this.Type = WELSALORCharacterType.Monkey;
             this.Team = team;
             this.CollisionManager = new CollisionManager(this);
@@ -114,9 +114,7 @@ namespace welsalor
         /// <param name="c">The Content Manager to use for loading.</param>
         public override void LoadContent(ContentManager c)
         {
-            welsalor_data.PlayerData temp = c.Load<welsalor_data.PlayerData>("Character\\Monkey\\MonkeyData");
-
-           PlayerData = temp.Clone() as welsalor_data.PlayerData;
+            PlayerData = c.Load<welsalor_data.PlayerData>("Character\\Monkey\\MonkeyData").Clone() as welsalor_data.PlayerData;
 
             MaxHealth = PlayerData.Health;
             MaxMana = PlayerData.Mana;

@@ -23,9 +23,9 @@ namespace welsalor
 		private int frameCount = 0;
 		private int frames = 0;
 
-		public MonkeyPlayerAnimation(Direction m)
+		public MonkeyPlayerAnimation(Direction startDirection)
 		{
-			lastDirection = m;
+			lastDirection = startDirection;
 			PlayerState = new PlayerState();
 			PlayerState.MoveState = MoveState.Resting;
 		}
@@ -129,7 +129,6 @@ namespace welsalor
 
 		public override void SetCurrentRestFrame()
 		{
-			Direction move = lastDirection;
 		}
 
 		public override void UpdateFrame(GameTime gameTime)
@@ -296,7 +295,7 @@ namespace welsalor
 					PlayerState.LastState = MoveState.Special3;
 					break;
 				case MoveState.Kick:
-					MeleeAtackFrame = 2;
+					MeleeAttackFrame = 2;
 					CurrentFrameIndex = frames;
 					if (PlayerState.LastState != MoveState.Kick)
 					{
@@ -337,7 +336,7 @@ namespace welsalor
 					PlayerState.LastState = MoveState.Kick;
 					break;
 				case MoveState.Punch:
-					MeleeAtackFrame = 2;
+					MeleeAttackFrame = 2;
 					CurrentFrameIndex = frames;
 					if (PlayerState.LastState != MoveState.Punch)
 					{

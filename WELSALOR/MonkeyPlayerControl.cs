@@ -16,7 +16,6 @@ namespace welsalor {
     #endif
 
     #if WINDOWS || LINUX || PSM
-        using Microsoft.Xna.Framework;
         using Microsoft.Xna.Framework.Content;
         using Microsoft.Xna.Framework.Graphics;
         using Microsoft.Xna.Framework.Input;
@@ -27,7 +26,6 @@ namespace welsalor {
         using Android.Views;
         using Android.Widget;
         using Android.OS;
-        using Microsoft.Xna.Framework;
         using Microsoft.Xna.Framework.Content;
         using Microsoft.Xna.Framework.Graphics;
         using Microsoft.Xna.Framework.Input.Touch;

@@ -24,13 +24,13 @@ namespace welsalor {
 
         bool shouldDefend = false;
 
-        Rectangle projectileSaftyRect = new Rectangle();
+        Rectangle projectileSafetyRect = new Rectangle();
 
         bool CanChangeDirection = true;
         float directionChangeDelay = 333;
         float DirectionChangeElapsed = 0;
 
-        System.Random random = new System.Random();
+        Random random = new Random();
 
         float ElapsedTime = 0;
 
@@ -48,8 +48,8 @@ namespace welsalor {
             aiManager.AIMoves.Add(new AIMove(500, 2400, (int)MonkeyMoves.Melee, AIMovements.RunToward, MeleeDetectRect));
             aiManager.AIMoves.Add(new AIMove(100, 5500, (int)MonkeyMoves.DefendAttack, AIMovements.RunToward, DefendDetectRect));
 
-            foreach(AIMove m in aiManager.AIMoves) {
-                m.Duration = random.Next((int)m.DurationLowerBound, (int)m.DurationUpperBound);
+            foreach(AIMove move in aiManager.AIMoves) {
+                move.Duration = random.Next((int)move.DurationLowerBound, (int)move.DurationUpperBound);
             }
 
             RUNSPEED_LEFT_RIGHT = 2.2f;
@@ -60,10 +60,10 @@ namespace welsalor {
 
         public override void HandleInput(GameTime gameTime) {
 
-            projectileSaftyRect.X = (int)Player.PlayerAnimation.ScreenPosition.X - 40;
-            projectileSaftyRect.Y = (int)Player.PlayerAnimation.ScreenPosition.Y - 40;
-            projectileSaftyRect.Width = Player.PlayerAnimation.CurrentFrame.Width + 80;
-            projectileSaftyRect.Height = Player.PlayerAnimation.CurrentFrame.Height + 80;
+            projectileSafetyRect.X = (int)Player.PlayerAnimation.ScreenPosition.X - 40;
+            projectileSafetyRect.Y = (int)Player.PlayerAnimation.ScreenPosition.Y - 40;
+            projectileSafetyRect.Width = Player.PlayerAnimation.CurrentFrame.Width + 80;
+            projectileSafetyRect.Height = Player.PlayerAnimation.CurrentFrame.Height + 80;
 
             WrathDetectRect.X = (int)Player.PlayerAnimation.ScreenPosition.X - (WrathDetectRect.Width-200)/2;
             WrathDetectRect.Y = (int)Player.PlayerAnimation.ScreenPosition.Y - (WrathDetectRect.Height-200)/2;
@@ -84,7 +84,7 @@ namespace welsalor {
             
             int projectileCount = 0;
             foreach(Projectile p in Player.Opponents[0].ProjectileManager.ProjectileList) {
-                if(p.CollisionArea.Intersects(projectileSaftyRect)) {
+                if(p.CollisionArea.Intersects(projectileSafetyRect)) {
                     projectileCount++;
                 }
             }
@@ -144,19 +144,19 @@ namespace welsalor {
                                 break;
                             case MonkeyMoves.Melee:
                                 int meleeType = random.Next(1, 1000);
-                                Player.PlayerAnimation.CurrentDirection = AIManager.SetFacingDirection(Player.Opponents[0], (Player));
+                                Player.PlayerAnimation.CurrentDirection = AIManager.SetFacingDirection(Player.Opponents[0], Player);
                                 if (meleeType > 400) XButtonPressed();
                                 else AButtonPressed();
                                 break;
                             case MonkeyMoves.Wrath:
-                                Player.PlayerAnimation.CurrentDirection = AIManager.SetFacingDirection(Player.Opponents[0], (Player));
+                                Player.PlayerAnimation.CurrentDirection = AIManager.SetFacingDirection(Player.Opponents[0], Player);
                                 RightBumperPressed();
                                 break;
                             case MonkeyMoves.DefendAttack:
                                 if (!Player.Defense.Active) LeftBumperPressed();
                                 break;
                             case MonkeyMoves.Scream:
-                                Player.PlayerAnimation.CurrentDirection = AIManager.SetFacingDirection(Player.Opponents[0], (Player));
+                                Player.PlayerAnimation.CurrentDirection = AIManager.SetFacingDirection(Player.Opponents[0], Player);
                                 BButtonPressed();
                                 break;
                             default:

@@ -33,12 +33,12 @@ namespace welsalor
                     this.RUNSPEED_UP_DOWN = Math.Abs(this.gamePadState.ThumbSticks.Left.Y) * RunSpeed;
 
 
-                if (gamePadState.ThumbSticks.Left.X > MOVE_BUFFERT || 
+                if (gamePadState.ThumbSticks.Left.X > MOVE_BUFFER || 
                     Keyboard.GetState().IsKeyDown(Keys.NumPad6) ||
                     Keyboard.GetState().IsKeyDown(Keys.NumPad9) ||
                     Keyboard.GetState().IsKeyDown(Keys.NumPad3))
                 {
-                    if (gamePadState.ThumbSticks.Left.Y > MOVE_BUFFERT || Keyboard.GetState().IsKeyDown(Keys.NumPad9))
+                    if (gamePadState.ThumbSticks.Left.Y > MOVE_BUFFER || Keyboard.GetState().IsKeyDown(Keys.NumPad9))
                     {
                         MoveUpRight();
                     }
@@ -54,7 +54,7 @@ namespace welsalor
                     Keyboard.GetState().IsKeyDown(Keys.NumPad7) ||
                     Keyboard.GetState().IsKeyDown(Keys.NumPad1))
                 {
-                    if (gamePadState.ThumbSticks.Left.Y > MOVE_BUFFERT || Keyboard.GetState().IsKeyDown(Keys.NumPad7))
+                    if (gamePadState.ThumbSticks.Left.Y > MOVE_BUFFER || Keyboard.GetState().IsKeyDown(Keys.NumPad7))
                     {
                         MoveUpLeft();
                     }
@@ -65,7 +65,7 @@ namespace welsalor
                     else
                         MoveLeft();
                 }
-                else if (gamePadState.ThumbSticks.Left.Y > MOVE_BUFFERT || Keyboard.GetState().IsKeyDown(Keys.NumPad8))
+                else if (gamePadState.ThumbSticks.Left.Y > MOVE_BUFFER || Keyboard.GetState().IsKeyDown(Keys.NumPad8))
                 {
                     MoveUp();
                 }

@@ -15,8 +15,7 @@ namespace welsalor
             IsAI = true;
             IsSlayer = true;
  
-            welsalor_data.PlayerData temp = data;
-            PlayerData = temp.Clone() as welsalor_data.PlayerData;
+            PlayerData = data.Clone() as welsalor_data.PlayerData;
             PlayerAnimation = new SlayerPlayerAnimation();          
             PlayerAnimation.PlayerPosition = startPosition;
             PlayerAnimation.Walk = walkTexture;

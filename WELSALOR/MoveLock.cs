@@ -19,29 +19,29 @@ namespace welsalor
             get { return locked; }
         }
 
-        public void SetLock(int i)
+        public void SetLock(int frames)
         {
-            if (i > 0)
+            if (frames > 0)
             {
-                lockCount = i;
+                lockCount = frames;
                 locked = true;
             }
         }
 
-        public void SetLockInMilliseconds(float m)
+        public void SetLockInMilliseconds(float milliseconds)
         {
-            lockCount = (int)(m / 1000f * 60f);
+            lockCount = (int)(milliseconds / 1000f * 60f);
             locked = true;
         }
 
-        public void UpdateLock(Player p)
+        public void UpdateLock(Player player)
         {
             if (lockCount > 0)
                 lockCount--;
             else if (lockCount == 0)
             {
                 locked = false;
-                p.PlayerControl.IsStunned = false;
+                player.PlayerControl.IsStunned = false;
             }
         }
 

@@ -9,19 +9,19 @@ namespace welsalor
     /// </summary>
     public class NJDevilPlayer : Player
     {
-        public NJDevilPlayer(PlayerIndex pi, WELSALORPlayerNumber pn, WELSALORTeam team, bool psAI)
+        public NJDevilPlayer(PlayerIndex playerIndex, WELSALORPlayerNumber playerNumber, WELSALORTeam team, bool isAI)
         {
-            IsAI = psAI;
-            PlayerAnimation = new NJDevilPlayerAnimation(GameProperties.getPlayerStartDir(pn));
-            PlayerAnimation.PlayerPosition = GameProperties.getPlayerStartPos(pn);
-            PlayerNumber = pn;
+            IsAI = isAI;
+            PlayerAnimation = new NJDevilPlayerAnimation(GameProperties.getPlayerStartDir(playerNumber));
+            PlayerAnimation.PlayerPosition = GameProperties.getPlayerStartPos(playerNumber);
+            PlayerNumber = playerNumber;
             PlayerAnimation.PlayerRef = this;
             PlayerAnimation.TeamColor = GameHelper.getColorString(team);
 
-            if (psAI == false)
+            if (isAI == false)
             {
                 PlayerControl = new NJDevilPlayerControlHuman();
-                PlayerControl.ControllingPlayer = pi;
+                PlayerControl.ControllingPlayer = playerIndex;
             }
             else
             {
@@ -29,7 +29,7 @@ namespace welsalor
             }
 
             PlayerControl.Player = this;
-            PlayerStatus = new PlayerStatusBar(pn, WELSALORCharacterType.NJDevil, team);
+            PlayerStatus = new PlayerStatusBar(playerNumber, WELSALORCharacterType.NJDevil, team);
             Type = WELSALORCharacterType.NJDevil;
             Team = team;
 
@@ -69,8 +69,7 @@ namespace welsalor
 
         public override void LoadContent(ContentManager c)
         {
-            PlayerData data = c.Load<PlayerData>("Character\\NJDevil\\NJDevilData");
-            PlayerData = data.Clone() as PlayerData;
+            PlayerData = c.Load<PlayerData>("Character\\NJDevil\\NJDevilData").Clone() as PlayerData;
 
             MaxHealth = PlayerData.Health;
             MaxMana = PlayerData.Mana;

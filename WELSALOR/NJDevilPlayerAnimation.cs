@@ -32,10 +32,10 @@ namespace welsalor
         /// <summary>
         /// Creates a new NJDevilPlayerAnimation object.
         /// </summary>
-        /// <param name="m">Direction for the player to initially face</param>
-        public NJDevilPlayerAnimation(Direction m)
+        /// <param name="startDirection">Direction for the player to initially face</param>
+        public NJDevilPlayerAnimation(Direction startDirection)
         {
-            lastDirection = m;
+            lastDirection = startDirection;
             PlayerState = new PlayerState();
             PlayerState.MoveState = MoveState.Resting;
             random = new Random();
@@ -147,7 +147,6 @@ namespace welsalor
         /// </summary>
         public override void SetCurrentRestFrame()
         {
-            Direction move = lastDirection;
         }//end SetCurrentRestFrame
 
 		/// <summary>
@@ -343,7 +342,7 @@ namespace welsalor
                     PlayerState.LastState = MoveState.Special3;
 					break;
                 case MoveState.Kick:
-                    MeleeAtackFrame = 2;
+                    MeleeAttackFrame = 2;
                     CurrentFrameIndex = frames;
                     if (PlayerState.LastState != MoveState.Kick)
 					{
@@ -362,8 +361,7 @@ namespace welsalor
                         frames = 1;
                         if (frameCount % 3 == 0)
                         {
-                            int i = ((int)currentDirection + 1) % 8;
-                            currentDirection = (Direction)i;
+                            currentDirection = (Direction)(((int)currentDirection + 1) % 8);
                             
                         }
                         if (frameCount == 12) 
@@ -385,7 +383,7 @@ namespace welsalor
                     PlayerState.LastState = MoveState.Kick;
                     break;
                 case MoveState.Punch:
-                    MeleeAtackFrame = 2;
+                    MeleeAttackFrame = 2;
                     CurrentFrameIndex = frames;
                     if (PlayerState.LastState != MoveState.Punch)
 					{

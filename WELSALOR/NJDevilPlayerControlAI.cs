@@ -29,7 +29,7 @@ namespace welsalor
         private Rectangle NailsDetectRect;
         private Rectangle MeleeDetectRect;
         private bool shouldDefend = false;
-        private Rectangle projectileSaftyRect = new Rectangle();
+        private Rectangle projectileSafetyRect = new Rectangle();
         private bool CanChangeDirection = true;
         private float directionChangeDelay = 333;   // 1/3 of a second
         private float DirectionChangeElapsed = 0;
@@ -52,9 +52,9 @@ namespace welsalor
             aiManager.AIMoves.Add(new AIMove(100, 300, 2, AIMovements.RunToward, NailsDetectRect));
             aiManager.AIMoves.Add(new AIMove(100, 2000, 3, AIMovements.RunToward, MeleeDetectRect));
             aiManager.AIMoves.Add(new AIMove(100, 5500, 4, AIMovements.RunToward, BreathDetectRect));
-            foreach (AIMove a in aiManager.AIMoves)
+            foreach (AIMove move in aiManager.AIMoves)
             {
-                a.Duration = (float)random.Next((int)a.DurationLowerBound, (int)a.DurationUpperBound);
+                move.Duration = (float)random.Next((int)move.DurationLowerBound, (int)move.DurationUpperBound);
             }
             RUNSPEED_LEFT_RIGHT = 2.20f;
             RUNSPEED_UP_DOWN = 2.20f;
@@ -65,10 +65,10 @@ namespace welsalor
 
         public override void HandleInput(GameTime gameTime)
         {
-            projectileSaftyRect.X = (int)this.Player.PlayerAnimation.ScreenPosition.X - 40;
-            projectileSaftyRect.Y = (int)this.Player.PlayerAnimation.ScreenPosition.Y - 40;
-            projectileSaftyRect.Width = (int)this.Player.PlayerAnimation.CurrentFrame.Width + 80;
-            projectileSaftyRect.Height = (int)this.Player.PlayerAnimation.CurrentFrame.Height + 80;
+            projectileSafetyRect.X = (int)this.Player.PlayerAnimation.ScreenPosition.X - 40;
+            projectileSafetyRect.Y = (int)this.Player.PlayerAnimation.ScreenPosition.Y - 40;
+            projectileSafetyRect.Width = this.Player.PlayerAnimation.CurrentFrame.Width + 80;
+            projectileSafetyRect.Height = this.Player.PlayerAnimation.CurrentFrame.Height + 80;
 
             NailsDetectRect.X = (int)this.Player.PlayerAnimation.ScreenPosition.X - ((NailsDetectRect.Width - 200) / 2);
             NailsDetectRect.Y = (int)this.Player.PlayerAnimation.ScreenPosition.Y - ((NailsDetectRect.Height - 200) / 2);
@@ -83,7 +83,7 @@ namespace welsalor
             int projectilesAbout = 0;
             foreach (Projectile p in this.Player.Opponents[0].ProjectileManager.ProjectileList)
             {
-                if (p.CollisionArea.Intersects(projectileSaftyRect))
+                if (p.CollisionArea.Intersects(projectileSafetyRect))
                 {
                     projectilesAbout++;
                 }
@@ -96,9 +96,9 @@ namespace welsalor
             DirectionChangeElapsed += gameTime.ElapsedGameTime.Milliseconds;
             if (ElapsedTime > aiManager.GetMove((int)currentDevilMove).Duration)
             {
-                RUNSPEED_LEFT_RIGHT = (float)(random.Next(20, 26)/10.0f);
-                RUNSPEED_UP_DOWN = (float)(random.Next(20, 26)/10.0f);
-                if (projectileSaftyRect.Intersects(this.Player.Opponents[0].CollisionManager.CurrentBodyTargetRegion))
+                RUNSPEED_LEFT_RIGHT = random.Next(20, 26)/10.0f;
+                RUNSPEED_UP_DOWN = random.Next(20, 26)/10.0f;
+                if (projectileSafetyRect.Intersects(this.Player.Opponents[0].CollisionManager.CurrentBodyTargetRegion))
                 {
                     if (this.Player.PlayerData.Mana > 200)
                         currentDevilMove = NJDevilMoves.Nails;
@@ -151,9 +151,9 @@ namespace welsalor
                                 YButtonPressed();
                                 break;
                             case NJDevilMoves.Melee:
-                                int i = random.Next(1, 1000);
+                                int meleeType = random.Next(1, 1000);
                                 this.Player.PlayerAnimation.CurrentDirection = AIManager.SetFacingDirection(this.Player.Opponents[0], this.Player);
-                                if (i > 500)
+                                if (meleeType > 500)
                                     XButtonPressed();
                                 else
                                     AButtonPressed();

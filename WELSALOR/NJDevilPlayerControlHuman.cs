@@ -27,12 +27,12 @@ namespace welsalor
                 else
                     RUNSPEED_UP_DOWN = Math.Abs(gamePadState.ThumbSticks.Left.Y) * RunSpeed;
 
-                if (gamePadState.ThumbSticks.Left.X > MOVE_BUFFERT ||
+                if (gamePadState.ThumbSticks.Left.X > MOVE_BUFFER ||
                     Keyboard.GetState().IsKeyDown(Keys.NumPad6) ||
                     Keyboard.GetState().IsKeyDown(Keys.NumPad9) ||
                     Keyboard.GetState().IsKeyDown(Keys.NumPad3))
                 {
-                    if (gamePadState.ThumbSticks.Left.Y > MOVE_BUFFERT || Keyboard.GetState().IsKeyDown(Keys.NumPad9))
+                    if (gamePadState.ThumbSticks.Left.Y > MOVE_BUFFER || Keyboard.GetState().IsKeyDown(Keys.NumPad9))
                         MoveUpRight();
                     else if (gamePadState.ThumbSticks.Left.Y < -0.1f || Keyboard.GetState().IsKeyDown(Keys.NumPad3))
                         MoveDownRight();
@@ -44,14 +44,14 @@ namespace welsalor
                     Keyboard.GetState().IsKeyDown(Keys.NumPad7) ||
                     Keyboard.GetState().IsKeyDown(Keys.NumPad1))
                 {
-                    if (gamePadState.ThumbSticks.Left.Y > MOVE_BUFFERT || Keyboard.GetState().IsKeyDown(Keys.NumPad7))
+                    if (gamePadState.ThumbSticks.Left.Y > MOVE_BUFFER || Keyboard.GetState().IsKeyDown(Keys.NumPad7))
                         MoveUpLeft();
                     else if (gamePadState.ThumbSticks.Left.Y < -0.1f || Keyboard.GetState().IsKeyDown(Keys.NumPad1))
                         MoveDownLeft();
                     else
                         MoveLeft();
                 }
-                else if (gamePadState.ThumbSticks.Left.Y > MOVE_BUFFERT || Keyboard.GetState().IsKeyDown(Keys.NumPad8))
+                else if (gamePadState.ThumbSticks.Left.Y > MOVE_BUFFER || Keyboard.GetState().IsKeyDown(Keys.NumPad8))
                     MoveUp();
                 else if (gamePadState.ThumbSticks.Left.Y < -0.1f || Keyboard.GetState().IsKeyDown(Keys.NumPad2))
                     MoveDown();

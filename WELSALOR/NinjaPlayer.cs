@@ -13,24 +13,24 @@ namespace welsalor
     public class NinjaPlayer : Player
     {
         // Constructor
-        public NinjaPlayer(PlayerIndex pi, WELSALORPlayerNumber pn, WELSALORTeam team, bool psAI)
+        public NinjaPlayer(PlayerIndex playerIndex, WELSALORPlayerNumber playerNumber, WELSALORTeam team, bool isAI)
             : base()
         {
-            IsAI = psAI;
-            PlayerAnimation = new NinjaPlayerAnimation(GameProperties.getPlayerStartDir(pn));
-            PlayerAnimation.PlayerPosition = GameProperties.getPlayerStartPos(pn);
-            PlayerNumber = pn;
+            IsAI = isAI;
+            PlayerAnimation = new NinjaPlayerAnimation(GameProperties.getPlayerStartDir(playerNumber));
+            PlayerAnimation.PlayerPosition = GameProperties.getPlayerStartPos(playerNumber);
+            PlayerNumber = playerNumber;
             PlayerAnimation.PlayerRef = this;
             PlayerAnimation.TeamColor = GameHelper.getColorString(team);
-            if (!psAI)
+            if (!isAI)
             {
                 PlayerControl = new NinjaPlayerControlHuman();
-                PlayerControl.ControllingPlayer = pi;
+                PlayerControl.ControllingPlayer = playerIndex;
             }
             else
                 PlayerControl = new NinjaPlayerControlAI();
             PlayerControl.Player = this;
-            PlayerStatus = new PlayerStatusBar(pn, WELSALORCharacterType.Ninja, team);
+            PlayerStatus = new PlayerStatusBar(playerNumber, WELSALORCharacterType.Ninja, team);
             this.Type = WELSALORCharacterType.Ninja;
             Team = team;
             CollisionManager = new CollisionManager(this);
@@ -73,8 +73,7 @@ namespace welsalor
         // LoadContent
         public override void LoadContent(ContentManager c)
         {
-            PlayerData baseData = c.Load<PlayerData>("Character\\Ninja\\NinjaData");
-            PlayerData = baseData.Clone() as PlayerData;
+            PlayerData = c.Load<PlayerData>("Character\\Ninja\\NinjaData").Clone() as PlayerData;
             MaxHealth = PlayerData.Health;
             MaxMana = PlayerData.Mana;
         }

@@ -13,9 +13,9 @@ namespace welsalor
         Random random = new Random();
         int frameCount = 0, frames = 0;
 
-        public NinjaPlayerAnimation(Direction m)
+        public NinjaPlayerAnimation(Direction startDirection)
         {
-            lastDirection = m;
+            lastDirection = startDirection;
             PlayerState = new PlayerState();
             PlayerState.MoveState = MoveState.Resting;
         }
@@ -249,7 +249,7 @@ namespace welsalor
                     PlayerState.LastState = MoveState.Special3;
                     break;
                 case MoveState.Kick:
-                    MeleeAtackFrame = 2;
+                    MeleeAttackFrame = 2;
                     CurrentFrameIndex = frames;
 
                     if (PlayerState.LastState != MoveState.Kick)
@@ -291,7 +291,7 @@ namespace welsalor
                     PlayerState.LastState = MoveState.Kick;
                     break;
                 case MoveState.Punch:
-                    MeleeAtackFrame = 2;
+                    MeleeAttackFrame = 2;
                     CurrentFrameIndex = frames;
 
                     if (PlayerState.LastState != MoveState.Punch)

@@ -16,7 +16,7 @@ namespace welsalor
         private NinjaMoves currentNinjaMove = NinjaMoves.Stars;
         private bool shouldDefend = false;
 
-        private Rectangle projectileSaftyRect;
+        private Rectangle projectileSafetyRect;
 
         #region Direction Change Members
         private bool CanChangeDirection = true; // helps alow the player to change directions
@@ -53,10 +53,10 @@ namespace welsalor
 
         public override void HandleInput(GameTime gameTime)
         {
-            projectileSaftyRect.X = (int)this.Player.PlayerAnimation.ScreenPosition.X - 40;
-            projectileSaftyRect.Y = (int)this.Player.PlayerAnimation.ScreenPosition.Y - 40; 
-            projectileSaftyRect.Width = this.Player.PlayerAnimation.CurrentFrame.Width + 80;
-            projectileSaftyRect.Height = this.Player.PlayerAnimation.CurrentFrame.Height + 80;
+            projectileSafetyRect.X = (int)this.Player.PlayerAnimation.ScreenPosition.X - 40;
+            projectileSafetyRect.Y = (int)this.Player.PlayerAnimation.ScreenPosition.Y - 40; 
+            projectileSafetyRect.Width = this.Player.PlayerAnimation.CurrentFrame.Width + 80;
+            projectileSafetyRect.Height = this.Player.PlayerAnimation.CurrentFrame.Height + 80;
 
             FireworksDetectRect.X = (int)this.Player.PlayerAnimation.ScreenPosition.X - ((FireworksDetectRect.Width - 250) / 2); 
             FireworksDetectRect.Y = (int)this.Player.PlayerAnimation.ScreenPosition.Y - ((FireworksDetectRect.Height - 270) / 2);
@@ -76,7 +76,7 @@ namespace welsalor
 
             foreach (Projectile proj in this.Player.Opponents[0].ProjectileManager.ProjectileList)
             {
-                if (proj.CollisionArea.Intersects(projectileSaftyRect))
+                if (proj.CollisionArea.Intersects(projectileSafetyRect))
                 {
                     damageCount++;
                 }
@@ -95,7 +95,7 @@ namespace welsalor
                 RUNSPEED_LEFT_RIGHT = (float)random.Next(20, 26) / 10.0f;
                 RUNSPEED_UP_DOWN = (float)random.Next(20, 26) / 10.0f;             
 
-                if(projectileSaftyRect.Intersects(this.Player.Opponents[0].CollisionManager.CurrentBodyTargetRegion))
+                if(projectileSafetyRect.Intersects(this.Player.Opponents[0].CollisionManager.CurrentBodyTargetRegion))
                 {
                     currentNinjaMove = NinjaMoves.Melee;
                 }
@@ -199,7 +199,7 @@ namespace welsalor
                     else if (Player.Opponents[0].PlayerAnimation.PlayerPosition.Y > Player.PlayerAnimation.PlayerPosition.Y)
                         MoveDownLeft();
                     else
-                        MoveLeft(); // added if needed
+                        MoveLeft();
 
                 }
                 else if (Player.Opponents[0].PlayerAnimation.PlayerPosition.X > Player.PlayerAnimation.PlayerPosition.X)
@@ -209,7 +209,7 @@ namespace welsalor
                     else if (Player.Opponents[0].PlayerAnimation.PlayerPosition.Y > Player.PlayerAnimation.PlayerPosition.Y)
                         MoveDownRight();
                     else
-                        MoveRight(); // added if needed
+                        MoveRight();
                 }
             }
             else

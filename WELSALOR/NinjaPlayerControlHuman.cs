@@ -32,10 +32,10 @@ namespace welsalor
                     RUNSPEED_UP_DOWN = Math.Abs(gamePadState.ThumbSticks.Left.Y) * RunSpeed;
 
                 //MoveRight
-                if ((gamePadState.ThumbSticks.Left.X > MOVE_BUFFERT) || (Keyboard.GetState().
+                if ((gamePadState.ThumbSticks.Left.X > MOVE_BUFFER) || (Keyboard.GetState().
                     IsKeyDown(Keys.NumPad6) || Keyboard.GetState().IsKeyDown(Keys.NumPad9) || Keyboard.GetState().IsKeyDown(Keys.NumPad3)))
                 {
-                    if ((gamePadState.ThumbSticks.Left.Y > MOVE_BUFFERT) || Keyboard.GetState().IsKeyDown(Keys.NumPad9))
+                    if ((gamePadState.ThumbSticks.Left.Y > MOVE_BUFFER) || Keyboard.GetState().IsKeyDown(Keys.NumPad9))
                     {
                         MoveUpRight();
                     }
@@ -54,7 +54,7 @@ namespace welsalor
                 else if ((gamePadState.ThumbSticks.Left.X < -0.1f) || (Keyboard.GetState().
                 IsKeyDown(Keys.NumPad4) || Keyboard.GetState().IsKeyDown(Keys.NumPad7) || Keyboard.GetState().IsKeyDown(Keys.NumPad1)))
                 {
-                    if ((gamePadState.ThumbSticks.Left.Y > MOVE_BUFFERT) || Keyboard.GetState().IsKeyDown(Keys.NumPad7))
+                    if ((gamePadState.ThumbSticks.Left.Y > MOVE_BUFFER) || Keyboard.GetState().IsKeyDown(Keys.NumPad7))
                     {
                         MoveUpLeft();
                     }
@@ -71,7 +71,7 @@ namespace welsalor
                 }
 
                 //MoveUP
-                else if ((gamePadState.ThumbSticks.Left.Y > MOVE_BUFFERT) || Keyboard.GetState().IsKeyDown(Keys.NumPad8))
+                else if ((gamePadState.ThumbSticks.Left.Y > MOVE_BUFFER) || Keyboard.GetState().IsKeyDown(Keys.NumPad8))
                 {
                     MoveUp();
                 }

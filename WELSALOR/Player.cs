@@ -231,20 +231,18 @@ namespace welsalor
         /// <summary>
         /// set opponents
         /// </summary>
-        /// <param name="p"></param>
-        public void setOpponents(List<Player> p)
+        /// <param name="players"></param>
+        public void setOpponents(List<Player> players)
         {
             if( opponents == null )
                 opponents = new List<Player>();
             else
                 opponents.Clear();
 
-            int count = 0;
-            for( int i = 0; i < p.Count; i++ )
-                if( p[i].Team != this.Team )
+            for( int i = 0; i < players.Count; i++ )
+                if( players[i].Team != this.Team )
                 {
-                    opponents.Add( p[i] );
-                    count++;
+                    opponents.Add( players[i] );
                 }
 
 

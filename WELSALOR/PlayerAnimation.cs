@@ -187,7 +187,7 @@ namespace welsalor
         /// Current space between frames
         /// </summary>
         private int frameSpace;
-        private int meleeAtackFrame;
+        private int meleeAttackFrame;
 
         private Vector2 currentTile;
         private Vector2 playerPosition;
@@ -258,10 +258,10 @@ namespace welsalor
             set { frameSpace = value; }
             get { return frameSpace; }
         }
-        public int MeleeAtackFrame
+        public int MeleeAttackFrame
         {
-            set { meleeAtackFrame = value; }
-            get { return meleeAtackFrame; }
+            set { meleeAttackFrame = value; }
+            get { return meleeAttackFrame; }
         }
         public int CurrentFrameCount
         {
@@ -531,68 +531,66 @@ namespace welsalor
         /// <param name="rate">player moving speed</param>
         public void UpdatePosition( int rate )
         {
-            int distance = rate;
-
             switch (this.currentDirection)
             {
                 case Direction.Down:
 
                     if (!PlayerRef.CollisionManager.Bottom)
-                        PlayerRef.CollisionManager.ChangeCharacterPositionY( distance );
+                        PlayerRef.CollisionManager.ChangeCharacterPositionY( rate );
 
                     break;
                 case Direction.DownRight:
 
                     if (!PlayerRef.CollisionManager.Bottom)
-                        PlayerRef.CollisionManager.ChangeCharacterPositionY( distance );
+                        PlayerRef.CollisionManager.ChangeCharacterPositionY( rate );
 
                     if (!PlayerRef.CollisionManager.Right)
-                        PlayerRef.CollisionManager.ChangeCharacterPositionX( distance );
+                        PlayerRef.CollisionManager.ChangeCharacterPositionX( rate );
 
                     break;
                 case Direction.Right:
 
                     if (!PlayerRef.CollisionManager.Right)
-                        PlayerRef.CollisionManager.ChangeCharacterPositionX( distance );
+                        PlayerRef.CollisionManager.ChangeCharacterPositionX( rate );
 
                     break;
                 case Direction.UpRight:
 
                     if (!PlayerRef.CollisionManager.Top)
-                        PlayerRef.CollisionManager.ChangeCharacterPositionY( -distance );
+                        PlayerRef.CollisionManager.ChangeCharacterPositionY( -rate );
 
                     if (!PlayerRef.CollisionManager.Right)
-                        PlayerRef.CollisionManager.ChangeCharacterPositionX( distance );
+                        PlayerRef.CollisionManager.ChangeCharacterPositionX( rate );
                     
                     break;
                 case Direction.Up:
 
                     if (!PlayerRef.CollisionManager.Top)
-                        PlayerRef.CollisionManager.ChangeCharacterPositionY( -distance );
+                        PlayerRef.CollisionManager.ChangeCharacterPositionY( -rate );
 
                     break;
                 case Direction.UpLeft:
 
                     if (!PlayerRef.CollisionManager.Top)
-                        PlayerRef.CollisionManager.ChangeCharacterPositionY( -distance );
+                        PlayerRef.CollisionManager.ChangeCharacterPositionY( -rate );
 
                     if (!PlayerRef.CollisionManager.Left)
-                        PlayerRef.CollisionManager.ChangeCharacterPositionX( -distance );
+                        PlayerRef.CollisionManager.ChangeCharacterPositionX( -rate );
 
                     break;
                 case Direction.Left:
 
                     if (!PlayerRef.CollisionManager.Left)
-                        PlayerRef.CollisionManager.ChangeCharacterPositionX( -distance );
+                        PlayerRef.CollisionManager.ChangeCharacterPositionX( -rate );
 
                     break;
                 case Direction.DownLeft:
 
                     if (!PlayerRef.CollisionManager.Bottom )
-                        PlayerRef.CollisionManager.ChangeCharacterPositionY( distance );
+                        PlayerRef.CollisionManager.ChangeCharacterPositionY( rate );
 
                     if (!PlayerRef.CollisionManager.Left)
-                        PlayerRef.CollisionManager.ChangeCharacterPositionX( -distance );
+                        PlayerRef.CollisionManager.ChangeCharacterPositionX( -rate );
 
                     break;
             }

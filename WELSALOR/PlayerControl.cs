@@ -13,7 +13,7 @@ namespace welsalor
         /// <summary>
         /// Thumb stick dead zone
         /// </summary>
-        public const float MOVE_BUFFERT = 0.1f;
+        public const float MOVE_BUFFER = 0.1f;
 
         private Player player;
         private PlayerIndex controllingPlayer;

@@ -20,33 +20,33 @@ namespace welsalor
         }
 
         public void createAddPlayer(WELSALORCharacterType charType, 
-            PlayerIndex index, WELSALORPlayerNumber pn, WELSALORTeam team, bool psAI)
+            PlayerIndex index, WELSALORPlayerNumber playerNumber, WELSALORTeam team, bool isAI)
         {
             switch (charType)
             {
                 case WELSALORCharacterType.Alien:
-                    players.Add(new AlienPlayer(index, pn, team, psAI));
+                    players.Add(new AlienPlayer(index, playerNumber, team, isAI));
                     break;
                 case WELSALORCharacterType.Cyborg:
-                    players.Add(new CyborgPlayer(index, pn, team, psAI));
+                    players.Add(new CyborgPlayer(index, playerNumber, team, isAI));
                     break;
                 case WELSALORCharacterType.Elf:
-                    players.Add(new ElfPlayer(index, pn, team, psAI));
+                    players.Add(new ElfPlayer(index, playerNumber, team, isAI));
                     break;
                 case WELSALORCharacterType.Mage:
-                    players.Add(new MagePlayer(index, pn, team, psAI));
+                    players.Add(new MagePlayer(index, playerNumber, team, isAI));
                     break;
                 case WELSALORCharacterType.Ninja:
-                    players.Add(new NinjaPlayer(index, pn, team, psAI));
+                    players.Add(new NinjaPlayer(index, playerNumber, team, isAI));
                     break;
                 case WELSALORCharacterType.NJDevil:
-                    players.Add(new NJDevilPlayer(index, pn, team, psAI));
+                    players.Add(new NJDevilPlayer(index, playerNumber, team, isAI));
                     break;
                 case WELSALORCharacterType.Monkey:
-                    players.Add(new MonkeyPlayer(index, pn, team, psAI));
+                    players.Add(new MonkeyPlayer(index, playerNumber, team, isAI));
                     break;
                 default:
-                    players.Add(new AlienPlayer(index, pn, team, psAI));
+                    players.Add(new AlienPlayer(index, playerNumber, team, isAI));
                     break;
             }
         }

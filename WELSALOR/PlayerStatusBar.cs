@@ -40,55 +40,55 @@ namespace welsalor
         private int manaBarMaxSize;
         private int defenseBarMaxSize;
 
-        private Vector2 statusPostion;
+        private Vector2 statusPosition;
 
         #endregion
        
-        public PlayerStatusBar(WELSALORPlayerNumber pn, WELSALORCharacterType ct, WELSALORTeam t)
+        public PlayerStatusBar(WELSALORPlayerNumber playerNumber, WELSALORCharacterType characterType, WELSALORTeam team)
         {
-            statusPostion = GameProperties.getPlayerStatusPos(pn);
+            statusPosition = GameProperties.getPlayerStatusPos(playerNumber);
             
-            int adj = 0;
+            int avatarOffsetX = 0;
 
-            if ( pn== WELSALORPlayerNumber.Player2 || pn == WELSALORPlayerNumber.Player4) adj = 282;
+            if ( playerNumber== WELSALORPlayerNumber.Player2 || playerNumber == WELSALORPlayerNumber.Player4) avatarOffsetX = 282;
 
             //load the face avatar and set the face position
-            switch (ct)
+            switch (characterType)
             {
                 case WELSALORCharacterType.Alien:
                     avatarPath += "AlienFaceAvatar";
-                    avatarPos = new Vector2(GameProperties.AlienFacePos.X + GameProperties.getPlayerStatusPos(pn).X +adj,GameProperties.AlienFacePos.Y + GameProperties.getPlayerStatusPos(pn).Y);
+                    avatarPos = new Vector2(GameProperties.AlienFacePos.X + GameProperties.getPlayerStatusPos(playerNumber).X +avatarOffsetX,GameProperties.AlienFacePos.Y + GameProperties.getPlayerStatusPos(playerNumber).Y);
                     break;
                 case WELSALORCharacterType.Cyborg:
                     avatarPath += "CyborgFaceAvatar";
-                    avatarPos = new Vector2(GameProperties.CyborgFacePos.X + GameProperties.getPlayerStatusPos(pn).X + adj, GameProperties.CyborgFacePos.Y+ GameProperties.getPlayerStatusPos(pn).Y );
+                    avatarPos = new Vector2(GameProperties.CyborgFacePos.X + GameProperties.getPlayerStatusPos(playerNumber).X + avatarOffsetX, GameProperties.CyborgFacePos.Y+ GameProperties.getPlayerStatusPos(playerNumber).Y );
                     break;
                 case WELSALORCharacterType.Elf:
                     avatarPath += "ElfFaceAvatar";
-                    avatarPos = new Vector2(GameProperties.ElfFacePos.X + GameProperties.getPlayerStatusPos(pn).X + adj, GameProperties.ElfFacePos.Y + GameProperties.getPlayerStatusPos(pn).Y);
+                    avatarPos = new Vector2(GameProperties.ElfFacePos.X + GameProperties.getPlayerStatusPos(playerNumber).X + avatarOffsetX, GameProperties.ElfFacePos.Y + GameProperties.getPlayerStatusPos(playerNumber).Y);
                     break;
                 case WELSALORCharacterType.Mage:
                     avatarPath += "MageFaceAvatar";
-                    avatarPos = new Vector2(GameProperties.ElfFacePos.X + GameProperties.getPlayerStatusPos(pn).X + adj, GameProperties.ElfFacePos.Y + GameProperties.getPlayerStatusPos(pn).Y );
+                    avatarPos = new Vector2(GameProperties.ElfFacePos.X + GameProperties.getPlayerStatusPos(playerNumber).X + avatarOffsetX, GameProperties.ElfFacePos.Y + GameProperties.getPlayerStatusPos(playerNumber).Y );
                     break;
                 case WELSALORCharacterType.Monkey:
                     avatarPath += "MonkeyFaceAvatar";
-                    avatarPos = new Vector2(GameProperties.MonkeyFacePos.X + GameProperties.getPlayerStatusPos(pn).X + adj, GameProperties.ElfFacePos.Y + GameProperties.getPlayerStatusPos(pn).Y );
+                    avatarPos = new Vector2(GameProperties.MonkeyFacePos.X + GameProperties.getPlayerStatusPos(playerNumber).X + avatarOffsetX, GameProperties.ElfFacePos.Y + GameProperties.getPlayerStatusPos(playerNumber).Y );
                     break;
                 case WELSALORCharacterType.Ninja:
                     avatarPath += "NinjaFaceAvatar";
-                    avatarPos = new Vector2(GameProperties.AlienFacePos.X + GameProperties.getPlayerStatusPos(pn).X + adj, GameProperties.AlienFacePos.Y + GameProperties.getPlayerStatusPos(pn).Y );
+                    avatarPos = new Vector2(GameProperties.AlienFacePos.X + GameProperties.getPlayerStatusPos(playerNumber).X + avatarOffsetX, GameProperties.AlienFacePos.Y + GameProperties.getPlayerStatusPos(playerNumber).Y );
                     break;
                 case WELSALORCharacterType.NJDevil:
                     avatarPath += "NJDevilFaceAvatar";
-                    avatarPos = new Vector2(GameProperties.NJDevilFacePos.X + GameProperties.getPlayerStatusPos(pn).X + adj, GameProperties.ElfFacePos.Y + GameProperties.getPlayerStatusPos(pn).Y);
+                    avatarPos = new Vector2(GameProperties.NJDevilFacePos.X + GameProperties.getPlayerStatusPos(playerNumber).X + avatarOffsetX, GameProperties.ElfFacePos.Y + GameProperties.getPlayerStatusPos(playerNumber).Y);
                     break;
 
             }
 
             //load the team circle
 
-            switch (t)
+            switch (team)
             {
                 case WELSALORTeam.BlueTeamOne:
                     circlePath += "BlueCircle";
@@ -134,114 +134,106 @@ namespace welsalor
 
         }
 
-        public void drawStatusBar(int health, int mana, float defense, float maxDefense, PlayerData data, int specialMove, WELSALORPlayerNumber n, SpriteBatch s)
+        public void drawStatusBar(int maxHealth, int maxMana, float defense, float maxDefense, PlayerData data, int specialMove, WELSALORPlayerNumber playerNumber, SpriteBatch spriteBatch)
         {
-            int currentLifeBarSize, currentManaBarSize, currentDefenseBarSize;
+            int emptyLifeBarSize, emptyManaBarSize, emptyDefenseBarSize;
            
-            switch (n)
+            switch (playerNumber)
             {
                 //get the percentage of health left using the value passed into the function, this will be used to 
                 //setup the size of the bar that is drawn.
                 case WELSALORPlayerNumber.Player1:
-                    currentLifeBarSize = lifeBarMaxSize - (int)(((float)lifeBarMaxSize) * ((float)data.Health / ((float)health)));
-                    currentManaBarSize = manaBarMaxSize - (int)(manaBarMaxSize * ((float)data.Mana / ((float)mana)));
-                    currentDefenseBarSize = defenseBarMaxSize - (int)(defenseBarMaxSize * (defense / maxDefense));
+                    emptyLifeBarSize = lifeBarMaxSize - (int)(((float)lifeBarMaxSize) * ((float)data.Health / ((float)maxHealth)));
+                    emptyManaBarSize = manaBarMaxSize - (int)(manaBarMaxSize * ((float)data.Mana / ((float)maxMana)));
+                    emptyDefenseBarSize = defenseBarMaxSize - (int)(defenseBarMaxSize * (defense / maxDefense));
 
 
-                    lifeBarSize.Width = lifeBarMaxSize - currentLifeBarSize;
-                    manaBarSize.Width = manaBarMaxSize - currentManaBarSize;
-                    defenseBarSize.Width = defenseBarMaxSize - currentDefenseBarSize;
+                    lifeBarSize.Width = lifeBarMaxSize - emptyLifeBarSize;
+                    manaBarSize.Width = manaBarMaxSize - emptyManaBarSize;
+                    defenseBarSize.Width = defenseBarMaxSize - emptyDefenseBarSize;
 
 
-                    s.Draw(teamCircle, GameProperties.PlayerOneCirclePos, Color.White);
-                    s.Draw(avatar, avatarPos, Color.White);
+                    spriteBatch.Draw(teamCircle, GameProperties.PlayerOneCirclePos, Color.White);
+                    spriteBatch.Draw(avatar, avatarPos, Color.White);
 
                     //first player is on the left side of the screen, the bar's are draw from left ot right
-                    s.Draw(leftStatusBar, statusPostion, Color.White);
-                    s.Draw(lifeBar, GameProperties.PlayerOneLifeBarPos, lifeBarSize, Color.White);
-                    s.Draw(manaBar, GameProperties.PlayerOneManaBarPos, manaBarSize, Color.White);
-                    s.Draw(defenseBar, GameProperties.PlayerOneDefenseBarPos, defenseBarSize, Color.White);
+                    spriteBatch.Draw(leftStatusBar, statusPosition, Color.White);
+                    spriteBatch.Draw(lifeBar, GameProperties.PlayerOneLifeBarPos, lifeBarSize, Color.White);
+                    spriteBatch.Draw(manaBar, GameProperties.PlayerOneManaBarPos, manaBarSize, Color.White);
+                    spriteBatch.Draw(defenseBar, GameProperties.PlayerOneDefenseBarPos, defenseBarSize, Color.White);
 
                     break;
                 case WELSALORPlayerNumber.Player2:
                     Vector2 healthBarPos = GameProperties.PlayerTwoLifeBarPos;
-                    Vector2 manaBarPos = GameProperties.PlayerTwoManaBarPos;
-                    Vector2 defenseBarPos = GameProperties.PlayerTwoDefenseBarPos;
 
-                    currentLifeBarSize = lifeBarMaxSize - (int)(((float)lifeBarMaxSize) * ((float)data.Health / ((float)health)));
-                    currentManaBarSize = manaBarMaxSize - (int)(((float)manaBarMaxSize) * ((float)data.Mana / ((float)mana)));
-                    currentDefenseBarSize = defenseBarMaxSize - (int)(defenseBarMaxSize * (defense / maxDefense));
+                    emptyLifeBarSize = lifeBarMaxSize - (int)(((float)lifeBarMaxSize) * ((float)data.Health / ((float)maxHealth)));
+                    emptyManaBarSize = manaBarMaxSize - (int)(((float)manaBarMaxSize) * ((float)data.Mana / ((float)maxMana)));
+                    emptyDefenseBarSize = defenseBarMaxSize - (int)(defenseBarMaxSize * (defense / maxDefense));
 
                    
-                    lifeBarSize.Width = lifeBarMaxSize - currentLifeBarSize;
-                    manaBarSize.Width = manaBarMaxSize - currentManaBarSize;
-                    defenseBarSize.Width = defenseBarMaxSize - currentDefenseBarSize;
+                    lifeBarSize.Width = lifeBarMaxSize - emptyLifeBarSize;
+                    manaBarSize.Width = manaBarMaxSize - emptyManaBarSize;
+                    defenseBarSize.Width = defenseBarMaxSize - emptyDefenseBarSize;
 
-                    s.Draw(teamCircle, GameProperties.PlayerTwoCirclePos, Color.White);
-                    s.Draw(avatar, avatarPos, Color.White);
+                    spriteBatch.Draw(teamCircle, GameProperties.PlayerTwoCirclePos, Color.White);
+                    spriteBatch.Draw(avatar, avatarPos, Color.White);
 
                     // second player is on the right side of the screen, the bars are draw from right to left - so we rotate them.
-                    s.Draw(rightStatusBar, statusPostion, Color.White);
-                    s.Draw(lifeBar, healthBarPos, lifeBarSize, Color.White, MathHelper.ToRadians(180.0f), Vector2.Zero, 1, SpriteEffects.FlipVertically, 0);
-                    s.Draw(manaBar, GameProperties.PlayerTwoManaBarPos, manaBarSize, Color.White, MathHelper.ToRadians(180.0f), Vector2.Zero, 1, SpriteEffects.FlipVertically, 0);
-                    s.Draw(defenseBar, GameProperties.PlayerTwoDefenseBarPos, defenseBarSize, Color.White, MathHelper.ToRadians(180.0f), Vector2.Zero, 1, SpriteEffects.FlipVertically, 0);
+                    spriteBatch.Draw(rightStatusBar, statusPosition, Color.White);
+                    spriteBatch.Draw(lifeBar, healthBarPos, lifeBarSize, Color.White, MathHelper.ToRadians(180.0f), Vector2.Zero, 1, SpriteEffects.FlipVertically, 0);
+                    spriteBatch.Draw(manaBar, GameProperties.PlayerTwoManaBarPos, manaBarSize, Color.White, MathHelper.ToRadians(180.0f), Vector2.Zero, 1, SpriteEffects.FlipVertically, 0);
+                    spriteBatch.Draw(defenseBar, GameProperties.PlayerTwoDefenseBarPos, defenseBarSize, Color.White, MathHelper.ToRadians(180.0f), Vector2.Zero, 1, SpriteEffects.FlipVertically, 0);
                     break;
                 case WELSALORPlayerNumber.Player3:
-                    currentLifeBarSize = lifeBarMaxSize - (int)(((float)lifeBarMaxSize) * ((float)data.Health / ((float)health)));
-                    currentManaBarSize = manaBarMaxSize - (int)(manaBarMaxSize * ((float)data.Mana / ((float)mana)));
-                    currentDefenseBarSize = defenseBarMaxSize - (int)(defenseBarMaxSize * (defense / maxDefense));
+                    emptyLifeBarSize = lifeBarMaxSize - (int)(((float)lifeBarMaxSize) * ((float)data.Health / ((float)maxHealth)));
+                    emptyManaBarSize = manaBarMaxSize - (int)(manaBarMaxSize * ((float)data.Mana / ((float)maxMana)));
+                    emptyDefenseBarSize = defenseBarMaxSize - (int)(defenseBarMaxSize * (defense / maxDefense));
 
 
-                    lifeBarSize.Width = lifeBarMaxSize - currentLifeBarSize;
-                    manaBarSize.Width = manaBarMaxSize - currentManaBarSize;
-                    defenseBarSize.Width = defenseBarMaxSize - currentDefenseBarSize;
+                    lifeBarSize.Width = lifeBarMaxSize - emptyLifeBarSize;
+                    manaBarSize.Width = manaBarMaxSize - emptyManaBarSize;
+                    defenseBarSize.Width = defenseBarMaxSize - emptyDefenseBarSize;
 
 
-                    s.Draw(teamCircle, GameProperties.PlayerThreeCirclePos, Color.White);
-                    s.Draw(avatar, avatarPos, Color.White);
+                    spriteBatch.Draw(teamCircle, GameProperties.PlayerThreeCirclePos, Color.White);
+                    spriteBatch.Draw(avatar, avatarPos, Color.White);
 
                     //third player is on the left side of the screen, the bar's are draw from left ot right
-                    s.Draw(leftStatusBar, statusPostion, Color.White);
-                    s.Draw(lifeBar, GameProperties.PlayerThreeLifeBarPos, lifeBarSize, Color.White);
-                    s.Draw(manaBar, GameProperties.PlayerThreeManaBarPos, manaBarSize, Color.White);
-                    s.Draw(defenseBar, GameProperties.PlayerThreeDefenseBarPos, defenseBarSize, Color.White);
+                    spriteBatch.Draw(leftStatusBar, statusPosition, Color.White);
+                    spriteBatch.Draw(lifeBar, GameProperties.PlayerThreeLifeBarPos, lifeBarSize, Color.White);
+                    spriteBatch.Draw(manaBar, GameProperties.PlayerThreeManaBarPos, manaBarSize, Color.White);
+                    spriteBatch.Draw(defenseBar, GameProperties.PlayerThreeDefenseBarPos, defenseBarSize, Color.White);
                     break;
                 case WELSALORPlayerNumber.Player4:
                     Vector2 healthBarPos1 = GameProperties.PlayerFourLifeBarPos;
-                    Vector2 manaBarPos1 = GameProperties.PlayerFourManaBarPos;
 
-                    currentLifeBarSize = lifeBarMaxSize - (int)(((float)lifeBarMaxSize) * ((float)data.Health / ((float)health)));
-                    currentManaBarSize = manaBarMaxSize - (int)(((float)manaBarMaxSize) * ((float)data.Mana / ((float)mana)));
-                    currentDefenseBarSize = defenseBarMaxSize - (int)(defenseBarMaxSize * (defense / maxDefense));
+                    emptyLifeBarSize = lifeBarMaxSize - (int)(((float)lifeBarMaxSize) * ((float)data.Health / ((float)maxHealth)));
+                    emptyManaBarSize = manaBarMaxSize - (int)(((float)manaBarMaxSize) * ((float)data.Mana / ((float)maxMana)));
+                    emptyDefenseBarSize = defenseBarMaxSize - (int)(defenseBarMaxSize * (defense / maxDefense));
 
 
-                    lifeBarSize.Width = lifeBarMaxSize - currentLifeBarSize;
-                    manaBarSize.Width = manaBarMaxSize - currentManaBarSize;
-                    defenseBarSize.Width = defenseBarMaxSize - currentDefenseBarSize;
+                    lifeBarSize.Width = lifeBarMaxSize - emptyLifeBarSize;
+                    manaBarSize.Width = manaBarMaxSize - emptyManaBarSize;
+                    defenseBarSize.Width = defenseBarMaxSize - emptyDefenseBarSize;
 
-                    s.Draw(teamCircle, GameProperties.PlayerFourCirclePos, Color.White);
-                    s.Draw(avatar, avatarPos, Color.White);
+                    spriteBatch.Draw(teamCircle, GameProperties.PlayerFourCirclePos, Color.White);
+                    spriteBatch.Draw(avatar, avatarPos, Color.White);
 
                     // fourth player is on the right side of the screen, the bars are draw from right to left - so we rotate them.
-                    s.Draw(rightStatusBar, statusPostion, Color.White);
-                    s.Draw(lifeBar, healthBarPos1, lifeBarSize, Color.White, MathHelper.ToRadians(180.0f), Vector2.Zero, 1, SpriteEffects.FlipVertically, 0);
-                    s.Draw(manaBar, GameProperties.PlayerFourManaBarPos, manaBarSize, Color.White, MathHelper.ToRadians(180.0f), Vector2.Zero, 1, SpriteEffects.FlipVertically, 0);
-                    s.Draw(defenseBar, GameProperties.PlayerFourDefenseBarPos, defenseBarSize, Color.White, MathHelper.ToRadians(180.0f), Vector2.Zero, 1, SpriteEffects.FlipVertically, 0);
+                    spriteBatch.Draw(rightStatusBar, statusPosition, Color.White);
+                    spriteBatch.Draw(lifeBar, healthBarPos1, lifeBarSize, Color.White, MathHelper.ToRadians(180.0f), Vector2.Zero, 1, SpriteEffects.FlipVertically, 0);
+                    spriteBatch.Draw(manaBar, GameProperties.PlayerFourManaBarPos, manaBarSize, Color.White, MathHelper.ToRadians(180.0f), Vector2.Zero, 1, SpriteEffects.FlipVertically, 0);
+                    spriteBatch.Draw(defenseBar, GameProperties.PlayerFourDefenseBarPos, defenseBarSize, Color.White, MathHelper.ToRadians(180.0f), Vector2.Zero, 1, SpriteEffects.FlipVertically, 0);
                     break;
             }
         }
 
-        public void drawWinsStatus(Player player, SpriteBatch spriteBatch, WELSALORPlayerNumber n)
+        public void drawWinsStatus(Player player, SpriteBatch spriteBatch, WELSALORPlayerNumber playerNumber)
         {
             if (GameProperties.gameType ==  GameType.Slayer) //slayer, draw score header and score
             {
-                int element = (int)player.Team;
-                int index = (int)n;
-
-
-
-                spriteBatch.Draw(slashScoreBG[element], GameProperties.PlayerScoreBGPos[(int)n], Color.White);
-                spriteBatch.DrawString(Fonts.Griffon14, "" + player.PlayerStatData.SlashScore, GameProperties.PlayerScorePos[index], GameHelper.getScoreDrawColor(player.Team));
+                spriteBatch.Draw(slashScoreBG[(int)player.Team], GameProperties.PlayerScoreBGPos[(int)playerNumber], Color.White);
+                spriteBatch.DrawString(Fonts.Griffon14, "" + player.PlayerStatData.SlashScore, GameProperties.PlayerScorePos[(int)playerNumber], GameHelper.getScoreDrawColor(player.Team));
 
 
             }
@@ -249,7 +241,7 @@ namespace welsalor
             {
                 for (int i = 0; i < player.WinCount; i++)
                 {
-                    switch (n)
+                    switch (playerNumber)
                     {
                         case WELSALORPlayerNumber.Player1:
                             spriteBatch.Draw(winMark, GameProperties.PlayerOneWinMarkPos[i], Color.White);

@@ -14,7 +14,7 @@ namespace welsalor
 
         public List<PowerUp> PowerUps = new List<PowerUp>();
         public List<PowerUp> PowerUpsToRemove = new List<PowerUp>();
-        public Microsoft.Xna.Framework.Graphics.Effect PowerUpEffect;
+        public Effect PowerUpEffect;
         public Texture2D AlienSlayerWalk;
         public Texture2D MonkeySlayerWalk;
         public Texture2D CyborgSlayerWalk;
@@ -68,9 +68,8 @@ namespace welsalor
 
         public SlayerManager(WELSALORTeam opponentTeam)
         {
-            WELSALORTeam t = opponentTeam + 1;
             if (opponentTeam < WELSALORTeam.RedTeamTwo)
-                slayerTeamColor = welsalor.GameHelper.getColorString(t);
+                slayerTeamColor = GameHelper.getColorString(opponentTeam + 1);
         }
 
 
@@ -116,7 +115,7 @@ namespace welsalor
 
             ManaUpTexture = c.Load<Texture2D>("PowerUp\\mana_banana");
 
-            PowerUpEffect = c.Load<Microsoft.Xna.Framework.Graphics.Effect>("Effects\\BrightBlur");
+            PowerUpEffect = c.Load<Effect>("Effects\\BrightBlur");
             #endregion
         }
 
@@ -184,9 +183,9 @@ namespace welsalor
             slayerDelay = 25;
         }
 
-        public Player createNewSlayer(SlayerArena level, Vector2 startPos, Player opponent)
+        public Player createNewSlayer(SlayerArena slayerArena, Vector2 startPos, Player opponent)
         {
-            switch (level)
+            switch (slayerArena)
             {
 
                 case SlayerArena.Grass:
@@ -208,9 +207,9 @@ namespace welsalor
             }
         }
 
-        public void upgradeSlayer(SlayerArena level)
+        public void upgradeSlayer(SlayerArena slayerArena)
         {
-            switch (level)
+            switch (slayerArena)
             {
                 case SlayerArena.Grass:
                     this.ElfSlayerData.KickDamage += 1;
@@ -249,8 +248,7 @@ namespace welsalor
         }
 
         public void RollPowerUp(Vector2 pos) {
-            int tmpRand = random.Next(0, powerUpChances);
-            if (tmpRand < manaPowerUpChance)
+            if (random.Next(0, powerUpChances) < manaPowerUpChance)
                 PowerUps.Add(new PowerUp(pos, this.ManaUpTexture, new Rectangle(0, 0, ManaUpTexture.Width, ManaUpTexture.Height), PowerUpType.ManaUp, PowerUpEffect));
         }
 

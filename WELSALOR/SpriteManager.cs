@@ -47,7 +47,7 @@ namespace welsalor
         bool playerInBottomBox = false;
 
         // new region based startPoint
-        short[] regionDection = new short[4];
+        short[] regionDetection = new short[4];
 
         bool canSave = true;
 
@@ -62,17 +62,17 @@ namespace welsalor
 
 
         // Constructor
-        public SpriteManager(ScreenManager s, WELSALORCharacterType HUMAN_TYPE, WELSALORCharacterType AI_TYPE, WELSALORTeam humanTeam, WELSALORTeam AITeam,PlayerIndex pi, Arena arena)
-            : base(s.Game)
+        public SpriteManager(ScreenManager screenManager, WELSALORCharacterType HUMAN_TYPE, WELSALORCharacterType AI_TYPE, WELSALORTeam humanTeam, WELSALORTeam AITeam,PlayerIndex playerIndex, Arena arena)
+            : base(screenManager.Game)
         {
             // Prepare game play operations
             GameProperties.gameState = ActiveGameState.Playing;
             GameProperties.setState = ActiveSetState.SetActive;
-            this.screenManager = s;
+            this.screenManager = screenManager;
             
             playerManager = new PlayerManager();
-            playerManager.createAddPlayer(HUMAN_TYPE, pi, WELSALORPlayerNumber.Player1, humanTeam, false);
-            playerManager.createAddPlayer(AI_TYPE, pi, WELSALORPlayerNumber.Player2, AITeam, true);
+            playerManager.createAddPlayer(HUMAN_TYPE, playerIndex, WELSALORPlayerNumber.Player1, humanTeam, false);
+            playerManager.createAddPlayer(AI_TYPE, playerIndex, WELSALORPlayerNumber.Player2, AITeam, true);
 
             battleMap = new BattleMap(arena);
 
@@ -86,11 +86,11 @@ namespace welsalor
         }
 
         // single player mode constructor
-        public SpriteManager(ScreenManager s, PlayerManager playerManager, Arena arena) : base(s.Game)
+        public SpriteManager(ScreenManager screenManager, PlayerManager playerManager, Arena arena) : base(screenManager.Game)
         {
             GameProperties.gameState = ActiveGameState.Playing;
             GameProperties.setState = ActiveSetState.SetActive;
-            this.screenManager = s;
+            this.screenManager = screenManager;
 
             this.playerManager = playerManager;
 
@@ -107,12 +107,12 @@ namespace welsalor
         }
 
         // slayer constructor
-        public SpriteManager(ScreenManager s, PlayerManager playerManager, SlayerArena slayerArena) : base(s.Game)
+        public SpriteManager(ScreenManager screenManager, PlayerManager playerManager, SlayerArena slayerArena) : base(screenManager.Game)
         {
             GameProperties.gameState = ActiveGameState.Playing;
             GameProperties.setState = ActiveSetState.SetActive;
 
-            this.screenManager = s;
+            this.screenManager = screenManager;
 
             this.playerManager = playerManager;
             
@@ -202,8 +202,8 @@ namespace welsalor
                 // Spawn players to opposite starting points
                 player.PlayerAnimation.PlayerPosition = GameProperties.getPlayerStartPos(player.PlayerNumber);
                 player.PlayerAnimation.PlayerPosition -= battleMap.Offset;
-                player.PlayerAnimation.CurrentTile = new Vector2((player.PlayerAnimation.PlayerPosition.X + player.PlayerAnimation.FootPosition.X) / 20,
-                          (player.PlayerAnimation.PlayerPosition.Y + player.PlayerAnimation.FootPosition.Y) / 20);
+                player.PlayerAnimation.CurrentTile = new Vector2((player.PlayerAnimation.PlayerPosition.X + player.PlayerAnimation.FootPosition.X) / BattleMap.TileSize,
+                          (player.PlayerAnimation.PlayerPosition.Y + player.PlayerAnimation.FootPosition.Y) / BattleMap.TileSize);
                 player.PlayerAnimation.ScreenPosition = player.PlayerAnimation.PlayerPosition + battleMap.Offset;
 
                 foreach (var p in player.ProjectileManager.ProjectileList)
@@ -273,8 +273,8 @@ namespace welsalor
 
                 p.PlayerAnimation.PlayerPosition -= battleMap.Offset; // Offset changes player position
                 // for some reason when we don't do this, the player switches sides
-                p.PlayerAnimation.CurrentTile = new Vector2((p.PlayerAnimation.PlayerPosition.X + p.PlayerAnimation.FootPosition.X) / 20,
-                          (p.PlayerAnimation.PlayerPosition.Y + p.PlayerAnimation.FootPosition.Y) / 20);
+                p.PlayerAnimation.CurrentTile = new Vector2((p.PlayerAnimation.PlayerPosition.X + p.PlayerAnimation.FootPosition.X) / BattleMap.TileSize,
+                          (p.PlayerAnimation.PlayerPosition.Y + p.PlayerAnimation.FootPosition.Y) / BattleMap.TileSize);
                 p.PlayerAnimation.ScreenPosition = p.PlayerAnimation.PlayerPosition + battleMap.Offset;
 
                 // Initializing collision stuff
@@ -307,7 +307,7 @@ namespace welsalor
             Enabled = false;
             playerManager.Players.Clear();
             spriteManagerContent.Dispose();
-            System.GC.Collect();
+            GC.Collect();
         }
 
         // Draw and Update
@@ -450,7 +450,7 @@ namespace welsalor
                     Fonts.DrawCenteredText(spriteBatch, Fonts.Griffon18, "Level " + slayerManager.currentLevel, 
                         matchInfoPosition, battleMap.BattleMapAnimation.InfoDrawColor);
                     Fonts.DrawCenteredText(spriteBatch, Fonts.Griffon18, 
-                        "Next Level " + (GameProperties.timeLimitSeconds / 60) + ":" + GameHelper.getFormatedSeconds(GameProperties.timeLimitSeconds % 60),
+                        "Next Level " + (GameProperties.timeLimitSeconds / 60) + ":" + GameHelper.getFormattedSeconds(GameProperties.timeLimitSeconds % 60),
                         timerPosition, battleMap.BattleMapAnimation.InfoDrawColor);
                 }
                 else
@@ -459,7 +459,7 @@ namespace welsalor
                         matchInfoPosition, battleMap.BattleMapAnimation.InfoDrawColor);
                     if (GameProperties.timedGame)
                     {
-                        Fonts.DrawCenteredText(spriteBatch, Fonts.Griffon26, (GameProperties.timeLimitSeconds / 60) + ":" + GameHelper.getFormatedSeconds(GameProperties.timeLimitSeconds % 60), 
+                        Fonts.DrawCenteredText(spriteBatch, Fonts.Griffon26, (GameProperties.timeLimitSeconds / 60) + ":" + GameHelper.getFormattedSeconds(GameProperties.timeLimitSeconds % 60), 
                             timerPosition, battleMap.BattleMapAnimation.InfoDrawColor);
                         if (!(GameProperties.timeLimitSeconds > 0))
                             Fonts.DrawCenteredText(spriteBatch, Fonts.Griffon26, "Sudden Death!",
@@ -491,10 +491,10 @@ namespace welsalor
             playerInRightBox = false;
             playerInTopBox = false;
             playerInBottomBox = false;
-            regionDection[0] = 0;
-            regionDection[1] = 0;
-            regionDection[2] = 0;
-            regionDection[3] = 0;
+            regionDetection[0] = 0;
+            regionDetection[1] = 0;
+            regionDetection[2] = 0;
+            regionDetection[3] = 0;
             if (!isPaused && !Guide.IsVisible)
             {
                 // Match timer & sudden death
@@ -571,8 +571,8 @@ namespace welsalor
                                 }
 
                                 slayerP = slayerManager.createNewSlayer(battleMap.slayerArena, slayerSpawnPoint, Target);
-                                slayerP.PlayerAnimation.CurrentTile = new Vector2((slayerP.PlayerAnimation.PlayerPosition.X + slayerP.PlayerAnimation.FootPosition.X) / 20,
-                                          (slayerP.PlayerAnimation.PlayerPosition.Y + slayerP.PlayerAnimation.FootPosition.Y) / 20);
+                                slayerP.PlayerAnimation.CurrentTile = new Vector2((slayerP.PlayerAnimation.PlayerPosition.X + slayerP.PlayerAnimation.FootPosition.X) / BattleMap.TileSize,
+                                          (slayerP.PlayerAnimation.PlayerPosition.Y + slayerP.PlayerAnimation.FootPosition.Y) / BattleMap.TileSize);
 
                                 // Initializing collision stuff
                                 slayerP.CollisionManager.battleMapRef = battleMap;
@@ -693,22 +693,22 @@ namespace welsalor
                         // New Mode of detecting scroll - player must be between a certain position to scroll
 
                         if (playerManager.Players[i].PlayerAnimation.ScreenPosition.Y < GraphicsData.ScreenCenterPoint.Y - 10)
-                            regionDection[0]++;
+                            regionDetection[0]++;
                         else if (playerManager.Players[i].PlayerAnimation.ScreenPosition.Y > GraphicsData.ScreenCenterPoint.Y + 10)
-                            regionDection[1]++;
+                            regionDetection[1]++;
 
                         if (playerManager.Players[i].PlayerAnimation.ScreenPosition.X > GraphicsData.ScreenCenterPoint.X + 10)
-                            regionDection[2]++;
+                            regionDetection[2]++;
                         else if (playerManager.Players[i].PlayerAnimation.ScreenPosition.X < GraphicsData.ScreenCenterPoint.X - 10)
-                            regionDection[3]++;
+                            regionDetection[3]++;
 
-                        if (realPlayerList.Count == regionDection[0])
+                        if (realPlayerList.Count == regionDetection[0])
                             mapScrollUp = true;
-                        else if (realPlayerList.Count == regionDection[1])
+                        else if (realPlayerList.Count == regionDetection[1])
                             mapScrollDown = true;
-                        if (realPlayerList.Count == regionDection[2])
+                        if (realPlayerList.Count == regionDetection[2])
                             mapScrollRight = true;
-                        else if (realPlayerList.Count == regionDection[3])
+                        else if (realPlayerList.Count == regionDetection[3])
                             mapScrollLeft = true;
                     }
                     playerManager.Players[i].CollisionManager.IsCombatCollidingWith(playerManager.Players[i].Opponents, battleMap.Offset);
@@ -728,7 +728,7 @@ namespace welsalor
                     // Update projectiles
                     foreach (var p in playerManager.Players[i].ProjectileManager.ProjectileList)
                     {
-                        Vector2 temp = new Vector2(p.CurrentPosition.X / 20, p.CurrentPosition.Y / 20);
+                        Vector2 currentTile = new Vector2(p.CurrentPosition.X / BattleMap.TileSize, p.CurrentPosition.Y / BattleMap.TileSize);
 
                         // Destroy on map boundary, otherwise update frame
                         if (p.ScreenPosition.X < battleMap.Offset.X - 150 ||
@@ -745,7 +745,7 @@ namespace welsalor
                         }
 
                         // Destroy on collide with map boundary
-                        if (playerManager.Players[i].CollisionManager.destroyProjectile(temp, p.CurrentDirection)) p.HasCollided = true;
+                        if (playerManager.Players[i].CollisionManager.destroyProjectile(currentTile, p.CurrentDirection)) p.HasCollided = true;
                     }
                     foreach (var p in toProjectileRemove)
                     {
@@ -859,7 +859,7 @@ namespace welsalor
                                             {
                                                 SaveGameManager.SaveGame(GameProperties.SaveGameSlot, screenManager);
                                             }
-                                            catch (Exception ex)
+                                            catch (Exception)
                                             {
                                                 screenManager.AddScreen(new MessageBoxScreen("Cannot save progress. Check storage device and/or verify profile is logged in",true, false));
                                             }
@@ -877,8 +877,8 @@ namespace welsalor
                 else if (GameProperties.gameType == GameType.Multiplayer)
                 {
                     WELSALORTeam victoryTeam = WELSALORTeam.None;
-                    WELSALORTeam teamCheck = WELSALORTeam.None;
-                    bool allSameTeam = false;
+                    WELSALORTeam firstAliveTeam = WELSALORTeam.None;
+                    bool differentTeamsAlive = false;
                     bool firstAlive = true;
 
                     foreach (Player p in realPlayerList)
@@ -888,13 +888,13 @@ namespace welsalor
                             if (firstAlive)
                             {
                                 firstAlive = false;
-                                teamCheck = p.Team;
+                                firstAliveTeam = p.Team;
                             }
                             else
                             {
-                                if (teamCheck != p.Team)
+                                if (firstAliveTeam != p.Team)
                                 {
-                                    allSameTeam = true;
+                                    differentTeamsAlive = true;
                                     break;
                                 }
                             }
@@ -913,10 +913,10 @@ namespace welsalor
                                 p.IsWinOrLossCountable = false;
                             }
 
-                            if (!allSameTeam)
+                            if (!differentTeamsAlive)
                             {
                                 // Declare the victorious team.
-                                victoryTeam = teamCheck;
+                                victoryTeam = firstAliveTeam;
 
                                 battleScreenReference.GameOverMessage = GameHelper.getColorString(victoryTeam) + " Team Wins!";
 
@@ -981,7 +981,7 @@ namespace welsalor
                                 {
                                     SaveGameManager.SaveGame(GameProperties.SaveGameSlot, screenManager);
                                 }
-                                catch (Exception ex)
+                                catch (Exception)
                                 {
                                     screenManager.AddScreen(new MessageBoxScreen("Cannot save progress. Check storage device and/or verify profile is logged in", true, false));
                                 }

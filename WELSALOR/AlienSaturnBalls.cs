@@ -37,7 +37,7 @@ internal class AlienSaturnBalls : Projectile
         CurrentPosition = new Vector2(pRef.PlayerAnimation.PlayerPosition.X, pRef.PlayerAnimation.PlayerPosition.Y);
         CurrentDirection = (Direction)randomEffect.Next(0, 8);
         CollisionArea = new Rectangle(0, 0, 10, 10);
-        ProjectileTexture = ((AlienPlayerAnimation)(object)pRef.PlayerAnimation).SaturnBalls;
+        ProjectileTexture = ((AlienPlayerAnimation)pRef.PlayerAnimation).SaturnBalls;
         DestroyOnCollision = false;
 
         if (currentDirection == Direction.Up || currentDirection == Direction.UpRight || currentDirection == Direction.UpLeft)

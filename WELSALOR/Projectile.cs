@@ -2,8 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
-using welsalor;
-
 namespace welsalor {
     public class Projectile {
         public float getDrawOrder(int battleMapHeight) {
